@@ -8,6 +8,7 @@ using System.Collections;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.Win32;
 using System.IO;
+using View = Microsoft.SqlServer.Management.Smo.View;
 
 namespace SMO
 {

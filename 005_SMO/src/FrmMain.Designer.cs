@@ -521,7 +521,7 @@ namespace SMO
             // 
             // odlgFiles
             // 
-            this.odlgFiles.Filter = "Script Files (*.sql)|*.sql|All files (*.*)|*.*\"";
+            this.odlgFiles.Filter = "Script Files (*.sql)|*.sql|All files (*.*)|*.*";
             this.odlgFiles.Multiselect = true;
             this.odlgFiles.RestoreDirectory = true;
             this.odlgFiles.Title = "Openning Scripts to Run";

@@ -235,6 +235,7 @@ namespace SMO
                 {
 
                     var d = node.As<Database>();
+                    node.Nodes.Clear();
                     if (withRefresh)
                     {
                         // The database and each child collection are refreshed on their own so

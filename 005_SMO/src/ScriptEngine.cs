@@ -15,6 +15,7 @@ namespace SMO
     public class ScriptEngine
     {
         readonly ServerConnection connection;
+        readonly Database database;
         readonly List<string> files = new List<string>();
 
         public StringCollection ExceptionMessages { get; } = new StringCollection();
@@ -25,7 +26,7 @@ namespace SMO
         /// <summary>Runs on the database through the connection of its server.</summary>
         public ScriptEngine(Database database)
         {
-            connection = database.Parent.ConnectionContext.GetDatabaseConnection(database.Name);
+            this.database = database;
         }
 
         /// <summary>Runs on the database of the server with SQL authentication.</summary>
@@ -52,7 +53,10 @@ namespace SMO
         {
             try
             {
-                connection.ExecuteNonQuery(script);
+                if (database != null)
+                    database.ExecuteNonQuery(script);
+                else
+                    connection.ExecuteNonQuery(script);
             }
             catch (Exception ex)
             {

@@ -75,15 +75,15 @@ namespace SMO
                             CorrectName = string.Format("UIX_{0}_{1}", tbl.Schema, tbl.Name);
                         else
                             CorrectName = string.Format("IX_{0}_{1}", tbl.Schema, tbl.Name);
+                        foreach (IndexedColumn idxcol in idx.IndexedColumns)
+                            CorrectName += "_" + idxcol.Name;
                         if (CorrectName != idx.Name)
                         {
                             Index newindex = new();
                             newindex.Parent = tbl;
-                            foreach (IndexedColumn idxcol in idx.IndexedColumns)
-                                CorrectName += "_" + idxcol.Name;
-                            // The match ignores case. When a matching name exists, this index is
-                            // dropped rather than recreated.
-                            if (indxList.Where(i => string.Compare(i.Name, CorrectName, true) == 0).Count() > 0)
+                            // The match ignores case. When another index has that name, this index
+                            // is dropped rather than recreated.
+                            if (indxList.Where(i => i != idx && string.Compare(i.Name, CorrectName, true) == 0).Count() > 0)
                                 idx.Drop();
                             else
                             {

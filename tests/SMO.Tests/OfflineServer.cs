@@ -1,0 +1,65 @@
+using Microsoft.SqlServer.Management.Common;
+using Microsoft.SqlServer.Management.Smo;
+using System.Linq;
+using System.Reflection;
+
+namespace SMO.Tests
+{
+    /// <summary>
+    /// SMO objects built in memory: the connection is forced disconnected, so SMO takes the server's
+    /// version and name from here and, with CaptureSql, records the SQL it would send.
+    /// </summary>
+    static class OfflineServer
+    {
+        public static Database NewDatabase(string name = "Shop")
+        {
+            var conn = new ServerConnection { TrueName = "local", ServerVersion = new ServerVersion(16, 0) };
+            conn.ForceDisconnected();
+            conn.SqlExecutionModes = SqlExecutionModes.CaptureSql;
+            var server = new Server(conn);
+            var db = new Database(server, name);
+            return db;
+        }
+
+        public static Table NewTable(Database db, string name, string fileGroup, params string[] columns)
+        {
+            var t = new Table(db, name, "dbo") { FileGroup = fileGroup };
+            foreach (var c in columns)
+                t.Columns.Add(new Column(t, c, DataType.Int) { Nullable = true });
+            db.Tables.Add(t);
+            return t;
+        }
+
+        public static Index AddIndex(Table t, string name, IndexKeyType type, bool unique, bool clustered, params string[] columns)
+        {
+            var i = new Index(t, name) { IndexKeyType = type, IsUnique = unique, IsClustered = clustered };
+            foreach (var c in columns)
+                i.IndexedColumns.Add(new IndexedColumn(i, c));
+            t.Indexes.Add(i);
+            return i;
+        }
+
+        public static ForeignKey AddForeignKey(Table t, string name, string column, string referencedTable)
+        {
+            var fk = new ForeignKey(t, name) { ReferencedTable = referencedTable, ReferencedTableSchema = "dbo" };
+            fk.Columns.Add(new ForeignKeyColumn(fk, column, "Id"));
+            t.ForeignKeys.Add(fk);
+            return fk;
+        }
+
+        /// <summary>
+        /// Lets SMO send SQL again, keeping the server facts it has read: with CaptureSql each
+        /// statement is recorded instead of sent.
+        /// </summary>
+        public static void StartCapture(Database db)
+        {
+            var engineType = db.Parent.ConnectionContext.DatabaseEngineType;
+            typeof(ConnectionManager).GetField("m_forceDisconnected", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(db.Parent.ConnectionContext, false);
+        }
+
+        public static string CapturedSql(Database db)
+        {
+            return string.Join("\n", db.Parent.ConnectionContext.CapturedSql.Text.Cast<string>());
+        }
+    }
+}

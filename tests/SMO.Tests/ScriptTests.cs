@@ -1,0 +1,43 @@
+using Microsoft.SqlServer.Management.Smo;
+using Xunit;
+
+namespace SMO.Tests
+{
+    public class ScriptTests
+    {
+        [Fact]
+        public void FixFileGroupMovesTheClusteredIndexAndRebuildsTheOthersOnTheIndexFileGroup()
+        {
+            var db = OfflineServer.NewDatabase();
+            var t = OfflineServer.NewTable(db, "Order", "PRIMARY", "Id", "No", "Date");
+            OfflineServer.AddIndex(t, "PK_dbo_Order", IndexKeyType.DriPrimaryKey, true, true, "Id");
+            OfflineServer.AddIndex(t, "IX_dbo_Order_Date", IndexKeyType.None, false, true, "Date");
+            OfflineServer.AddIndex(t, "UIX_dbo_Order_No", IndexKeyType.None, true, false, "No");
+
+            OfflineServer.StartCapture(db);
+            Assert.Equal("", t.FixFileGroup("SGTran_Data"));
+
+            var sql = OfflineServer.CapturedSql(db);
+            Assert.Equal("USE [Shop]\n" +
+                "\rCreate  Clustered  Index [IX_dbo_Order_Date] On [dbo].[Order]([Date]) With Drop_Existing On [SGTran_Data]" +
+                "\rALTER TABLE [dbo].[Order] DROP CONSTRAINT [PK_dbo_Order]" +
+                "\rALTER TABLE [dbo].[Order] ADD CONSTRAINT [PK_dbo_Order] UNIQUE NONCLUSTERED ([Id]) ON SGIndex_Data" +
+                "\rCreate  Unique  NonClustered  Index [UIX_dbo_Order_No] On [dbo].[Order]([No]) With Drop_Existing On [SGIndex_Data]", sql);
+        }
+
+        [Fact]
+        public void CorrectIndexNamesLeavesCorrectlyNamedIndexesAlone()
+        {
+            var db = OfflineServer.NewDatabase();
+            var t = OfflineServer.NewTable(db, "Order", "SGTran_Data", "Id", "No", "CustomerRef");
+            OfflineServer.AddIndex(t, "IX_dbo_Order_CustomerRef", IndexKeyType.None, false, false, "CustomerRef");
+            OfflineServer.AddIndex(t, "UIX_dbo_Order_No", IndexKeyType.DriUniqueKey, true, false, "No");
+
+            OfflineServer.StartCapture(db);
+            t.CorrectIndexNames();
+
+            Assert.Equal("", OfflineServer.CapturedSql(db));
+            Assert.Equal(2, t.Indexes.Count);
+        }
+    }
+}

@@ -32,16 +32,24 @@ namespace SMO.Tests
 
         public static Index AddIndex(Table t, string name, IndexKeyType type, bool unique, bool clustered, params string[] columns)
         {
-            var i = new Index(t, name) { IndexKeyType = type, IsUnique = unique, IsClustered = clustered };
+            var i = new Index(t, name)
+            {
+                IndexKeyType = type, IsUnique = unique, IsClustered = clustered, IsFullTextKey = false, PadIndex = false,
+                ParentXmlIndex = "", PartitionScheme = "", SecondaryXmlIndexType = SecondaryXmlIndexType.None, SortInTempdb = false
+            };
             foreach (var c in columns)
-                i.IndexedColumns.Add(new IndexedColumn(i, c));
+                i.IndexedColumns.Add(new IndexedColumn(i, c, false));
             t.Indexes.Add(i);
             return i;
         }
 
         public static ForeignKey AddForeignKey(Table t, string name, string column, string referencedTable)
         {
-            var fk = new ForeignKey(t, name) { ReferencedTable = referencedTable, ReferencedTableSchema = "dbo" };
+            var fk = new ForeignKey(t, name)
+            {
+                ReferencedTable = referencedTable, ReferencedTableSchema = "dbo",
+                DeleteAction = ForeignKeyAction.NoAction, UpdateAction = ForeignKeyAction.Cascade
+            };
             fk.Columns.Add(new ForeignKeyColumn(fk, column, "Id"));
             t.ForeignKeys.Add(fk);
             return fk;

@@ -26,18 +26,39 @@ namespace SMO.Tests
         }
 
         [Fact]
-        public void CorrectIndexNamesLeavesCorrectlyNamedIndexesAlone()
+        public void CorrectIndexNamesRenamesOnlyWronglyNamedIndexes()
         {
             var db = OfflineServer.NewDatabase();
             var t = OfflineServer.NewTable(db, "Order", "SGTran_Data", "Id", "No", "CustomerRef");
             OfflineServer.AddIndex(t, "IX_dbo_Order_CustomerRef", IndexKeyType.None, false, false, "CustomerRef");
             OfflineServer.AddIndex(t, "UIX_dbo_Order_No", IndexKeyType.DriUniqueKey, true, false, "No");
+            OfflineServer.AddIndex(t, "IX_Order_1", IndexKeyType.None, false, false, "Id");
 
             OfflineServer.StartCapture(db);
             t.CorrectIndexNames();
 
-            Assert.Equal("", OfflineServer.CapturedSql(db));
-            Assert.Equal(2, t.Indexes.Count);
+            var sql = OfflineServer.CapturedSql(db);
+            Assert.DoesNotContain("IX_dbo_Order_CustomerRef", sql);
+            Assert.DoesNotContain("UIX_dbo_Order_No", sql);
+            Assert.Contains("DROP INDEX [IX_Order_1] ON [dbo].[Order]", sql);
+            Assert.Contains("CREATE NONCLUSTERED INDEX [IX_dbo_Order_Id] ON [dbo].[Order]", sql);
+        }
+
+        [Fact]
+        public void CorrectFKNamesRecreatesKeysUnderTheirColumnName()
+        {
+            var db = OfflineServer.NewDatabase();
+            var t = OfflineServer.NewTable(db, "Order", "SGTran_Data", "Id", "CustomerRef", "SellerRef");
+            OfflineServer.AddForeignKey(t, "FK_Order_Customer", "CustomerRef", "Customer");
+            OfflineServer.AddForeignKey(t, "FK_dbo_Order_SellerRef", "SellerRef", "Person");
+
+            OfflineServer.StartCapture(db);
+            t.CorrectFKNames();
+
+            var sql = OfflineServer.CapturedSql(db);
+            Assert.Contains("ALTER TABLE [dbo].[Order] DROP CONSTRAINT [FK_Order_Customer]", sql);
+            Assert.Contains("ADD  CONSTRAINT [FK_dbo_Order_CustomerRef] FOREIGN KEY([CustomerRef])\r\nREFERENCES [dbo].[Customer] ([Id])\r\nON UPDATE CASCADE", sql.Replace("\r\n", "\n").Replace("\n", "\r\n"));
+            Assert.DoesNotContain("SellerRef", sql);
         }
     }
 }

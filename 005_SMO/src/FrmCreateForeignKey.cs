@@ -42,19 +42,17 @@ namespace SMO
                 cbTable.Items.AddRange(tables);
                 cbRefTable.Items.AddRange(tables);
             }
-            cbTable.SelectedIndexChanged += (s, e) => FillColumns(cbColumn, Selected<Table>(cbTable), false);
-            cbRefTable.SelectedIndexChanged += (s, e) => FillColumns(cbRefColumn, Selected<Table>(cbRefTable), true);
+            cbTable.SelectedIndexChanged += (s, e) => FillColumns(cbColumn, Selected<Table>(cbTable));
+            cbRefTable.SelectedIndexChanged += (s, e) => FillColumns(cbRefColumn, Selected<Table>(cbRefTable));
             cbColumn.SelectedIndexChanged += (s, e) => UpdateName();
             btnCreate.Click += btnCreate_Click;
-            if (tbl != null)
-                cbTable.SelectedItem = cbTable.Items.Cast<Table>().FirstOrDefault(t => t.Urn == tbl.Urn);
-            if (clmn != null)
-                cbColumn.SelectedItem = cbColumn.Items.Cast<Column>().FirstOrDefault(c => c.Name == clmn.Name);
+            cbTable.SelectedItem = tbl;
+            cbColumn.SelectedItem = clmn;
             UpdateName();
         }
 
         /// <summary>FK_&lt;schema&gt;_&lt;table&gt;_&lt;column&gt;, as CorrectFKNames names a key after its first column.</summary>
-        public static string ForeignKeyName(Table tbl, string column)
+        static string ForeignKeyName(Table tbl, string column)
         {
             return string.Format("FK_{0}_{1}_{2}", tbl.Schema, tbl.Name, column);
         }
@@ -95,16 +93,11 @@ namespace SMO
             tbName.Text = tbl != null && col != null ? ForeignKeyName(tbl, col.Name) : "";
         }
 
-        // The referenced side preselects the first primary key column.
-        static void FillColumns(ComboBox combo, Table tbl, bool selectPrimaryKey)
+        static void FillColumns(ComboBox combo, Table tbl)
         {
             combo.Items.Clear();
-            if (tbl == null)
-                return;
-            var columns = tbl.Columns.Cast<Column>().ToArray();
-            combo.Items.AddRange(columns);
-            if (selectPrimaryKey)
-                combo.SelectedItem = columns.FirstOrDefault(c => c.InPrimaryKey);
+            if (tbl != null)
+                combo.Items.AddRange(tbl.Columns.Cast<Column>().ToArray());
         }
 
         static T Selected<T>(ComboBox combo) where T : class => combo.SelectedItem as T;

@@ -1,5 +1,10 @@
 // Stand-in for the host ERP's database helper (RENNOTIA.Framework.Helper): only the members the parts call.
+using System;
+using System.Data;
 using System.Data.SqlClient;
+using System.Linq;
+using Mono.Data.Sqlite;
+using RENNOTIA.Framework.DAL;
 
 namespace RENNOTIA.Framework.Helper
 {
@@ -10,5 +15,32 @@ namespace RENNOTIA.Framework.Helper
         {
             return new SqlCommand { Connection = connection, CommandTimeout = timeout };
         }
+
+        /// <summary>The database file of the data layer (SQLite here); set it before the first use.</summary>
+        public static string DatabaseFile
+        {
+            get => Database.File;
+            set => Database.File = value;
+        }
+
+        public static DateTime GetNow()
+        {
+            return DateTime.Now;
+        }
+
+        public static int ExecuteNoneQueryCommand(string sql)
+        {
+            return Database.Execute(sql);
+        }
+
+        public static DataTable GetDataTable(string sql, params SqlParameter[] parameters)
+        {
+            return Database.Query(sql, parameters.Select(p => new SqliteParameter(p.ParameterName, Database.ToDb(p.Value))).ToArray());
+        }
+    }
+
+    public static class EnvironmentHelper
+    {
+        public static string ExecutionPath => AppDomain.CurrentDomain.BaseDirectory;
     }
 }

@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using RENNOTIA.Framework.DAL;
+using RENNOTIA.Framework.DAL.TableAdaptersManager;
+using RENNOTIA.Framework.Numbering;
+
+namespace RENNOTIA.BuyAndSale.SnappMarket.Common
+{
+	/// <summary>
+	/// Loads and saves the item-sync dataset, which has a single table.
+	/// </summary>
+	public class DsSnappMarketItemSyncBaseDAO : IBaseDAO<DsSnappMarketItemSync>
+	{
+		protected TableAdapter<SnappMarketItemSyncDataTable> SnappMarketItemSyncAdapter
+		{
+			get
+			{
+				return TableAdapterFactory.GetAdapter<SnappMarketItemSyncDataTable>();
+			}
+		}
+
+		public DsSnappMarketItemSync FetchByID(int id)
+		{
+			return FetchByID(id, false);
+		}
+
+		public DsSnappMarketItemSync FetchAll()
+		{
+			return FetchAll(false);
+		}
+
+		public virtual DsSnappMarketItemSync FetchByID(int id, bool withChildren)
+		{
+			var dataset = new DsSnappMarketItemSync();
+			dataset.EnforceConstraints = false;
+			SnappMarketItemSyncAdapter.FillById(id, dataset.SnappMarketItemSync);
+			dataset.EnforceConstraints = true;
+			return dataset;
+		}
+
+		public virtual DsSnappMarketItemSync FetchAll(bool withChildren)
+		{
+			var dataset = new DsSnappMarketItemSync();
+			dataset.EnforceConstraints = false;
+			SnappMarketItemSyncAdapter.FillAll(dataset.SnappMarketItemSync);
+			dataset.EnforceConstraints = true;
+			return dataset;
+		}
+
+		public virtual DsSnappMarketItemSync FetchByEffect(FetchEffect effect)
+		{
+			var dataset = new DsSnappMarketItemSync();
+			dataset.EnforceConstraints = false;
+			SnappMarketItemSyncAdapter.FillByEffect(effect, dataset.SnappMarketItemSync);
+			dataset.EnforceConstraints = true;
+			return dataset;
+		}
+
+		public virtual DsSnappMarketItemSync FetchByEffects(Dictionary<Type, FetchEffect> effects)
+		{
+			var dataset = new DsSnappMarketItemSync();
+			dataset.EnforceConstraints = false;
+			// A missing or null effect loads every row.
+			if (effects.ContainsKey(typeof(SnappMarketItemSyncDataTable)) && effects[typeof(SnappMarketItemSyncDataTable)] != null)
+				SnappMarketItemSyncAdapter.FillByEffect(effects[typeof(SnappMarketItemSyncDataTable)], dataset.SnappMarketItemSync);
+			else
+				SnappMarketItemSyncAdapter.FillAll(dataset.SnappMarketItemSync);
+			dataset.EnforceConstraints = true;
+			return dataset;
+		}
+
+		public virtual DsSnappMarketItemSync FetchByFilter(Dictionary<Type, Filter> filters)
+		{
+			var dataset = new DsSnappMarketItemSync();
+			dataset.EnforceConstraints = false;
+			if (filters.ContainsKey(typeof(SnappMarketItemSyncDataTable)))
+				SnappMarketItemSyncAdapter.FillByEffect(new FetchEffect().AddFilter(filters[typeof(SnappMarketItemSyncDataTable)]), dataset.SnappMarketItemSync);
+			else
+				SnappMarketItemSyncAdapter.FillAll(dataset.SnappMarketItemSync);
+			dataset.EnforceConstraints = true;
+			return dataset;
+		}
+
+		/// <summary>
+		/// The dataset has no child tables.
+		/// </summary>
+		public virtual void FillChildren(DsSnappMarketItemSync dataset)
+		{
+		}
+
+		public virtual void Save(DsSnappMarketItemSync dataset)
+		{
+			var backup = dataset.GetStateBackup();
+			try
+			{
+				NumberingService.HandlePreSaveOperation(dataset);
+				SnappMarketItemSyncAdapter.Save(dataset.SnappMarketItemSync, false);
+			}
+			catch (Exception)
+			{
+				dataset.RestoreVersionsState(backup);
+				throw;
+			}
+			finally
+			{
+				dataset.RestoreAddedState(backup);
+			}
+		}
+
+		public virtual void AcceptChanges(DsSnappMarketItemSync dataset)
+		{
+			dataset.AcceptChanges();
+		}
+
+		public void DeleteById(int id)
+		{
+			SnappMarketItemSyncAdapter.DeleteById(id);
+		}
+
+		public void DeleteById(int id, int version)
+		{
+			SnappMarketItemSyncAdapter.DeleteById(id, version);
+		}
+	}
+}

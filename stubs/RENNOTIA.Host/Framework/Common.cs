@@ -158,6 +158,9 @@ namespace RENNOTIA.Framework.Common
             return row;
         }
 
+        /// <summary>Child and parent row arrays come typed as TRow[].</summary>
+        protected override Type GetRowType() => typeof(TRow);
+
         public void AddRow(TRow row)
         {
             Rows.Add(row);

@@ -55,8 +55,6 @@ namespace RENNOTIA.Framework.Common
 
         protected override DataTable CreateInstance() => (DataTable)Activator.CreateInstance(GetType());
 
-        protected override Type GetRowType() => typeof(TRow);
-
         protected override DataRow NewRowFromBuilder(DataRowBuilder builder) => (DataRow)Activator.CreateInstance(typeof(TRow), builder);
     }
 

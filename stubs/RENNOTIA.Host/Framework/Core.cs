@@ -205,7 +205,7 @@ namespace RENNOTIA.Framework.Service
         private static Type Find(Type service)
         {
             return AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(Database.LoadableTypes)
-                .FirstOrDefault(t => t.IsClass && !t.IsAbstract && service.IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null);
+                .FirstOrDefault(t => t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters && service.IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null);
         }
     }
 }
@@ -245,7 +245,7 @@ namespace RENNOTIA.Framework.Caching
         public static IEnumerable<T> GetList<T>()
         {
             var tableType = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(Database.LoadableTypes)
-                .FirstOrDefault(t => !t.IsAbstract && typeof(IBaseDataTable).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null
+                .FirstOrDefault(t => !t.IsAbstract && !t.ContainsGenericParameters && typeof(IBaseDataTable).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null
                     && RowType(t) != null && typeof(T).IsAssignableFrom(RowType(t)));
             if (tableType == null)
                 return Enumerable.Empty<T>();

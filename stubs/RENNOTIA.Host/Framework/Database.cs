@@ -49,7 +49,7 @@ namespace RENNOTIA.Framework.DAL
         {
             Run(connection, "CREATE TABLE IF NOT EXISTS [Configuration] ([Key] TEXT PRIMARY KEY, [Value] TEXT)");
             var types = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(LoadableTypes)
-                .Where(t => !t.IsAbstract && typeof(IBaseDataTable).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null).ToList();
+                .Where(t => !t.IsAbstract && !t.ContainsGenericParameters && typeof(IBaseDataTable).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null).ToList();
             foreach (var type in types)
                 CreateTable(connection, type, file, false);
             foreach (var type in types)

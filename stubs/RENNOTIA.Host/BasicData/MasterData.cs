@@ -257,44 +257,9 @@ namespace RENNOTIA.BuyAndSale.InvoiceManagement.Common
         public string PartyEconomicCode { get => Get<string>("PartyEconomicCode"); set => Set("PartyEconomicCode", value); }
     }
 
-    public class SaleInvoiceItemDataTable : SimpleDataTable<SaleInvoiceItemRow>
-    {
-        public SaleInvoiceItemDataTable() : base("SaleInvoiceItem") { }
-
-        protected override (string Name, Type Type)[] ColumnList => new[]
-        {
-            ("SaleInvoiceItemID", typeof(int)), ("SaleInvoiceRef", typeof(int)), ("RowNumber", typeof(int)), ("ItemRef", typeof(int)),
-            ("ItemCode", typeof(string)), ("ItemTitle", typeof(string)), ("Quantity", typeof(decimal)), ("Fee", typeof(decimal?)), ("Price", typeof(decimal?))
-        };
-    }
-
-    public class SaleInvoiceItemRow : SimpleDataRow
-    {
-        public SaleInvoiceItemRow(DataRowBuilder builder) : base(builder) { }
-
-        public int SaleInvoiceRef { get => Get<int>("SaleInvoiceRef"); set => Set("SaleInvoiceRef", value); }
-        public int RowNumber { get => Get<int>("RowNumber"); set => Set("RowNumber", value); }
-        public int ItemRef { get => Get<int>("ItemRef"); set => Set("ItemRef", value); }
-        public string ItemCode { get => Get<string>("ItemCode"); set => Set("ItemCode", value); }
-        public string ItemTitle { get => Get<string>("ItemTitle"); set => Set("ItemTitle", value); }
-        public decimal Quantity { get => Get<decimal>("Quantity"); set => Set("Quantity", value); }
-        public decimal? Fee { get => Get<decimal?>("Fee"); set => Set("Fee", value); }
-        public decimal? Price { get => Get<decimal?>("Price"); set => Set("Price", value); }
-    }
-
-    /// <summary>Sale invoices with their items; an item follows its invoice's ID when the invoice is saved.</summary>
     public class DsSaleInvoice : SimpleDataSet<SaleInvoiceDataTable>
     {
         public SaleInvoiceDataTable SaleInvoice => Table;
-        public SaleInvoiceItemDataTable SaleInvoiceItem { get; private set; }
-
-        protected override void InitClass()
-        {
-            base.InitClass();
-            SaleInvoiceItem = new SaleInvoiceItemDataTable();
-            Tables.Add(SaleInvoiceItem);
-            Relations.Add(new DataRelation("FK_SaleInvoiceItem_SaleInvoice", SaleInvoice.Columns[0], SaleInvoiceItem.Columns["SaleInvoiceRef"], false));
-        }
     }
 
     public interface ISaleInvoiceBusiness : IBaseBusiness<DsSaleInvoice>
@@ -302,66 +267,5 @@ namespace RENNOTIA.BuyAndSale.InvoiceManagement.Common
         event EventHandler<EntityEventArgs<DsSaleInvoice>> BeforeSavingEntity;
 
         DsSaleInvoice FetchByEffect(FetchEffect effect);
-    }
-
-    public class SaleInvoiceDAO : IBaseDAO<DsSaleInvoice>
-    {
-        private static TableAdapter<SaleInvoiceDataTable> InvoiceAdapter => TableAdapterFactory.GetAdapter<SaleInvoiceDataTable>();
-        private static TableAdapter<SaleInvoiceItemDataTable> ItemAdapter => TableAdapterFactory.GetAdapter<SaleInvoiceItemDataTable>();
-
-        public DsSaleInvoice FetchByID(int id) => FetchByID(id, false);
-        public DsSaleInvoice FetchAll() => FetchAll(false);
-        public DsSaleInvoice FetchByID(int id, bool withChildren) => Fetch(new FetchEffect().AddFilter(new SimpleFilter("SaleInvoiceID", SimpleFilterCondition.IsEqual, id)), withChildren);
-        public DsSaleInvoice FetchAll(bool withChildren) => Fetch(new FetchEffect(), withChildren);
-        public DsSaleInvoice FetchByEffect(FetchEffect effect) => Fetch(effect, false);
-        public DsSaleInvoice FetchByEffects(Dictionary<Type, FetchEffect> effects) => Fetch(effects.TryGetValue(typeof(SaleInvoiceDataTable), out var effect) ? effect : null, true);
-        public DsSaleInvoice FetchByFilter(Dictionary<Type, Filter> filters) => Fetch(filters.TryGetValue(typeof(SaleInvoiceDataTable), out var filter) ? new FetchEffect().AddFilter(filter) : null, true);
-
-        private DsSaleInvoice Fetch(FetchEffect effect, bool withChildren)
-        {
-            var dataset = new DsSaleInvoice();
-            dataset.EnforceConstraints = false;
-            InvoiceAdapter.FillByEffect(effect, dataset.SaleInvoice);
-            if (withChildren)
-                FillChildren(dataset);
-            dataset.EnforceConstraints = true;
-            return dataset;
-        }
-
-        public void FillChildren(DsSaleInvoice dataset)
-        {
-            ItemAdapter.FillByEffect(new FetchEffect().AddFilter(new InCollectionFilter(dataset.SaleInvoice, "SaleInvoiceRef", "SaleInvoiceID")), dataset.SaleInvoiceItem);
-        }
-
-        public void Save(DsSaleInvoice dataset)
-        {
-            var backup = dataset.GetStateBackup();
-            try
-            {
-                InvoiceAdapter.Save(dataset.SaleInvoice, false);
-                ItemAdapter.Save(dataset.SaleInvoiceItem, false);
-            }
-            catch (Exception)
-            {
-                dataset.RestoreVersionsState(backup);
-                throw;
-            }
-        }
-
-        public void AcceptChanges(DsSaleInvoice dataset) => dataset.AcceptChanges();
-        public void DeleteById(int id) => InvoiceAdapter.DeleteById(id);
-        public void DeleteById(int id, int version) => InvoiceAdapter.DeleteById(id, version);
-    }
-
-    /// <summary>Sale invoices; the handlers of BeforeSavingEntity may refuse a save by throwing.</summary>
-    public class SaleInvoiceBusiness : BaseBusiness<DsSaleInvoice, SaleInvoiceDAO>, ISaleInvoiceBusiness
-    {
-        public event EventHandler<EntityEventArgs<DsSaleInvoice>> BeforeSavingEntity;
-
-        public override void Save(DsSaleInvoice dataset)
-        {
-            BeforeSavingEntity?.Invoke(this, new EntityEventArgs<DsSaleInvoice>(dataset));
-            base.Save(dataset);
-        }
     }
 }

@@ -7,7 +7,6 @@ using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using RENNOTIA.Framework.Common;
@@ -169,38 +168,8 @@ namespace RENNOTIA.Framework.Service
             }
             if (type == null)
                 throw new InvalidOperationException("No service implements " + typeof(T).FullName);
-            var service = (T)Activator.CreateInstance(type);
-            AttachEventHandlers(service);
-            return service;
+            return (T)Activator.CreateInstance(type);
         }
-
-        private static readonly MethodInfo create = typeof(ServiceFactory).GetMethod(nameof(Create));
-
-        /// <summary>
-        /// Attaches to the service's events every service method that an interface marks with
-        /// [BusinessEventHandler(business interface, event name)] for it.
-        /// </summary>
-        private static void AttachEventHandlers(object service)
-        {
-            var assemblies = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).ToList();
-            lock (registered)
-                if (handlers == null || handlersAssemblyCount != assemblies.Count)
-                {
-                    handlers = assemblies.SelectMany(Database.LoadableTypes).Where(t => t.IsInterface)
-                        .SelectMany(i => i.GetMethods().Select(m => Tuple.Create(i, m, m.GetCustomAttribute<Eventing.BusinessEventHandlerAttribute>())))
-                        .Where(h => h.Item3 != null).ToList();
-                    handlersAssemblyCount = assemblies.Count;
-                }
-            foreach (var handler in handlers.Where(h => h.Item3.BusinessType.IsInstanceOfType(service)))
-            {
-                var target = create.MakeGenericMethod(handler.Item1).Invoke(null, null);
-                var businessEvent = handler.Item3.BusinessType.GetEvent(handler.Item3.EventName);
-                businessEvent.AddEventHandler(service, Delegate.CreateDelegate(businessEvent.EventHandlerType, target, handler.Item2));
-            }
-        }
-
-        private static List<Tuple<Type, MethodInfo, Eventing.BusinessEventHandlerAttribute>> handlers;
-        private static int handlersAssemblyCount;
 
         private static Type Find(Type service)
         {

@@ -120,7 +120,7 @@ namespace DatabaseSetup
             // the path and label inside their string literals. WITH INIT overwrites any backup
             // sets already in the file.
             string BackupScript = string.Format("Backup Database [{0}] To Disk='{1}' with Init ,name ='{2}'", dbInfo.Name.Replace("]", "]]"),
-                System.IO.Path.Combine(this.txtPath.Text, this.txtFileName.Text).Replace(" ", "_").Replace("'", "''"), (txtLabel.Text ?? "").Replace("'", "''"));
+                System.IO.Path.Combine(this.txtPath.Text, this.txtFileName.Text.Replace(" ", "_")).Replace("'", "''"), (txtLabel.Text ?? "").Replace("'", "''"));
             // This connects to master, so the statement does not depend on the target database
             // being open.
             SMO.ScriptEngine sc = new SMO.ScriptEngine(Session.Server, "master", Session.User

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.Metro;
-using ScriptEngine;
 
 namespace DatabaseSetup
 {
@@ -27,7 +26,7 @@ namespace DatabaseSetup
                 databaseUpdater.Canceled = false;
                 databaseUpdater.ClearLog();
                 // The scripts are extracted once and shared by every selected database.
-                string scriptFolderPath = UpdateInstallerHelper.ExtractScripts();
+                string scriptFolderPath = Helper.ExtractScripts();
                 foreach (SgDatabaseInfo companyInfo in clbDatabases.CheckedItems)
                 {
                     if (Session.Language == Language.Farsi)

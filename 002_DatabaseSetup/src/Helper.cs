@@ -13,9 +13,9 @@ namespace DatabaseSetup
     {
         public static string ExtractScripts()
         {
-            // CodeBase is a file URI; after GetDirectoryName its prefix reads "file:\", and
-            // stripping it leaves a plain folder path.
-            var dir = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).Replace("file:\\", "");
+            // CodeBase is a file URI; after GetDirectoryName its prefix reads "file:\" (Windows)
+            // or "file:" (Mono), and stripping it leaves a plain folder path.
+            var dir = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).Replace("file:\\", "").Replace("file:", "");
             var folder = new DirectoryInfo(dir);
             // Only the first *.dat file next to the executable is unpacked; any others are
             // ignored.

@@ -23,7 +23,6 @@ namespace DatabaseSetup
             FrmLogin login = new FrmLogin();
             if (login.ShowDialog() == DialogResult.OK)
             {
-                Application.ThreadException += new ThreadExceptionEventHandler(Application_ThreadException);
                 try
                 {
                     // MSDTC is reconfigured only after a successful login.

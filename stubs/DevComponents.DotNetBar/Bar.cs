@@ -8,6 +8,7 @@ namespace DevComponents.DotNetBar
     public class Bar : ToolStrip, ISupportInitialize
     {
         public eDotNetBarStyle Style { get; set; }
+        public eBarType BarType { get; set; }
 
         public void BeginInit() { }
         public void EndInit() { }

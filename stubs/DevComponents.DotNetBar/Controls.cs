@@ -6,10 +6,12 @@ namespace DevComponents.DotNetBar
 {
     public class ButtonX : Button
     {
+        public eButtonColor ColorTable { get; set; }
     }
 
     public class LabelX : Label
     {
+        public ElementStyle BackgroundStyle { get; } = new ElementStyle();
     }
 }
 
@@ -18,5 +20,7 @@ namespace DevComponents.DotNetBar.Controls
     public class TextBoxX : TextBox
     {
         public ElementStyle Border { get; } = new ElementStyle();
+        public InputButtonSettings ButtonCustom { get; } = new InputButtonSettings();
+        public InputButtonSettings ButtonCustom2 { get; } = new InputButtonSettings();
     }
 }

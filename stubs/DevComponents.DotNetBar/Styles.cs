@@ -6,6 +6,7 @@ namespace DevComponents.DotNetBar
     public class ElementStyle
     {
         public string Class { get; set; }
+        public eCornerType CornerType { get; set; }
     }
 
     public class ItemStyle

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using Microsoft.Win32;
 
 namespace DatabaseSetup
@@ -39,7 +41,7 @@ namespace DatabaseSetup
 
         /// <summary>
         /// Farsi unless an argument asks for English: "en" or "English", with or without a
-        /// leading / or -; "fa" or "Farsi" asks for Farsi. The last such argument wins.
+        /// leading / or -; "fa" or "Farsi" asks for Farsi. The last such argument wins. The UI culture follows.
         /// </summary>
         public static void SetLangauge(string[] args)
         {
@@ -52,6 +54,8 @@ namespace DatabaseSetup
                 else if (name == "fa" || name == "farsi")
                     Session.Language = Language.Farsi;
             }
+            // The forms read their texts for this culture (the fa satellite for Farsi).
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo(Session.Language == Language.Farsi ? "fa-IR" : "en-US");
         }
 
         /// <summary>

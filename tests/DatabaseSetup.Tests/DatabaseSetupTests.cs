@@ -54,6 +54,7 @@ namespace DatabaseSetup.Tests
         {
             UpdateInstallerHelper.SetLangauge(args);
             Assert.Equal(expected, Session.Language);
+            Assert.Equal(expected == Language.Farsi ? "fa-IR" : "en-US", System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
         }
 
         [Fact]

@@ -50,7 +50,7 @@ namespace DatabaseSetup
 
         /// <summary>
         /// Runs every *.sql file below scriptFolderPath, in path order, on the database. With
-        /// showResult the end of the run is also told in a message box.
+        /// showResult the errors, or else the end of the run, are also told in a message box.
         /// </summary>
         public void Update(string databaseName, bool showResult, string title, string scriptFolderPath)
         {
@@ -74,7 +74,9 @@ namespace DatabaseSetup
             foreach (string message in engine.ExceptionMessages)
                 AddLog(message, true);
             AddLog(string.Format(farsi ? "{0}: {1} خطا" : "{0}: {1} error(s)", title, engine.ExceptionMessages.Count), false);
-            if (showResult)
+            if (showResult && engine.ExceptionMessages.Count > 0)
+                SgMessageBox.Show(string.Join("\r\n", engine.ExceptionMessages.Cast<string>()));
+            else if (showResult)
                 SgMessageBox.ShowOperationIsDone();
         }
 

@@ -143,5 +143,29 @@ namespace DatabaseSetup.Tests
                     Assert.StartsWith("Backup My company Date " + slashed, label);
             }
         }
+    
+        [Fact]
+        public void UpdateRunsEveryScriptBelowTheFolderAndLogsItsErrors()
+        {
+            SetSession("en");
+            var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(Path.Combine(folder, "Tables"));
+            File.WriteAllText(Path.Combine(folder, "Tables", "01_Table.sql"), "create table T (a int)");
+            File.WriteAllText(Path.Combine(folder, "02_View.sql"), "select 1");
+            File.WriteAllText(Path.Combine(folder, "readme.txt"), "not a script");
+            using (var updater = new uscUpdateDatabase { OnlyShowError = true })
+            {
+                updater.Update("Acme", false, "Acme Co", folder);
+                var log = Field<ListBox>(updater, "lstLog").Items.Cast<string>().ToList();
+                // Nothing listens at the session's server: each script's connection error is logged.
+                Assert.Equal(2, log.Count);
+                Assert.Contains(log, l => l.StartsWith("01_Table.sql"));
+                Assert.Contains(log, l => l.StartsWith("02_View.sql"));
+                var progress = Field<ProgressBar>(updater, "pbScripts");
+                Assert.Equal(progress.Maximum, progress.Value);
+                Assert.Equal(2, progress.Maximum);
+            }
+            Directory.Delete(folder, true);
+        }
     }
 }

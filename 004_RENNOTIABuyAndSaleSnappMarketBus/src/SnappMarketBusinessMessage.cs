@@ -46,6 +46,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
             Messages.Add("RENNOTIA.BuyAndSale.SnappMarket.Business.SnapMarketSalesType", new SgMessage("RENNOTIA.BuyAndSale.SnappMarket.Business.SnapMarketSalesType", "نوع فروش به اسنپ‌ماركت", "Snap Market Sales Type"));
             Messages.Add("RENNOTIA.BuyAndSale.SnappMarket.Business.SnappStock", new SgMessage("RENNOTIA.BuyAndSale.SnappMarket.Business.SnappStock", "انبار فروش به اسنپ‌ماركت", "Snapp Stock"));
             Messages.Add("RENNOTIA.BuyAndSale.SnappMarket.Business.SnappParty", new SgMessage("RENNOTIA.BuyAndSale.SnappMarket.Business.SnappParty", "طرف حساب فروش اسنپ‌ماركت", "Snapp Party"));
+            // {0} receives the order code.
+            Messages.Add("RENNOTIA.BuyAndSale.SnappMarket.Business.NewSnappMarketOrderReceived", new SgMessage("RENNOTIA.BuyAndSale.SnappMarket.Business.NewSnappMarketOrderReceived", "سفارش {0} از اسنپ‌ماركت دريافت شد.", "SnappMarket order {0} received."));
+            Messages.Add("RENNOTIA.BuyAndSale.SnappMarket.Business.NewSnappMarketOrdersReceived", new SgMessage("RENNOTIA.BuyAndSale.SnappMarket.Business.NewSnappMarketOrdersReceived", "سفارش‌هاي جديد از اسنپ‌ماركت دريافت شد.", "New SnappMarket orders received."));
             Messages.Add("RENNOTIA.BuyAndSale.SnappMarket.Business.SnappMarketTooManyRequests", new SgMessage("RENNOTIA.BuyAndSale.SnappMarket.Business.SnappMarketTooManyRequests", "اسنپ‌ماركت به دليل تعداد زياد درخواست‌ها، موقتاً امكان دريافت درخواست جديد را ندارد. لطفاً پس از مدتي دوباره تلاش كنيد.", "SnappMarket is temporarily unavailable due to too many requests. Please try again later."));
         }
 
@@ -88,6 +91,8 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
         public static SgMessage SnapMarketSalesType { get => MessageService.Messages["RENNOTIA.BuyAndSale.SnappMarket.Business.SnapMarketSalesType"]; }
         public static SgMessage SnappStock { get => MessageService.Messages["RENNOTIA.BuyAndSale.SnappMarket.Business.SnappStock"]; }
         public static SgMessage SnappParty { get => MessageService.Messages["RENNOTIA.BuyAndSale.SnappMarket.Business.SnappParty"]; }
+        public static SgMessage NewSnappMarketOrderReceived { get => MessageService.Messages["RENNOTIA.BuyAndSale.SnappMarket.Business.NewSnappMarketOrderReceived"]; }
+        public static SgMessage NewSnappMarketOrdersReceived { get => MessageService.Messages["RENNOTIA.BuyAndSale.SnappMarket.Business.NewSnappMarketOrdersReceived"]; }
         public static SgMessage SnappMarketTooManyRequests { get => MessageService.Messages["RENNOTIA.BuyAndSale.SnappMarket.Business.SnappMarketTooManyRequests"]; }
 
     }

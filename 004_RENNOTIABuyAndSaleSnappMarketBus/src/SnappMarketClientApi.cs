@@ -70,6 +70,11 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
         /// </summary>
         public string AccessToken => _token == null ? string.Empty : _token.AccessToken;
         public string VendorCode => _settings.VendorCode;
+        public string ApiHost => new Uri(_settings.ApiBaseUrl).Host;
+        /// <summary>
+        /// The order push broker, e.g. mqtts://host:8883 (TLS) or mqtt://host:1883.
+        /// </summary>
+        public Uri BrokerUri => new Uri(_settings.BrokerUrl);
 
         /// <summary>
         /// Only a change of vendor code or client secret invalidates the token. ClientId is always
@@ -415,9 +420,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
         }
 
         /// <summary>
-        /// Only the vendor code, client secret and receiver host come from configuration; the
-        /// endpoints, scope, grant type and limits are fixed here. ClientId always equals
-        /// VendorCode.
+        /// The vendor code, client secret, receiver host and the auth, API and broker addresses
+        /// come from configuration (the addresses default to SnappMarket's own); scope, grant type
+        /// and limits are fixed here. ClientId always equals VendorCode.
         /// </summary>
         private void GetSettings()
         {
@@ -425,8 +430,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
             _settings.ClientId = _settings.VendorCode;
             _settings.ClientSecret = ConfigurationService.GetConfigurationValue("SnappMarketClientSecret");
             _settings.OrderReceiverHost = ConfigurationService.GetConfigurationValue("SnappMarketOrderReceiverHost");
-            _settings.AuthBaseUrl = "https://auth-proxy.snapp.express";
-            _settings.ApiBaseUrl = "https://api-proxy.snapp.express/va/v1/";
+            _settings.AuthBaseUrl = ConfigurationService.GetConfigurationValue("SnappMarketAuthBaseUrl") ?? "https://auth-proxy.snapp.express";
+            _settings.ApiBaseUrl = ConfigurationService.GetConfigurationValue("SnappMarketApiBaseUrl") ?? "https://api-proxy.snapp.express/va/v1/";
+            _settings.BrokerUrl = ConfigurationService.GetConfigurationValue("SnappMarketBrokerUrl") ?? "mqtts://br.snapp.express:8883";
             _settings.Scope = "automation";
             _settings.GrantType = "password";
             _settings.TimeoutSeconds = 30;
@@ -770,6 +776,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
     {
         public string AuthBaseUrl { get; set; }
         public string ApiBaseUrl { get; set; }
+        public string BrokerUrl { get; set; }
         public string ClientId { get; set; }
         public string ClientSecret { get; set; }
         public string VendorCode { get; set; }

@@ -389,8 +389,8 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
 
                 // resolvedItem and resolvedItemSubUnit are reused across iterations. A failed
                 // lookup skips the row, so values left from an earlier row are never used for it.
-                if (!SnappMarketOrderItemHelper.TryFindItemByBarcode(orderItem.Barcode, ref resolvedItem,
-                        ref resolvedItemSubUnit))
+                if (!SnappMarketOrderItemHelper.TryFindItemByBarcode(orderItem.Barcode, out resolvedItem,
+                        out resolvedItemSubUnit))
                 {
                     // The label falls back from barcode to title to row number, so every skipped
                     // row is reported.

@@ -60,6 +60,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
 			var apiPing = 0;
 			var brPing = 0;
 
+			// The hosts are those of the configured API and broker (SnappMarketClientApi settings).
 			// One Ping object serves both hosts, so the two sends are awaited one after the other,
 			// never overlapping.
 			using (var ping = new System.Net.NetworkInformation.Ping())
@@ -68,7 +69,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
 				{
 					// Timeout is 3000 ms. A timeout, a non-success status or an exception all
 					// leave the value at 0.
-					var apiReply = await ping.SendPingAsync("api-proxy.snapp.express", 3000).ConfigureAwait(false);
+					var apiReply = await ping.SendPingAsync(_clientApi.ApiHost, 3000).ConfigureAwait(false);
 					if (apiReply != null && apiReply.Status == System.Net.NetworkInformation.IPStatus.Success)
 					{
 						apiPing = (int)apiReply.RoundtripTime;
@@ -81,7 +82,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
 
 				try
 				{
-					var brReply = await ping.SendPingAsync("br.snapp.express", 3000).ConfigureAwait(false);
+					var brReply = await ping.SendPingAsync(_clientApi.BrokerUri.Host, 3000).ConfigureAwait(false);
 					if (brReply != null && brReply.Status == System.Net.NetworkInformation.IPStatus.Success)
 					{
 						brPing = (int)brReply.RoundtripTime;

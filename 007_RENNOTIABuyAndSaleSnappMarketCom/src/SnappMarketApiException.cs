@@ -15,6 +15,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
         public string ResponseBody { get; private set; }
         public int SnappErrorCode { get; private set; }
         public string SnappErrorMessage { get; private set; }
+        public bool IsTokenError => SnappMarketErrorCodes.IsTokenError(SnappErrorCode);
 
         public SnappMarketApiException(HttpStatusCode statusCode, string responseBody, SgMessage message)
             : base(message)

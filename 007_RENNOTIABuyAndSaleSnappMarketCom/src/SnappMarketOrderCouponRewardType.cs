@@ -10,6 +10,10 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
         FREE_DELIVERY_FEE = 2,
         TOTAL_DISCOUNT = 3,
         PACKAGING_REWARD = 4,
-        DELIVERY_FEE = 5
+        DELIVERY_FEE = 5,
+
+        // Names the Business part (004) uses; ShowOnly (a reward that is only shown) has no web API value.
+        None = NONE,
+        ShowOnly = -1
     }
 }

@@ -6,6 +6,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
     public enum SnappMarketOrderInvoiceDiscountType
     {
         PERCENTAGE = 0,
-        AMOUNT = 1
+        AMOUNT = 1,
+
+        // Name the Business part (004) uses for an order without a discount type; no web API value.
+        None = -1
     }
 }

@@ -8,6 +8,13 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
         NONE = 0,
         ZF_EXPRESS = 1,
         DELIVERY = 2,
-        PICKUP = 3
+        PICKUP = 3,
+
+        // Names the Business part (004) uses; the last two have no web API value.
+        None = NONE,
+        DelvieryOrder = DELIVERY,
+        PickupByClient = PICKUP,
+        PayInOfficeOrder = -1,
+        OnlineTransferOrder = -2
     }
 }

@@ -9,6 +9,10 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
         CASH = 1,
         CREDIT = 2,
         ONLINE = 3,
-        POS = 4
+        POS = 4,
+
+        // Names the Business part (004) uses.
+        None = NONE,
+        Cash = CASH
     }
 }

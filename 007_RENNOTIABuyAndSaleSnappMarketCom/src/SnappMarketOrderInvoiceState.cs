@@ -12,6 +12,16 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
         Accepted = 42,
         Rejected = 51,
         Canceled = 54,
-        AwaitingCustomerPayment = 71
+        AwaitingCustomerPayment = 71,
+
+        // Names the Business part (004) uses: the same state as a member above, or, where the web API
+        // has no such status, a value that no status code uses.
+        Reject = Rejected,
+        Received = AckReceived,
+        WaitingForConfirmation = -1,
+        Instance = WaitingForConfirmation,
+        FinalPicked = -2,
+        Pack = -3,
+        Sending = -4
     }
 }

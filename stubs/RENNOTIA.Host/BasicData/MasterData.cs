@@ -232,7 +232,8 @@ namespace RENNOTIA.BuyAndSale.InvoiceManagement.Common
             ("SaleInvoiceID", typeof(int)), ("Number", typeof(int)), ("Date", typeof(DateTime)), ("State", typeof(VoucherState)), ("PartyRef", typeof(int)),
             ("StockRef", typeof(int)), ("SaleType", typeof(int)), ("Description", typeof(string)), ("SnappMarketOrderInvoiceRef", typeof(int?)),
             ("PartyTitle", typeof(string)), ("PartyCode", typeof(string)), ("PartyIsCustomer", typeof(bool)), ("PartyIsVendor", typeof(bool)),
-            ("PartyIdentificationCode", typeof(string)), ("PartyEconomicCode", typeof(string))
+            ("PartyIdentificationCode", typeof(string)), ("PartyEconomicCode", typeof(string)), ("TotalPrice", typeof(decimal)), ("TotalDiscount", typeof(decimal)),
+            ("TotalTax", typeof(decimal)), ("TotalNetPrice", typeof(decimal))
         };
     }
 
@@ -255,11 +256,25 @@ namespace RENNOTIA.BuyAndSale.InvoiceManagement.Common
         public bool PartyIsVendor { get => Get<bool>("PartyIsVendor"); set => Set("PartyIsVendor", value); }
         public string PartyIdentificationCode { get => Get<string>("PartyIdentificationCode"); set => Set("PartyIdentificationCode", value); }
         public string PartyEconomicCode { get => Get<string>("PartyEconomicCode"); set => Set("PartyEconomicCode", value); }
+        public decimal TotalPrice { get => Get<decimal>("TotalPrice"); set => Set("TotalPrice", value); }
+        public decimal TotalDiscount { get => Get<decimal>("TotalDiscount"); set => Set("TotalDiscount", value); }
+        public decimal TotalTax { get => Get<decimal>("TotalTax"); set => Set("TotalTax", value); }
+        public decimal TotalNetPrice { get => Get<decimal>("TotalNetPrice"); set => Set("TotalNetPrice", value); }
     }
 
+    /// <summary>A sale invoice and its lines; a line follows its header's ID when the header is saved.</summary>
     public class DsSaleInvoice : SimpleDataSet<SaleInvoiceDataTable>
     {
         public SaleInvoiceDataTable SaleInvoice => Table;
+        public SaleInvoiceItemDataTable SaleInvoiceItem { get; private set; }
+
+        protected override void InitClass()
+        {
+            base.InitClass();
+            SaleInvoiceItem = new SaleInvoiceItemDataTable();
+            Tables.Add(SaleInvoiceItem);
+            Relations.Add(new DataRelation("FK_SaleInvoiceItem_SaleInvoice", SaleInvoice.Columns["SaleInvoiceID"], SaleInvoiceItem.Columns["SaleInvoiceRef"], false));
+        }
     }
 
     public interface ISaleInvoiceBusiness : IBaseBusiness<DsSaleInvoice>

@@ -75,6 +75,11 @@ namespace RENNOTIA.Framework.Logging
             Trace.WriteLine(message, category);
         }
 
+        public static void Log(Microsoft.Practices.EnterpriseLibrary.Logging.LogEntry entry)
+        {
+            Log(entry.Severity + ": " + entry.Message, string.Join(",", entry.Categories));
+        }
+
         public static void LogDebug(string message)
         {
             Log(message, "Debug");

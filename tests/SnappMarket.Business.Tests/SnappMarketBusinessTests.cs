@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using RENNOTIA.BuyAndSale.InvoiceManagement.Common;
+using RENNOTIA.BuyAndSale.SnappMarket.Business;
+using RENNOTIA.BuyAndSale.SnappMarket.Common;
+using RENNOTIA.Framework.Exceptions;
+using RENNOTIA.Framework.Service;
+using Xunit;
+using static SnappMarket.Business.Tests.SnappMarketEnvironment;
+
+namespace SnappMarket.Business.Tests
+{
+    /// <summary>The plug-in's business jobs through its own services, against the web API stand-in and a mosquitto broker.</summary>
+    [Collection("SnappMarket")]
+    public class SnappMarketBusinessTests
+    {
+        private readonly SnappMarketEnvironment env;
+        private readonly ISnappMarketOrderInvoiceBusiness orders = ServiceFactory.Create<ISnappMarketOrderInvoiceBusiness>();
+        private readonly ISnappMarketOrderManagementService management = ServiceFactory.Create<ISnappMarketOrderManagementService>();
+
+        public SnappMarketBusinessTests(SnappMarketEnvironment env)
+        {
+            this.env = env;
+        }
+
+        private SnappMarketOrderInvoiceRow Stored(int id) => orders.FetchByID(id, true).SnappMarketOrderInvoice[0];
+
+        [Fact]
+        public async Task ReceiverTakesInPushedOrdersWhileRunning()
+        {
+            var notifications = new List<NotificationChangedEventArgs>();
+            NotificationService.Instance.NotificationChanged += (s, e) => notifications.Add(e);
+            var receiver = ServiceFactory.Create<ISnappMarketOrderReceiverService>();
+            WaitOutsideLockCheck();
+
+            await receiver.Start();
+            Assert.True(receiver.IsRunning);
+            env.AddOrder(Order("R1", 0, 0, (KnownBarcode, 1, 4500)));
+            WaitFor(() => orders.FindLatestByCode("R1")?.SnappMarketOrderInvoice.FirstOrDefault()?.State == SnappMarketOrderInvoiceState.AckReceived, "order R1 to be stored and acknowledged");
+            Assert.Contains("POST /va/v1/order/R1/ack", env.ServerLog);
+            WaitFor(() => env.ServerLog.Contains("POST /va/v1/vendor/ping"), "a ping");
+            Assert.Contains(notifications, n => n.NotificationKey == SnappMarketOrderReceiver.NewOrderNotificationKey && n.Message.Contains("R1"));
+
+            await receiver.Stop();
+            Assert.False(receiver.IsRunning);
+            env.AddOrder(Order("R2"));
+            Thread.Sleep(2000);
+            Assert.Empty(orders.FindLatestByCode("R2").SnappMarketOrderInvoice);
+        }
+
+        [Fact]
+        public void TestConnectionLogsInWithTheGivenSecret()
+        {
+            var auth = ServiceFactory.Create<ISnappMarketAuthService>();
+            Assert.True(auth.TestConection(Vendor, Secret));
+            Assert.Throws<SnappMarketApiException>(() => auth.TestConection(Vendor, "wrong"));
+        }
+
+        [Fact]
+        public void PickAcceptAndRejectReachTheMarketplaceAndTheStoredOrder()
+        {
+            int picked = env.Receive(Order("A1", 0, 0, (KnownBarcode, 2, 4500)));
+            int rejected = env.Receive(Order("A2", 0, 0, (OtherBarcode, 1, 12000)));
+
+            Assert.True(management.PickOrder(picked));
+            Assert.Contains("POST /va/v1/order/A1/pick", env.ServerLog);
+            Assert.Equal(SnappMarketOrderInvoiceState.Picked, Stored(picked).State);
+
+            var ds = orders.FetchByID(picked, true);
+            ds.SnappMarketOrderInvoice[0].AcceptDeliveryTime = 30;
+            Assert.True(management.AcceptOrder(ds, out _));
+            Assert.Contains("\"deliveryTime\":30", env.ServerLog);
+            Assert.Equal(SnappMarketOrderInvoiceState.Accepted, Stored(picked).State);
+
+            ds = orders.FetchByID(rejected, true);
+            var replacement = ds.SnappMarketOrderInvoiceItemReplacement.NewTypedRow();
+            replacement.SnappMarketOrderInvoiceItemRef = ds.SnappMarketOrderInvoiceItem[0].SnappMarketOrderInvoiceItemID;
+            replacement.OriginalBarcode = OtherBarcode;
+            replacement.ReplacementBarcode = KnownBarcode;
+            ds.SnappMarketOrderInvoiceItemReplacement.AddRow(replacement);
+            Assert.True(management.RejectOrder(ds, 2, out _));
+            Assert.Contains("\"nonExistentProducts\":[{\"barcode\":\"" + OtherBarcode + "\",\"suggestedProductBarcodes\":[\"" + KnownBarcode + "\"]}]", env.ServerLog);
+            Assert.Equal(SnappMarketOrderInvoiceState.Rejected, Stored(rejected).State);
+
+            // A rejected order cannot be accepted: refused before the marketplace is asked.
+            Assert.Throws<SgException>(() => management.AcceptOrder(orders.FetchByID(rejected, true), out _));
+            Assert.DoesNotContain("order/A2/accept", env.ServerLog);
+        }
+
+        [Fact]
+        public void SaleInvoiceFromAnAcceptedOrderHasItsLinesAndOnlyOnce()
+        {
+            int id = env.Receive(Order("S1", 3000, 500, (KnownBarcode, 2, 4500), ("6269999999999", 1, 100)));
+            Assert.True(management.AcceptOrder(orders.FetchByID(id, true), out _));
+
+            var invoice = orders.CreateSaleInvoiceFromSnappOrder(orders.FetchByID(id, true), out var notFound);
+
+            Assert.Equal(new[] { "6269999999999" }, notFound);
+            var header = invoice.SaleInvoice[0];
+            Assert.Equal(PartyId, header.PartyRef);
+            Assert.Equal(id, header.SnappMarketOrderInvoiceRef);
+            var lines = invoice.SaleInvoiceItem.OrderBy(l => l.RowNumber).ToList();
+            Assert.Equal(new[] { GoodsId, DeliveryId, PackingId }, lines.Select(l => l.ItemRef));
+            Assert.Equal(new decimal?[] { 90000, 30000, 5000 }, lines.Select(l => l.Price));
+
+            ServiceFactory.Create<ISaleInvoiceBusiness>().Save(invoice);
+            Assert.Throws<SgException>(() => orders.CreateSaleInvoiceFromSnappOrder(orders.FetchByID(id, true), out _));
+        }
+
+        [Fact]
+        public void ItemSyncReadsProductsAndPushesPriceStockAndDeactivation()
+        {
+            var sync = ServiceFactory.Create<ISnappMarketItemSyncService>();
+            var remote = sync.GetItems();
+            Assert.Equal(45000m, remote.Single(i => i.Barcode == KnownBarcode).Price);
+
+            WaitOutsideLockCheck();
+            var ds = new DsSnappMarketItemSync();
+            foreach (var (barcode, price, stock) in new[] { (KnownBarcode, 50000m, 5m), (OtherBarcode, 120000m, 7m) })
+            {
+                var row = ds.SnappMarketItemSync.NewTypedRow();
+                row.ItemRef = GoodsId;
+                row.BarCode = barcode;
+                row.Price = price;
+                row.AvailableStock = stock;
+                ds.SnappMarketItemSync.AddRow(row);
+            }
+            sync.SyncSnappItems(ds, ds.SnappMarketItemSync.ToList());
+
+            remote = sync.GetItems();
+            Assert.Equal(50000m, remote.Single(i => i.Barcode == KnownBarcode).Price);
+            Assert.Equal(7m, remote.Single(i => i.Barcode == OtherBarcode).AvailableStock);
+            Assert.False(remote.Single(i => i.Barcode == RemoteOnlyBarcode).IsActive);
+            var stored = ServiceFactory.Create<ISnappMarketItemSyncBusiness>().FetchAll().SnappMarketItemSync.Single(r => r.BarCode == KnownBarcode);
+            Assert.Equal(50000m, stored.SnappPrice);
+        }
+    }
+}

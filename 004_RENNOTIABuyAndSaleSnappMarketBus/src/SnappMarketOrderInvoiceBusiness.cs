@@ -496,7 +496,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
 
         private static string BuildDescription(SnappMarketOrderInvoiceRow order)
         {
-            var customerName = order.FullName.Trim();
+            var customerName = order.FullName?.Trim();
             // A blank or whitespace name after trimming gives the generic text without the order
             // number.
             return !string.IsNullOrWhiteSpace(customerName)

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
+using Newtonsoft.Json;
 using RENNOTIA.BuyAndSale.SnappMarket.Business.EndPoint;
 using RENNOTIA.BuyAndSale.SnappMarket.Common;
 using RENNOTIA.Framework.Service;
@@ -22,6 +24,11 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
 		private static readonly TimeSpan ReconnectDelay = TimeSpan.FromSeconds(10);
 		private readonly SemaphoreSlim _stateLock = new SemaphoreSlim(1, 1);
 		private readonly SemaphoreSlim _fetchLock = new SemaphoreSlim(1, 1);
+		/// <summary>
+		/// Per order code, as last received: the stored row, its version and the order as the
+		/// marketplace sent it. Used under _fetchLock.
+		/// </summary>
+		private readonly Dictionary<string, (int Id, int Version, string Text)> _received = new Dictionary<string, (int Id, int Version, string Text)>();
 		private MqttNetClientAdapter _mqtt;
 		private MqttRuntimeSettings _mqttSettings;
 		private CancellationTokenSource _cts;
@@ -206,7 +213,12 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
 				}
 
 				var now = SnappMarketOrderDto.UtcToTehranNullableDateTime(DateTime.UtcNow) ?? DateTime.Now;
-				var orders = await SnappMarketClientApi.Instance.GetLatestOrders(now.AddDays(-1), now.AddMinutes(1), token).ConfigureAwait(false);
+				DateTime from = now.AddDays(-1), to = now.AddMinutes(1);
+				var orders = await SnappMarketClientApi.Instance.GetLatestOrders(from, to, token).ConfigureAwait(false);
+				var business = ServiceFactory.Create<ISnappMarketOrderInvoiceBusiness>();
+				// An order sent as last time, whose stored latest version nobody has changed since,
+				// needs no further look.
+				var latestVersions = business.FindLatestVersionByCode(from, to);
 				foreach (var order in orders)
 				{
 					if (token.IsCancellationRequested)
@@ -216,7 +228,15 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
 
 					try
 					{
-						await ReceiveOrderAsync(order).ConfigureAwait(false);
+						var text = JsonConvert.SerializeObject(order, SnappMarketClientApi.JsonSettings);
+						if (_received.TryGetValue(order.Code ?? string.Empty, out var last) && last.Text == text &&
+							latestVersions.TryGetValue(last.Id, out var version) && version == last.Version)
+						{
+							continue;
+						}
+
+						var row = await ReceiveOrderAsync(business, order).ConfigureAwait(false);
+						_received[order.Code ?? string.Empty] = (row.SnappMarketOrderInvoiceID, row.Version, text);
 					}
 					catch (Exception ex)
 					{
@@ -238,9 +258,8 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
 		/// An order equal to the stored latest version of its code is not stored again. A stored
 		/// version the marketplace has not had an acknowledgement for is acknowledged and marked so.
 		/// </summary>
-		private static async Task ReceiveOrderAsync(SnappMarketLatestOrderDto order)
+		private static async Task<SnappMarketOrderInvoiceRow> ReceiveOrderAsync(ISnappMarketOrderInvoiceBusiness business, SnappMarketLatestOrderDto order)
 		{
-			var business = ServiceFactory.Create<ISnappMarketOrderInvoiceBusiness>();
 			var received = order.ToSnappMarketOrderInvoiceDataset();
 			var stored = business.FindLatestByCode(received.SnappMarketOrderInvoice[0].Code);
 			if (stored != null && stored.SnappMarketOrderInvoice.Count > 0)
@@ -274,6 +293,8 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
 				storedRow.State = SnappMarketOrderInvoiceState.AckReceived;
 				business.Save(stored);
 			}
+
+			return storedRow;
 		}
 		#endregion
 	}

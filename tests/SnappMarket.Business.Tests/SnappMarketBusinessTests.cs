@@ -106,8 +106,15 @@ namespace SnappMarket.Business.Tests
             Assert.Equal(new[] { GoodsId, DeliveryId, PackingId }, lines.Select(l => l.ItemRef));
             Assert.Equal(new decimal?[] { 90000, 30000, 5000 }, lines.Select(l => l.Price));
 
+            // The plug-in's before-save check of the host's sale invoice: the party must be the configured one.
+            header.PartyRef = PartyId + 1;
+            Assert.Throws<SgException>(() => ServiceFactory.Create<ISaleInvoiceBusiness>().Save(invoice));
+            header.PartyRef = PartyId;
             ServiceFactory.Create<ISaleInvoiceBusiness>().Save(invoice);
+
+            // Once issued, the order gets no second invoice and can no longer be rejected.
             Assert.Throws<SgException>(() => orders.CreateSaleInvoiceFromSnappOrder(orders.FetchByID(id, true), out _));
+            Assert.Throws<SgException>(() => management.RejectOrder(orders.FetchByID(id, true), 2, out _));
         }
 
         [Fact]
@@ -134,6 +141,10 @@ namespace SnappMarket.Business.Tests
             Assert.Equal(50000m, remote.Single(i => i.Barcode == KnownBarcode).Price);
             Assert.Equal(7m, remote.Single(i => i.Barcode == OtherBarcode).AvailableStock);
             Assert.False(remote.Single(i => i.Barcode == RemoteOnlyBarcode).IsActive);
+            // A token the marketplace no longer knows: the client logs in again and repeats the call.
+            env.RestartServer();
+            Assert.Equal(3, sync.GetItems().Count);
+            Assert.Contains("\"code\":3001", env.ServerLog);
             var stored = ServiceFactory.Create<ISnappMarketItemSyncBusiness>().FetchAll().SnappMarketItemSync.Single(r => r.BarCode == KnownBarcode);
             Assert.Equal(50000m, stored.SnappPrice);
         }

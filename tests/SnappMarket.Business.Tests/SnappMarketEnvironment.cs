@@ -38,7 +38,9 @@ namespace SnappMarket.Business.Tests
         public const string Vendor = "V1", Secret = "S1", KnownBarcode = "6260000000017", OtherBarcode = "6260000000024", RemoteOnlyBarcode = "6260000000031";
         public const int PartyId = 7, StockId = 3, SaleType = 1, GoodsId = 11, DeliveryId = 12, PackingId = 13;
         private readonly string dir = Path.Combine(Path.GetTempPath(), "snappmarket-" + Guid.NewGuid().ToString("N"));
-        private readonly Process broker, server;
+        private readonly Process broker;
+        private readonly string serverArguments;
+        private Process server;
         private readonly StringBuilder serverLog = new StringBuilder();
         private readonly JObject data;
 
@@ -66,8 +68,8 @@ namespace SnappMarket.Business.Tests
                 ["orders"] = new JArray()
             };
             WriteData();
-            server = Start("mono", $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SnappMarketApi.exe")}\" \"{DataFile}\" {apiPort} 127.0.0.1:{mqttPort}", serverLog);
-            WaitFor(() => ServerLog.Contains("listening"), "the API stand-in to listen");
+            serverArguments = $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SnappMarketApi.exe")}\" \"{DataFile}\" {apiPort} 127.0.0.1:{mqttPort}";
+            RestartServer();
 
             DatabaseHelper.DatabaseFile = Path.Combine(dir, "RENNOTIA.db");
             MessageService.LoadComponentMessages();
@@ -91,6 +93,16 @@ namespace SnappMarket.Business.Tests
                 lock (serverLog)
                     return serverLog.ToString();
             }
+        }
+
+        /// <summary>Starts the API stand-in afresh: the tokens it gave out are gone.</summary>
+        public void RestartServer()
+        {
+            Stop(server);
+            lock (serverLog)
+                serverLog.Clear();
+            server = Start("mono", serverArguments, serverLog);
+            WaitFor(() => ServerLog.Contains("listening"), "the API stand-in to listen");
         }
 
         /// <summary>Puts the order on the server and waits until the server has announced it on the broker.</summary>
@@ -262,18 +274,21 @@ namespace SnappMarket.Business.Tests
 
         public void Dispose()
         {
-            foreach (var process in new[] { server, broker })
-            {
-                try
-                {
-                    process.Kill();
-                    process.WaitForExit(5000);
-                }
-                catch (InvalidOperationException)
-                {
-                }
-            }
+            Stop(server);
+            Stop(broker);
             Directory.Delete(dir, true);
+        }
+
+        private static void Stop(Process process)
+        {
+            try
+            {
+                process?.Kill();
+                process?.WaitForExit(5000);
+            }
+            catch (InvalidOperationException)
+            {
+            }
         }
     }
 }

@@ -123,11 +123,12 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
 		private static MqttRuntimeSettings BuildMqttSettings(SnappMarketClientApi api)
 		{
 			var broker = api.BrokerUri;
+			var useTls = string.Equals(broker.Scheme, "mqtts", StringComparison.OrdinalIgnoreCase);
 			return new MqttRuntimeSettings
 			{
 				BrokerHost = broker.Host,
-				BrokerPort = broker.Port > 0 ? broker.Port : 1883,
-				UseTls = string.Equals(broker.Scheme, "mqtts", StringComparison.OrdinalIgnoreCase),
+				BrokerPort = broker.Port > 0 ? broker.Port : useTls ? 8883 : 1883,
+				UseTls = useTls,
 				UserName = api.VendorCode,
 				Password = api.AccessToken,
 				ClientId = "RENNOTIA-" + api.VendorCode + "-" + Environment.MachineName,

@@ -389,8 +389,8 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
 
                 // resolvedItem and resolvedItemSubUnit are reused across iterations. A failed
                 // lookup skips the row, so values left from an earlier row are never used for it.
-                if (!SnappMarketOrderItemHelper.TryFindItemByBarcode(orderItem.Barcode, ref resolvedItem,
-                        ref resolvedItemSubUnit))
+                if (!SnappMarketOrderItemHelper.TryFindItemByBarcode(orderItem.Barcode, out resolvedItem,
+                        out resolvedItemSubUnit))
                 {
                     // The label falls back from barcode to title to row number, so every skipped
                     // row is reported.
@@ -496,7 +496,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
 
         private static string BuildDescription(SnappMarketOrderInvoiceRow order)
         {
-            var customerName = order.FullName.Trim();
+            var customerName = order.FullName?.Trim();
             // A blank or whitespace name after trimming gives the generic text without the order
             // number.
             return !string.IsNullOrWhiteSpace(customerName)

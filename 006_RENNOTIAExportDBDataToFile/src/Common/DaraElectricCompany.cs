@@ -6,7 +6,7 @@ namespace RENNOTIA.ExportDBDataToFile.Common
     /// Export source offering parties and goods/services. The list is built once on first access
     /// and then reused, with parties first.
     /// </summary>
-    public class DaraElectricCompany
+    public class DaraElectricCompany : ICompany
     {
         private List<ExportItem> _exportItems;
         public string Name
@@ -57,7 +57,7 @@ SELECT 1 [Type],person.p_code Code,person.p_name FirstName,person.p_family LastN
 (CASE WHEN person.p_kind = 'v' THEN 1
 		ELSE 0
 		END) IsVendor,
-0 IsCustomer,'' EconomicCode,'' NationalCode ,0 OpeningBalanceType,0 OpeningBalanceAmount,
+0 IsSeller,'' EconomicCode,'' NationalCode ,0 OpeningBalanceType,0 OpeningBalanceAmount,
 '' PostCode,person.p_address [Address],person.p_phone Phone		
 FROM DBO.Person person";
             }

@@ -341,6 +341,7 @@ namespace RENNOTIA.ExportDBDataToFile
             pnlMain.Controls.AddRange(new Control[] { label1, txtServer, label2, txtUserName, label3, txtPassword, label4, cmbDatabase,
                                                       btnDatabases, label5, cmbCompany, btnNew, label6, cmbExportItem, btnExport, btnExit });
             pnlMain.Dock = DockStyle.Fill;
+            pnlMain.Size = new Size(596, 300);
             pnlMain.Name = "pnlMain";
             AutoScaleDimensions = new SizeF(7f, 24f);
             AutoScaleMode = AutoScaleMode.Font;

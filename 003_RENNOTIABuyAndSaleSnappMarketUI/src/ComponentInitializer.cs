@@ -58,10 +58,10 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
                 new RENNOTIA.Framework.Security.LogicalResource("Pick", "شروع پيگيري سفارش", "Start Tracking Order"),
                 new RENNOTIA.Framework.Security.LogicalResource("Accept", "تاييد سفارش", "Confirm Order"),
                 new RENNOTIA.Framework.Security.LogicalResource("Reject", "رد سفارش", "Reject Order"));
-            // This key must match
+            // Registered under BuyAndSale.SnappMarket like its siblings, so it matches
             // SecurityKey.Of("BuyAndSale.SnappMarket.OnlineOrderReceiversStatus") on the custom
             // action below.
-            SubSystem.BuyAndSale.LogicalResources.Add(new RENNOTIA.Framework.Security.LogicalResource("BuyAndSale.SnappMarket.OnlineOrderReceiversStatus",
+            SubSystem.BuyAndSale.LogicalResources.Add(new RENNOTIA.Framework.Security.LogicalResource("OnlineOrderReceiversStatus",
              SnappMarketUIMessage.OnlienOrderService.TitlePersian,
              SnappMarketUIMessage.OnlienOrderService.TitleEnglish));
             // Matches the security key of the SnappMarketItemSync action.
@@ -193,8 +193,8 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
                 throw new SgException(FrameworkMessages.IDNotFound);
             }
 
-            // Accept is allowed from the StartProcessing or Paid states, combined as flags.
-            business.Validate(ds, SnappMarketOrderInvoiceState.StartProcessing | SnappMarketOrderInvoiceState.Paid);
+            // Validate takes the target state and checks that the order may move to it.
+            business.Validate(ds, SnappMarketOrderInvoiceState.Accepted);
 
             using (var frm = new UCAcceptSnappMarketOrderInvoice(ids[0]))
             {
@@ -217,11 +217,8 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
                 throw new SgException(FrameworkMessages.IDNotFound);
             }
 
-            // Reject is allowed only while the order is Submitted, WaitingForSending, Preparing or
-            // ReadyInBranch.
-            business.Validate(ds, SnappMarketOrderInvoiceState.Submitted |
-                SnappMarketOrderInvoiceState.WaitingForSending | SnappMarketOrderInvoiceState.Preparing
-                | SnappMarketOrderInvoiceState.ReadyInBranch);
+            // Validate takes the target state and checks that the order may move to it.
+            business.Validate(ds, SnappMarketOrderInvoiceState.Rejected);
             using (var frm = new UCRejectSnappMarketOrder(ids[0]))
             {
                 ServiceManager.ShellService.ShowControlInMainArea(frm, momentary: true, supportSayab: true);

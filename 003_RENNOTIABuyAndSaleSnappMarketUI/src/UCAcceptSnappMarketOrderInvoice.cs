@@ -32,9 +32,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
         throw new SgException(FrameworkMessages.IDNotFound);
       this.bindingSource.DataSource = this.DsOrder;
       this.Order = this.DsOrder.SnappMarketOrderInvoice[0];
-      // The order can be edited and sent only in the Start, Delivering, Edit1 and Edit2 states.
-      this.Readonly = this.Order.State != SnappMarketOrderInvoiceState.Start && this.Order.State != SnappMarketOrderInvoiceState.Delivering &&
-        this.Order.State != SnappMarketOrderInvoiceState.Edit2 && this.Order.State != SnappMarketOrderInvoiceState.Edit1;
+      // The order can be edited and sent only in the Sent, Picked, AckReceived and Resent states.
+      this.Readonly = this.Order.State != SnappMarketOrderInvoiceState.Sent && this.Order.State != SnappMarketOrderInvoiceState.Picked &&
+        this.Order.State != SnappMarketOrderInvoiceState.AckReceived && this.Order.State != SnappMarketOrderInvoiceState.Resent;
 
       this.Init();
     }
@@ -46,8 +46,8 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
     private void Init()
     {
       this.numRiderPickupTime.Enabled = !this.Readonly;
-      // Courier arrival time is editable only for orders of the Delivered expedition type.
-      this.numDeliveryTime.Enabled = this.Readonly == false && this.Order.ExpeditionType == SnappMarketOrderInvoiceExpeditionType.Delivered;
+      // Courier arrival time is editable only for orders of the DELIVERY expedition type.
+      this.numDeliveryTime.Enabled = this.Readonly == false && this.Order.ExpeditionType == SnappMarketOrderInvoiceExpeditionType.DELIVERY;
       this.btnSend.Enabled = this.Readonly == false;
       if(this.Readonly == false)
       {

@@ -138,21 +138,21 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
             get { return !SecurityService.HasAccess("Configuration.Configurations.OnlineOrderEdit"); }
         }
 
-        [RENNOTIA.Framework.Configuration.ApplicationLevelConfiguration("SnappMarketOrderReceiverHost", "txbSnappMarketOrderReceiverHost", DefaultValue = "")]
+        [RENNOTIA.Framework.Configuration.ApplicationLevelConfiguration("SnappMarketOrderReceiverHost", "txtSnappMarketOrderReceiverHost", DefaultValue = "")]
         public string SnappMarketOrderReceiverHost
         {
             get { return txtSnappMarketOrderReceiverHost.Text; }
             set { txtSnappMarketOrderReceiverHost.Text = value; }
         }
 
-        [RENNOTIA.Framework.Configuration.ApplicationLevelConfiguration("SnappMarketVendorCode", "txbVendorCode", DefaultValue = "")]
+        [RENNOTIA.Framework.Configuration.ApplicationLevelConfiguration("SnappMarketVendorCode", "txbSnappMarketVendorCode", DefaultValue = "")]
         public string SnappMarketVendorCode
         {
             get { return txbSnappMarketVendorCode.Text; }
             set { txbSnappMarketVendorCode.Text = value; }
         }
 
-        [RENNOTIA.Framework.Configuration.ApplicationLevelConfiguration("SnappMarketClientSecret", "txbClientSecret", DefaultValue = "")]
+        [RENNOTIA.Framework.Configuration.ApplicationLevelConfiguration("SnappMarketClientSecret", "txbSnappMarketClientSecret", DefaultValue = "")]
         public string SnappMarketClientSecret
         {
             get { return txbSnappMarketClientSecret.Text; }

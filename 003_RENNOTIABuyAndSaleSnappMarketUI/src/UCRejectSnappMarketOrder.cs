@@ -79,11 +79,11 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
             this.Order = DsOrder.SnappMarketOrderInvoice[0];
 
             // The panel is read-only unless the order is in one of these five states.
-            this.Readonly = this.Order.State != SnappMarketOrderInvoiceState.RejectionImpossible &&
-                            this.Order.State != SnappMarketOrderInvoiceState.ClaimRejectionPossible &&
-                            this.Order.State != SnappMarketOrderInvoiceState.ClaimRejectedByNetwork &&
-                            this.Order.State != SnappMarketOrderInvoiceState.RejectionPossible &&
-                            this.Order.State != SnappMarketOrderInvoiceState.ClaimRejected;
+            this.Readonly = this.Order.State != SnappMarketOrderInvoiceState.AckReceived &&
+                            this.Order.State != SnappMarketOrderInvoiceState.Resent &&
+                            this.Order.State != SnappMarketOrderInvoiceState.Accepted &&
+                            this.Order.State != SnappMarketOrderInvoiceState.Sent &&
+                            this.Order.State != SnappMarketOrderInvoiceState.Picked;
 
             if ( !this.Readonly )
             {
@@ -181,7 +181,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
             this.btnSend.Enabled = !this.Readonly;
             this.txbDeclineDescription.Enabled = !this.Readonly;
             this.cmbDeclineReason.Enabled = !this.Readonly;
-            this.grdOrderItemReplacement.EditMode = this.Readonly ? EditMode.EditOn : EditMode.EditOff;
+            this.grdOrderItemReplacement.EditMode = this.Readonly ? EditMode.EditOff : EditMode.EditOn;
             this.grdOrderItemReplacement.AllowEdit = this.Readonly ? InheritableBoolean.False : InheritableBoolean.True;
             this.btnAdd.Enabled = this.btnRemove.Enabled = !this.Readonly;
 

@@ -196,7 +196,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI {
             var currentFiscalPeriod = EnvironmentHelper.CurrentFiscalPeriod;
             // The screen only opens when today falls inside the current fiscal period, since stock
             // is read for that period as of now.
-            if (todayDate < currentFiscalPeriod.StartDate.Date || todayDate > currentFiscalPeriod.EndDate.Date) {
+            if (todayDate.Date < currentFiscalPeriod.StartDate.Date || todayDate.Date > currentFiscalPeriod.EndDate.Date) {
                 throw new SgException(SnappMarketUIMessage.CurrentDateNotInFiscalPeriod);
             }
 
@@ -433,8 +433,8 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI {
                 ApplySnappInfoToRow(newRow, snappItem);
                 CurrentEntity.SnappMarketItemSync.AddRow(newRow);
                 AddItemPriceAndStockCache(newRow);
-                SetStock(newRow);
                 SetItemPrice(newRow);
+                SetStock(newRow);
             }
         }
         private void ApplySnappInfoToRow(SnappMarketItemSyncRow row, SnappMarketItemInfo snappItem) {
@@ -716,8 +716,8 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI {
             row.IsMainUnit = itemUnitRow.IsMainUnit;
             row.UnitRatio = (decimal)itemUnitRow.UnitsRatio;
             row.IsUnitRatioConstant = itemUnitRow.IsUnitRatioConstant;
-            SetStock(row);
             SetItemPrice(row);
+            SetStock(row);
             bindingSource.EndEdit();
         }
 

@@ -32,9 +32,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
         throw new SgException(FrameworkMessages.IDNotFound);
       this.bindingSource.DataSource = this.DsOrder;
       this.Order = this.DsOrder.SnappMarketOrderInvoice[0];
-      // The order can be edited and sent only in the Sent, Picked, AckReceived and Resent states.
-      this.Readonly = this.Order.State != SnappMarketOrderInvoiceState.Sent && this.Order.State != SnappMarketOrderInvoiceState.Picked &&
-        this.Order.State != SnappMarketOrderInvoiceState.AckReceived && this.Order.State != SnappMarketOrderInvoiceState.Resent;
+      // The order can be edited and sent only in the AckReceived, Pack, FinalPicked and Picked states.
+      this.Readonly = this.Order.State != SnappMarketOrderInvoiceState.AckReceived && this.Order.State != SnappMarketOrderInvoiceState.Pack &&
+        this.Order.State != SnappMarketOrderInvoiceState.FinalPicked && this.Order.State != SnappMarketOrderInvoiceState.Picked;
 
       this.Init();
     }

@@ -79,11 +79,11 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
             this.Order = DsOrder.SnappMarketOrderInvoice[0];
 
             // The panel is read-only unless the order is in one of these five states.
-            this.Readonly = this.Order.State != SnappMarketOrderInvoiceState.AckReceived &&
-                            this.Order.State != SnappMarketOrderInvoiceState.Resent &&
-                            this.Order.State != SnappMarketOrderInvoiceState.Accepted &&
-                            this.Order.State != SnappMarketOrderInvoiceState.Sent &&
-                            this.Order.State != SnappMarketOrderInvoiceState.Picked;
+            this.Readonly = this.Order.State != SnappMarketOrderInvoiceState.Pack &&
+                            this.Order.State != SnappMarketOrderInvoiceState.Picked &&
+                            this.Order.State != SnappMarketOrderInvoiceState.FinalPicked &&
+                            this.Order.State != SnappMarketOrderInvoiceState.AckReceived &&
+                            this.Order.State != SnappMarketOrderInvoiceState.Accepted;
 
             if ( !this.Readonly )
             {

@@ -6,7 +6,12 @@ namespace DevComponents.DotNetBar
     public class ElementStyle
     {
         public string Class { get; set; }
+        public eCornerType CornerType { get; set; }
+        public Color BackColor { get; set; }
+        public Color BackColor2 { get; set; }
     }
+
+    public enum eCornerType { Square, Rounded }
 
     public class ItemStyle
     {

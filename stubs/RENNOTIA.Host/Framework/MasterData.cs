@@ -1,6 +1,7 @@
 // Stand-in for the host ERP's own data entry: fills the database from a data file, in place of the
 // host's screens for items, units, prices, stock, parties and fiscal periods. The file is
-// <MasterData> with one element per row, named after its table, its attributes naming the columns.
+// <MasterData> with one element per row, named after its table, its attributes naming the columns;
+// <Configuration Key Value /> elements set application settings.
 using System;
 using System.Data;
 using System.Linq;
@@ -16,7 +17,10 @@ namespace RENNOTIA.Framework.DAL
         {
             var tableTypes = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(Database.LoadableTypes)
                 .Where(t => !t.IsAbstract && typeof(IBaseDataTable).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null).ToList();
-            foreach (var rows in XDocument.Load(file).Root.Elements().GroupBy(e => e.Name.LocalName))
+            var elements = XDocument.Load(file).Root.Elements().ToList();
+            foreach (var setting in elements.Where(e => e.Name.LocalName == "Configuration"))
+                Configuration.ConfigurationService.SetConfigurationValue((string)setting.Attribute("Key"), (string)setting.Attribute("Value"));
+            foreach (var rows in elements.Where(e => e.Name.LocalName != "Configuration").GroupBy(e => e.Name.LocalName))
             {
                 var table = tableTypes.Select(t => (DataTable)Activator.CreateInstance(t)).First(t => t.TableName == rows.Key);
                 Database.EnsureTable(table.GetType());

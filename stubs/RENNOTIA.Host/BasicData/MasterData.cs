@@ -142,6 +142,9 @@ namespace RENNOTIA.BasicData.SalesBasicData.Common
 {
     public class StockDataTable : SimpleDataTable<StockRow>
     {
+        public static string CodeColumnName = "Code";
+        public static string TitleColumnName = "Title";
+
         public StockDataTable() : base("Stock") { }
 
         protected override (string Name, Type Type)[] ColumnList => new[]

@@ -65,6 +65,14 @@ namespace RENNOTIA.Framework.Common
 
         protected abstract void InitClass();
 
+        /// <summary>
+        /// Clears the editor's "data changed" mark; the stand-in's editor keeps no such mark of its
+        /// own (the row states carry the changes), so there is nothing to clear.
+        /// </summary>
+        public void ResetDataChanged()
+        {
+        }
+
         public bool HasAnyChanges()
         {
             return HasChanges();

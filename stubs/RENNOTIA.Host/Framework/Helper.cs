@@ -42,5 +42,9 @@ namespace RENNOTIA.Framework.Helper
     public static class EnvironmentHelper
     {
         public static string ExecutionPath => AppDomain.CurrentDomain.BaseDirectory;
+
+        /// <summary>The fiscal period the host works in: the latest one.</summary>
+        public static FiscalPeriod.FiscalPeriodRow CurrentFiscalPeriod
+            => Caching.CacheManager.GetList<FiscalPeriod.FiscalPeriodRow>().OrderByDescending(p => p.StartDate).FirstOrDefault();
     }
 }

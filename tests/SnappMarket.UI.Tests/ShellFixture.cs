@@ -1,0 +1,182 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using RENNOTIA.Framework;
+using RENNOTIA.Framework.DAL;
+using RENNOTIA.Shell;
+using Xunit;
+
+namespace SnappMarket.UI.Tests
+{
+    /// <summary>
+    /// The shell started as a user starts it (master data file on the command line), on a UI thread
+    /// of its own, with the broker and the web API stand-in it talks to.
+    /// </summary>
+    public sealed class ShellFixture : IDisposable
+    {
+        public const int ApiPort = 18380, BrokerPort = 18381;
+        public static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
+        private readonly Process _broker, _api;
+        private readonly Thread _ui;
+
+        public ShellFixture()
+        {
+            File.Delete(Path.Combine(Dir, "RENNOTIA.db"));
+            _broker = Start("mosquitto", "-p " + BrokerPort);
+            File.WriteAllText(Path.Combine(Dir, "api-data.json"), ApiData());
+            _api = Start("mono", $"\"{Path.Combine(Dir, "SnappMarketApi.exe")}\" \"{Path.Combine(Dir, "api-data.json")}\" {ApiPort} 127.0.0.1:{BrokerPort}");
+            var listening = new ManualResetEventSlim();
+            _api.OutputDataReceived += (s, e) =>
+            {
+                File.AppendAllText(Path.Combine(Dir, "api.log"), e.Data + "\n");
+                if (e.Data == null || e.Data.Contains("listening"))
+                    listening.Set();
+            };
+            _api.ErrorDataReceived += (s, e) => File.AppendAllText(Path.Combine(Dir, "api.log"), "ERR " + e.Data + "\n");
+            _api.BeginOutputReadLine();
+            _api.BeginErrorReadLine();
+            listening.Wait(20000);
+            var data = XDocument.Load(Path.Combine(Dir, "SampleData.xml"));
+            foreach (var e in data.Root.Elements("Configuration").ToList())
+                e.Remove();
+            data.Root.AddFirst(Setting("SnappMarketAuthBaseUrl", $"http://127.0.0.1:{ApiPort}"), Setting("SnappMarketApiBaseUrl", $"http://127.0.0.1:{ApiPort}/va/v1/"),
+                Setting("SnappMarketBrokerUrl", $"mqtt://127.0.0.1:{BrokerPort}"), Setting("SnappMarketVendorCode", "V100"), Setting("SnappMarketClientSecret", "secret"),
+                Setting("SnappMarketOrderReceiverHost", Environment.MachineName), Setting("SnappMarketStock", "2"), Setting("SnappMarketSalesType", "1"),
+                Setting("SnappMarketParty", "1"), Setting("SnappMarketDeliveryService", "3"), Setting("SnappMarketPackingService", "4"));
+            data.Save(Path.Combine(Dir, "TestData.xml"));
+            var ready = new ManualResetEventSlim();
+            Exception error = null;
+            _ui = new Thread(() =>
+            {
+                try
+                {
+                    Main = Program.Start(Path.Combine(Dir, "TestData.xml"));
+                    var handle = Main.Handle;
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+                ready.Set();
+                if (error == null)
+                    Application.Run(Main);
+            }) { IsBackground = true };
+            _ui.SetApartmentState(ApartmentState.STA);
+            _ui.Start();
+            ready.Wait();
+            if (error != null)
+                throw error;
+        }
+
+        public MainForm Main { get; private set; }
+
+        private static XElement Setting(string key, string value) => new XElement("Configuration", new XAttribute("Key", key), new XAttribute("Value", value));
+
+        private static Process Start(string file, string args)
+        {
+            return Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+        }
+
+        /// <summary>The web API's data: the shop's credentials, its products and five orders the tests act on.</summary>
+        private static string ApiData()
+        {
+            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            string order(string code, int state) => "{\"code\":\"" + code + "\",\"statusCode\":" + state + ",\"fullName\":\"مشتري\",\"phone\":\"09120000000\",\"price\":90000,"
+                + "\"orderDate\":" + now + ",\"deliveryPrice\":3000,\"packingPrice\":500,\"expeditionType\":\"DELIVERY\",\"orderPaymentTypeCode\":\"ONLINE\",\"vendorCode\":\"V100\","
+                + "\"products\":[{\"barcode\":\"6260000000017\",\"quantity\":2,\"title\":\"كالاي نمونه\",\"productDiscount\":0,\"price\":45000,\"vat\":0}]}";
+            return "{\"vendorCode\":\"V100\",\"clientSecret\":\"secret\",\"declineReasons\":[{\"id\":1,\"title\":\"ناموجود بودن كالا\"},{\"id\":2,\"title\":\"تعطيلي فروشگاه\"}],"
+                + "\"products\":[{\"barcode\":\"6260000000017\",\"stock\":12,\"price\":45000,\"isActive\":true,\"discount\":0,\"capacity\":20},"
+                + "{\"barcode\":\"6260000000024\",\"stock\":0,\"price\":120000,\"isActive\":true,\"discount\":5,\"capacity\":10}],"
+                + "\"orders\":[" + string.Join(",", order("SM-2001", 61), order("SM-2002", 61), order("SM-2003", 61), order("SM-2004", 42), order("SM-2005", 61)) + "]}";
+        }
+
+        /// <summary>Runs on the UI thread; fails (naming the open windows) when it does not end in time.</summary>
+        public T Run<T>(Func<T> func)
+        {
+            var started = Main.BeginInvoke(func);
+            if (!started.AsyncWaitHandle.WaitOne(30000))
+                throw new TimeoutException("UI thread busy; open windows: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.Text)));
+            return (T)Main.EndInvoke(started);
+        }
+
+        public void Run(Action action) => Run(() => { action(); return 0; });
+
+        /// <summary>Starts an action on the UI thread without waiting for it (it may open a modal window).</summary>
+        public IAsyncResult Begin(Action action) => Main.BeginInvoke(action);
+        public void End(IAsyncResult started)
+        {
+            if (!started.AsyncWaitHandle.WaitOne(30000))
+                throw new TimeoutException("UI thread busy; open windows: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.Text)));
+            Main.EndInvoke(started);
+        }
+
+        /// <summary>Polls the UI thread until probe gives something.</summary>
+        public T WaitFor<T>(Func<T> probe, int timeoutMs = 20000) where T : class
+        {
+            var until = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (true)
+            {
+                var found = Run(probe);
+                if (found != null || DateTime.Now > until)
+                    return found;
+                Thread.Sleep(100);
+            }
+        }
+
+        /// <summary>Waits for the host's message box, reads its text and presses OK.</summary>
+        public string TakeMessage()
+        {
+            var box = WaitFor(() => Application.OpenForms.OfType<SgMessageBoxForm>().FirstOrDefault());
+            Assert.NotNull(box);
+            return Run(() => { var text = box.MessageLabel.Text; box.Close(); return text; });
+        }
+
+        /// <summary>Waits for a window showing a control of type T and gives the control.</summary>
+        public T WaitForWindowOf<T>() where T : Control
+            => WaitFor(() => Application.OpenForms.Cast<Form>().Select(f => f.Controls.OfType<T>().FirstOrDefault()).FirstOrDefault(c => c != null));
+
+        public void ClickMenu(params string[] path)
+        {
+            Run(() =>
+            {
+                ToolStripItemCollection items = Main.MainMenuStrip.Items;
+                ToolStripMenuItem item = null;
+                foreach (var text in path)
+                {
+                    item = items.OfType<ToolStripMenuItem>().First(i => i.Text == text);
+                    items = item.DropDownItems;
+                }
+                item.PerformClick();
+            });
+        }
+
+        /// <summary>Replaces the rows of the tables the elements name (test data through the host's loader).</summary>
+        public static void Seed(params XElement[] rows)
+        {
+            var file = Path.Combine(Dir, "seed.xml");
+            new XDocument(new XElement("MasterData", rows)).Save(file);
+            MasterData.Load(file);
+        }
+
+        /// <summary>
+        /// The order DAO checks the dongle when it saves in a second that is a multiple of 3 within
+        /// a minute that is a multiple of 5, and ends the process then; saves wait outside that minute.
+        /// </summary>
+        public static void WaitOutsideDongleCheck()
+        {
+            while (DateTime.Now.Minute % 5 == 0 || DateTime.Now.Second > 50)
+                Thread.Sleep(500);
+        }
+
+        public void Dispose()
+        {
+            try { Run(() => Main.Close()); } catch (Exception) { }
+            foreach (var p in new[] { _api, _broker })
+                try { p.Kill(); } catch (Exception) { }
+        }
+    }
+}

@@ -66,7 +66,7 @@ namespace RENNOTIA.Shell
         private void Run(Action run)
         {
             try { run(); }
-            catch (Exception ex) { MessageBox.Show((ex.InnerException ?? ex).Message, Text); }
+            catch (Exception ex) { RENNOTIA.Framework.SgMessageBox.Show((ex.InnerException ?? ex).Message); }
         }
 
         public void ShowControlInMainArea(Control control, bool momentary = false, bool supportSayab = false)

@@ -52,6 +52,8 @@ namespace SnappMarket.UI.Tests
             Exception error = null;
             _ui = new Thread(() =>
             {
+                // An error in a window's event handler is kept for the test instead of a dialog.
+                Application.ThreadException += (s, e) => Errors.Add(e.Exception);
                 try
                 {
                     Main = Program.Start(Path.Combine(Dir, "TestData.xml"));
@@ -73,6 +75,7 @@ namespace SnappMarket.UI.Tests
         }
 
         public MainForm Main { get; private set; }
+        public System.Collections.Concurrent.ConcurrentBag<Exception> Errors { get; } = new System.Collections.Concurrent.ConcurrentBag<Exception>();
 
         private static XElement Setting(string key, string value) => new XElement("Configuration", new XAttribute("Key", key), new XAttribute("Value", value));
 
@@ -131,13 +134,17 @@ namespace SnappMarket.UI.Tests
         public string TakeMessage()
         {
             var box = WaitFor(() => Application.OpenForms.OfType<SgMessageBoxForm>().FirstOrDefault());
-            Assert.NotNull(box);
+            Assert.True(box != null, "no message; errors: " + string.Join("\n", Errors));
             return Run(() => { var text = box.MessageLabel.Text; box.Close(); return text; });
         }
 
         /// <summary>Waits for a window showing a control of type T and gives the control.</summary>
         public T WaitForWindowOf<T>() where T : Control
-            => WaitFor(() => Application.OpenForms.Cast<Form>().Select(f => f.Controls.OfType<T>().FirstOrDefault()).FirstOrDefault(c => c != null));
+        {
+            var control = WaitFor(() => Application.OpenForms.Cast<Form>().Select(f => f.Controls.OfType<T>().FirstOrDefault()).FirstOrDefault(c => c != null));
+            Assert.True(control != null, typeof(T).Name + " not shown; messages: " + Run(() => string.Join("; ", Application.OpenForms.OfType<SgMessageBoxForm>().Select(f => f.MessageLabel.Text))));
+            return control;
+        }
 
         public void ClickMenu(params string[] path)
         {

@@ -4,7 +4,10 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using RENNOTIA.BuyAndSale.SnappMarket.Common;
 using RENNOTIA.BuyAndSale.SnappMarket.UI;
+using RENNOTIA.Controls;
+using RENNOTIA.Controls.List;
 using RENNOTIA.Controls.Panels;
+using RENNOTIA.Framework.UI;
 using RENNOTIA.Framework.Configuration;
 using Xunit;
 
@@ -36,6 +39,130 @@ namespace SnappMarket.UI.Tests
         {
             _shell.ClickMenu("سفارش آنلاين", "سفارشات");
             return _shell.WaitFor(() => _shell.Main.MainArea.SelectedTab?.Controls.OfType<EntityListPanel>().FirstOrDefault());
+        }
+
+        /// <summary>Seeds one order with one line, opens the list and selects the order's row.</summary>
+        private EntityListPanel ListWithOrder(int id, string code, SnappMarketOrderInvoiceState state, params XElement[] more)
+        {
+            ShellFixture.Seed(new[] { Order(id, code, state, DateTime.Now), Item(id, id, "6260000000017", 1, 45000),
+                new XElement("SnappMarketOrderInvoiceItemReplacement", new XAttribute("SnappMarketOrderInvoiceItemReplacementID", 0)) }.Take(2).Concat(more).ToArray());
+            var list = OpenOrderList();
+            _shell.Run(() => list.Grid.Rows[0].Selected = true);
+            return list;
+        }
+
+        private void RunListAction(EntityListPanel list, string key, Action<EntityListPanel> whileRunning = null)
+        {
+            var action = EntityActionService.Actions.Single(a => a.Key == key && a.EntityType == typeof(DsSnappMarketOrderInvoice));
+            var started = _shell.Begin(() => list.RunAction(action));
+            whileRunning?.Invoke(list);
+            _shell.End(started);
+        }
+
+        private SnappMarketOrderInvoiceState StateOf(EntityListPanel list)
+            => _shell.Run(() => list.Rows.Cast<SnappMarketOrderInvoiceRow>().Single().State);
+
+        private string ApiLog => System.IO.File.ReadAllText(System.IO.Path.Combine(ShellFixture.Dir, "api.log"));
+
+        [Fact]
+        public void OpeningAnOrder_ShowsItsLinesWithTheShopsTitlePriceAndStock()
+        {
+            var list = ListWithOrder(5, "SM-2005", SnappMarketOrderInvoiceState.AckReceived);
+            RunListAction(list, "Edit");
+            var view = _shell.WaitFor(() => _shell.Main.MainArea.SelectedTab?.Controls.OfType<UCSanppMarketOrderInvoice>().FirstOrDefault());
+            var line = _shell.WaitFor(() => view.CurrentEntity.SnappMarketOrderInvoiceItem.FirstOrDefault(i => i.TitleDasht != null));
+            Assert.Equal("كالاي نمونه", line.TitleDasht);
+            Assert.Equal(45000m, line.FeeDasht);
+            Assert.Equal(30m, line.Stock);
+            Assert.Equal("SM-2005", _shell.Run(() => view.Controls.Find("lblCodeOrderValue", true).Single().Text));
+            Assert.Contains(_shell.Run(() => view.Controls.Find("grdSnappInvoiceOrderItem", true).Cast<Janus.Windows.GridEX.GridEX>().Single().GetDataRows()),
+                r => (string)r.Cells["TitleDasht"].Value == "كالاي نمونه");
+            _shell.Run(() => view.Close());
+            _shell.Run(() => list.Close());
+        }
+
+        [Fact]
+        public void Pick_TellsTheMarketplaceAndMarksTheOrderPicked()
+        {
+            var list = ListWithOrder(1, "SM-2001", SnappMarketOrderInvoiceState.AckReceived);
+            ShellFixture.WaitOutsideDongleCheck();
+            string message = null;
+            RunListAction(list, "Pick", _ => message = _shell.TakeMessage());
+            Assert.Equal("پيگيري سفارش با موفقيت آغاز شد.", message);
+            Assert.Equal(SnappMarketOrderInvoiceState.Picked, StateOf(list));
+            Assert.Contains("POST /va/v1/order/SM-2001/pick", ApiLog);
+            _shell.Run(() => list.Close());
+        }
+
+        [Fact]
+        public void Accept_SendsThePreparationTimeAndMarksTheOrderAccepted()
+        {
+            var list = ListWithOrder(2, "SM-2002", SnappMarketOrderInvoiceState.AckReceived);
+            ShellFixture.WaitOutsideDongleCheck();
+            string message = null;
+            RunListAction(list, "Accept", _ =>
+            {
+                var panel = _shell.WaitForWindowOf<UCAcceptSnappMarketOrderInvoice>();
+                var send = _shell.Begin(() => panel.AcceptButton.PerformClick());
+                message = _shell.TakeMessage();
+                _shell.End(send);
+            });
+            Assert.Equal("سفارش با موفقيت پذيرفته شد.", message);
+            Assert.Equal(SnappMarketOrderInvoiceState.Accepted, StateOf(list));
+            Assert.Contains("POST /va/v1/order/SM-2002/accept", ApiLog);
+            _shell.Run(() => list.Close());
+        }
+
+        [Fact]
+        public void Reject_SendsTheReasonAndTheReplacementBarcodes()
+        {
+            var list = ListWithOrder(3, "SM-2003", SnappMarketOrderInvoiceState.AckReceived,
+                new XElement("SnappMarketItemSync", new XAttribute("SnappMarketItemSyncID", 1), new XAttribute("ItemRef", 2), new XAttribute("Code", "1002"),
+                    new XAttribute("Title", "كالاي دوم"), new XAttribute("BarCode", "6260000000024"), new XAttribute("UnitRef", 1), new XAttribute("UnitTitle", "عدد"),
+                    new XAttribute("Price", 120000), new XAttribute("Discount", 0), new XAttribute("AvailableStock", 8), new XAttribute("Version", 1)));
+            ShellFixture.WaitOutsideDongleCheck();
+            string message = null;
+            RunListAction(list, "Reject", _ =>
+            {
+                var panel = _shell.WaitForWindowOf<UCRejectSnappMarketOrder>();
+                var grid = _shell.Run(() => (SgGrid)panel.Controls.Find("grdOrderItemReplacement", true).Single());
+                _shell.Run(() => ((ToolStrip)panel.Controls.Find("tlsGridButton", true).Single()).Items[0].PerformClick());
+                foreach (var column in new[] { "OriginalBarcode", "ReplacementBarcode" })
+                    _shell.Run(() =>
+                    {
+                        grid.CurrentCell = grid.Rows[0].Cells[column];
+                        grid.BeginEdit(true);
+                        var selector = (SgSelector)grid.CustomEditControl;
+                        selector.SelectRows(selector.GetRows().First());
+                        grid.EndCustomEditing();
+                    });
+                var send = _shell.Begin(() => panel.AcceptButton.PerformClick());
+                message = _shell.TakeMessage();
+                _shell.End(send);
+            });
+            Assert.Equal("سفارش با موفقيت رد شد.", message);
+            Assert.Equal(SnappMarketOrderInvoiceState.Rejected, StateOf(list));
+            var reject = ApiLog.Split('\n').Single(l => l.StartsWith("POST /va/v1/order/SM-2003/reject"));
+            Assert.Contains("6260000000024", reject);
+            Assert.Contains("6260000000017", reject);
+            _shell.Run(() => list.Close());
+        }
+
+        [Fact]
+        public void NewOrderNotification_PopsUpAndItsShowLinkOpensTheOrder()
+        {
+            ShellFixture.Seed(Order(7, "SM-2007", SnappMarketOrderInvoiceState.Sent, DateTime.Now), Item(7, 7, "6260000000017", 1, 45000));
+            _shell.Run(() => RENNOTIA.BuyAndSale.SnappMarket.Common.AppNotificationEvents.Raise(new EntityNotificationEventArgs
+            {
+                NotificationKey = "SnappMarket.NewOrder", EntityType = typeof(DsSnappMarketOrderInvoice), EntityId = 7, EntityCode = "SM-2007", Message = "سفارش جديد SM-2007"
+            }));
+            var popup = _shell.WaitForWindowOf<UcNotification>();
+            Assert.Equal("سفارش جديد SM-2007", _shell.Run(() => popup.Controls.Find("lblMessage", true).Single().Text));
+            _shell.Run(() => ((Label)popup.Controls.Find("lblShow", true).Single()).GetType().GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(popup.Controls.Find("lblShow", true).Single(), new object[] { EventArgs.Empty }));
+            var view = _shell.WaitFor(() => _shell.Main.MainArea.SelectedTab?.Controls.OfType<UCSanppMarketOrderInvoice>().FirstOrDefault());
+            Assert.Equal("SM-2007", _shell.Run(() => view.CurrentEntity.SnappMarketOrderInvoice[0].Code));
+            _shell.Run(() => view.Close());
         }
 
         [Fact]

@@ -57,7 +57,7 @@ namespace RENNOTIA.Framework.Configuration
                 catch (SgException ex)
                 {
                     Controls.Find(s.ControlName, true).FirstOrDefault()?.Focus();
-                    MessageBox.Show(ex.Message, TitlePersian);
+                    RENNOTIA.Framework.SgMessageBox.Show(ex.Message);
                     return false;
                 }
             }

@@ -10,7 +10,12 @@ namespace RENNOTIA.Framework
     {
         public static void Show(SgMessage message, params object[] args)
         {
-            var text = args == null || args.Length == 0 ? message.Title : string.Format(message.Title, args);
+            Show(args == null || args.Length == 0 ? message.Title : string.Format(message.Title, args));
+        }
+
+        /// <summary>Shows a text, e.g. the message of an error the host caught.</summary>
+        public static void Show(string text)
+        {
             using (var form = new SgMessageBoxForm(text))
                 form.ShowDialog(Form.ActiveForm);
         }

@@ -47,15 +47,19 @@ namespace RENNOTIA.Controls.Panels
 
         public EntityBasePanel() : this(null, false) { }
 
-        public EntityBasePanel(int id, bool readOnly) : this(null, readOnly)
+        public EntityBasePanel(int id, bool readOnly) : this(ServiceFactory.Create<TBusiness>().FetchByID(id, true), readOnly)
         {
-            RefetchEntity(id);
+            _id = id;
         }
 
+        /// <summary>
+        /// The entity is bound before Init, so the derived designer's binding sources find its tables.
+        /// </summary>
         public EntityBasePanel(TDataSet dataset, bool readOnly)
         {
             ReadOnly = readOnly;
-            bindingSource = new BindingSource();
+            CurrentEntity = dataset;
+            bindingSource = new BindingSource { DataSource = (object)dataset ?? typeof(TDataSet) };
             pnlMain = new Panel { Dock = DockStyle.Fill };
             sgToolBar1 = new SgToolBar { Dock = DockStyle.Bottom, RightToLeft = RightToLeft.Yes };
             acSave = new ToolStripButton("ذخيره");
@@ -77,11 +81,11 @@ namespace RENNOTIA.Controls.Panels
                 sgToolBar1.Items.Add(new ToolStripButton(a.TitlePersian, a.Icon?.ToBitmap(), (s, e) => RunAction(a)) { Enabled = a.HasAccess });
             }
             if (dataset != null)
-                SetCurrentEntity(dataset);
+                AfterCurrentEntityIsSet?.Invoke(this, EventArgs.Empty);
         }
 
         public bool ReadOnly { get; }
-        public TDataSet CurrentEntity { get; private set; }
+        public TDataSet CurrentEntity { get; }
 
         public event EventHandler AfterCurrentEntityIsSet;
         public event EventHandler<ActionExecutionArgs> AfterActionExecution;
@@ -89,16 +93,15 @@ namespace RENNOTIA.Controls.Panels
 
         protected virtual void Init() { }
 
+        /// <summary>Reads the entity again into the bound dataset.</summary>
         public void RefetchEntity(int id)
         {
             _id = id;
-            SetCurrentEntity(ServiceFactory.Create<TBusiness>().FetchByID(id, true));
-        }
-
-        private void SetCurrentEntity(TDataSet dataset)
-        {
-            CurrentEntity = dataset;
-            bindingSource.DataSource = dataset;
+            var fresh = ServiceFactory.Create<TBusiness>().FetchByID(id, true);
+            CurrentEntity.EnforceConstraints = false;
+            CurrentEntity.Clear();
+            CurrentEntity.Merge(fresh);
+            CurrentEntity.EnforceConstraints = true;
             AfterCurrentEntityIsSet?.Invoke(this, EventArgs.Empty);
         }
 
@@ -111,7 +114,7 @@ namespace RENNOTIA.Controls.Panels
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message, action.TitlePersian);
+                RENNOTIA.Framework.SgMessageBox.Show((ex.InnerException ?? ex).Message);
                 return;
             }
             AfterActionExecution?.Invoke(this, new ActionExecutionArgs(action.FullKey));
@@ -187,7 +190,7 @@ namespace RENNOTIA.Controls.Panels
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message, action.TitlePersian);
+                RENNOTIA.Framework.SgMessageBox.Show((ex.InnerException ?? ex).Message);
             }
             if (!IsDisposed)
                 Reload();

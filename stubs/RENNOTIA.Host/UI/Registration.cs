@@ -222,7 +222,7 @@ namespace RENNOTIA.Framework.UI
         {
             if (checkAccess && !HasAccess)
             {
-                MessageBox.Show("شما به اين عمليات دسترسي نداريد.\n" + SecurityKey.Path, TitlePersian);
+                RENNOTIA.Framework.SgMessageBox.Show("شما به اين عمليات دسترسي نداريد.\n" + SecurityKey.Path);
                 return null;
             }
             var shell = ServiceManager.ShellService;

@@ -1,5 +1,5 @@
 // Stand-in for the host ERP's master data that its screens and selectors read (items by type, item
-// units, stocks, parties, stock quantities, fiscal periods): typed tables in the database and the UI
+// units, stocks, parties, stock quantities): typed tables in the database and the UI
 // views over them; only the members the plug-in's UI calls.
 using System;
 using System.Collections.Generic;
@@ -176,28 +176,7 @@ namespace RENNOTIA.BasicData.SalesBasicData.Common
     }
 }
 
-namespace RENNOTIA.Framework.FiscalPeriod
-{
-    public class FiscalPeriodDataTable : SimpleDataTable<FiscalPeriodRow>
-    {
-        public FiscalPeriodDataTable() : base("FiscalPeriod") { }
-
-        protected override (string Name, Type Type)[] ColumnList => new[]
-        {
-            ("FiscalPeriodID", typeof(int)), ("Title", typeof(string)), ("StartDate", typeof(DateTime)), ("EndDate", typeof(DateTime))
-        };
-    }
-
-    public class FiscalPeriodRow : SimpleDataRow
-    {
-        public FiscalPeriodRow(System.Data.DataRowBuilder builder) : base(builder) { }
-
-        public int FiscalPeriodID { get => Get<int>("FiscalPeriodID"); set => Set("FiscalPeriodID", value); }
-        public string Title { get => Get<string>("Title"); set => Set("Title", value); }
-        public DateTime StartDate { get => Get<DateTime>("StartDate"); set => Set("StartDate", value); }
-        public DateTime EndDate { get => Get<DateTime>("EndDate"); set => Set("EndDate", value); }
-    }
-}
+namespace RENNOTIA.Framework.FiscalPeriod { internal static class FiscalPeriodNamespace { } }
 
 namespace RENNOTIA.Framework.Association
 {

@@ -260,5 +260,26 @@ namespace RENNOTIA.Framework.Exceptions
         }
 
         public List<Exception> Exceptions { get; }
+
+        private RENNOTIA.Framework.Messages.SgMessage _master;
+
+        public SgMultilineException() : this(new List<Exception>())
+        {
+        }
+
+        /// <summary>The master message heads the collected errors, one per line.</summary>
+        public override string Message => string.Join(Environment.NewLine,
+            new[] { _master?.Title }.Where(t => t != null).Concat(Exceptions.Select(e => e.Message)));
+
+        public void SetMasterMessage(RENNOTIA.Framework.Messages.SgMessage message) => _master = message;
+
+        public void AddException(SgException exception) => Exceptions.Add(exception);
+
+        /// <summary>Throws this exception when any error was collected.</summary>
+        public void ThrowExceptions()
+        {
+            if (Exceptions.Count > 0)
+                throw this;
+        }
     }
 }

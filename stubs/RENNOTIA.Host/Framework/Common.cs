@@ -110,9 +110,6 @@ namespace RENNOTIA.Framework.Common
 
     public abstract class BaseDataTable<TRow> : TypedTableBase<TRow>, IBaseDataTable where TRow : BaseDataRow
     {
-        /// <summary>Typed rows, so GetChildRows and Select give arrays of TRow.</summary>
-        protected override Type GetRowType() => typeof(TRow);
-
         protected BaseDataTable(string tableName)
         {
             TableName = tableName;

@@ -44,7 +44,7 @@ namespace RENNOTIA.Framework.Helper
         public static string ExecutionPath => AppDomain.CurrentDomain.BaseDirectory;
 
         /// <summary>The fiscal period the host works in: the latest one.</summary>
-        public static FiscalPeriod.FiscalPeriodRow CurrentFiscalPeriod
-            => Caching.CacheManager.GetList<FiscalPeriod.FiscalPeriodRow>().OrderByDescending(p => p.StartDate).FirstOrDefault();
+        public static FiscalPeriodManagement.Common.FiscalPeriodRow CurrentFiscalPeriod
+            => Caching.CacheManager.GetList<FiscalPeriodManagement.Common.FiscalPeriodRow>().OrderByDescending(p => p.StartDate).FirstOrDefault();
     }
 }

@@ -2,6 +2,7 @@
 // the members the plug-in's designers and code use.
 using System;
 using System.ComponentModel;
+using System.Data;
 using System.Drawing;
 using System.Globalization;
 using System.Linq;
@@ -58,12 +59,45 @@ namespace RENNOTIA.Controls
         public ButtonType Behavior { get; set; }
     }
 
+    /// <summary>
+    /// Mono's BindingSource drops its DataMember when it is given a parent BindingSource that has no
+    /// data source yet (as designer code does before it sets the parent's); once the parent holds a
+    /// dataset, the bound Sg controls give such a link back the table that holds their fields.
+    /// </summary>
+    internal static class BindingChain
+    {
+        public static void Resolve(object source, params string[] fields)
+        {
+            for (var link = source as BindingSource; link != null; link = link.DataSource as BindingSource)
+            {
+                if (link.DataSource is BindingSource parent && parent.DataSource is DataSet ds && string.IsNullOrEmpty(link.DataMember) && string.IsNullOrEmpty(parent.DataMember))
+                {
+                    var table = ds.Tables.Cast<DataTable>().FirstOrDefault(t => fields.All(f => t.Columns.Contains(f)));
+                    if (table != null && fields.Length > 0 && link.GetItemProperties(null).Find(fields[0], true) == null)
+                    {
+                        link.DataSource = null;
+                        link.DataMember = table.TableName;
+                        link.DataSource = ds;
+                    }
+                    return;
+                }
+            }
+        }
+    }
+
     /// <summary>A text box that accepts only ValidChars when they are set.</summary>
     public class SgTextBox : TextBox
     {
         public ElementStyle Border { get; } = new ElementStyle();
         public bool TransparentReadOnly { get; set; }
         public string ValidChars { get; set; }
+
+        protected override void OnBindingContextChanged(EventArgs e)
+        {
+            foreach (Binding binding in DataBindings)
+                BindingChain.Resolve(binding.DataSource, binding.BindingMemberInfo.BindingField);
+            base.OnBindingContextChanged(e);
+        }
 
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
@@ -116,6 +150,12 @@ namespace RENNOTIA.Controls
         public bool PreventFormattingRow { get; set; }
         public bool HighlightCheckedRow { get; set; }
         public int ScrollBarWidth { get; set; }
+
+        protected override void OnBindingContextChanged(EventArgs e)
+        {
+            BindingChain.Resolve(DataSource, Columns.Cast<DataGridViewColumn>().Select(c => c.DataPropertyName).Where(n => n != "").ToArray());
+            base.OnBindingContextChanged(e);
+        }
     }
 
     public interface IShellDefaultButtonProvider

@@ -166,6 +166,61 @@ namespace SnappMarket.UI.Tests
         }
 
         [Fact]
+        public void Receivers_StartAndStopFromTheirWindow()
+        {
+            _shell.ClickMenu("سفارش آنلاين", "سرويس سفارش آنلاين");
+            var panel = _shell.WaitForWindowOf<UCOnlineOrderReceiversStatus>();
+            Control Find(string name) => panel.Controls.Find(name, true).Single();
+            Assert.Equal("توقف دريافت سفارش آنلاين", _shell.Run(() => Find("lblSnappMarketReceiversStatus").Text));
+            ShellFixture.WaitOutsideDongleCheck();
+            _shell.Run(() => ((Button)Find("btnSnappMatketReceiverStart")).PerformClick());
+            Assert.NotNull(_shell.WaitFor(() => Find("lblSnappMarketReceiversStatus").Text == "در حال دريافت سفارش آنلاين" ? "" : null));
+            Assert.False(_shell.Run(() => Find("btnSnappMatketReceiverStart").Enabled));
+            _shell.Run(() => ((Button)Find("btnSnappMatketReceiverStop")).PerformClick());
+            Assert.NotNull(_shell.WaitFor(() => Find("lblSnappMarketReceiversStatus").Text == "توقف دريافت سفارش آنلاين" ? "" : null));
+            Assert.Empty(_shell.Run(() => Application.OpenForms.Cast<Form>().Where(f => f.Controls.OfType<UCReceiverStartStopProgress>().Any()).ToList()));
+            _shell.Run(() => panel.FindForm().Close());
+        }
+
+        [Fact]
+        public void IssueSalesInvoice_OpensTheHostsInvoiceWithTheOrdersLines()
+        {
+            var list = ListWithOrder(4, "SM-2004", SnappMarketOrderInvoiceState.Accepted);
+            RunListAction(list, "IssueSalesInvoice");
+            var invoice = _shell.WaitFor(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "فاكتور فروش")?.Tag as System.Data.DataSet);
+            Assert.NotNull(invoice);
+            var items = invoice.Tables["SaleInvoiceItem"].Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToInt32(r["ItemRef"])).OrderBy(i => i).ToArray();
+            Assert.Equal(new[] { 1, 3, 4 }, items);
+            Assert.Equal(0, _shell.Run(() => _shell.Main.MainArea.TabPages.Count));
+            _shell.Run(() => Application.OpenForms.Cast<Form>().First(f => f.Text == "فاكتور فروش").Close());
+        }
+
+        [Fact]
+        public void ItemSync_GetsTheMarketplacesItemsAndSendsTheChosenOne()
+        {
+            var store = RENNOTIA.Framework.Service.ServiceFactory.Create<ISnappMarketItemSyncBusiness>();
+            var stored = store.FetchAll();
+            foreach (var row in stored.SnappMarketItemSync.ToList())
+                row.Delete();
+            store.Save(stored);
+            _shell.ClickMenu("سفارش آنلاين", "همگام سازي كالا");
+            var sync = _shell.WaitFor(() => _shell.Main.MainArea.SelectedTab?.Controls.OfType<UCSnappMarketItemSync>().FirstOrDefault());
+            var grid = _shell.Run(() => (SgGrid)sync.Controls.Find("grdItems", true).Single());
+            _shell.Run(() => ((Button)sync.Controls.Find("btnGetSnappInfo", true).Single()).PerformClick());
+            var rows = _shell.Run(() => grid.GetDataRows());
+            Assert.Equal(new[] { "6260000000017", "6260000000024" }, _shell.Run(() => rows.Select(r => (string)r.Cells["BarCode"].Value).OrderBy(b => b).ToArray()));
+            _shell.Run(() => rows.First(r => (string)r.Cells["BarCode"].Value == "6260000000017").Cells["IsSelected"].Value = true);
+            ShellFixture.WaitOutsideDongleCheck();
+            var send = _shell.Begin(() => ((Button)sync.Controls.Find("btnSendData", true).Single()).PerformClick());
+            var done = _shell.WaitFor(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "اسنپ‌ماركت"));
+            Assert.True(done != null, "no end message; errors: " + string.Join("\n", _shell.Errors));
+            _shell.Run(() => done.Close());
+            _shell.End(send);
+            Assert.Contains("6260000000017", ApiLog.Split('\n').Last(l => l.StartsWith("POST /va/v1/product/productDetails")));
+            _shell.Run(() => sync.Close());
+        }
+
+        [Fact]
         public void Settings_AreSavedAndTheConnectionIsTested()
         {
             _shell.ClickMenu("تنظيمات");

@@ -68,19 +68,19 @@ namespace RENNOTIA.Controls
     {
         public static void Resolve(object source, params string[] fields)
         {
-            for (var link = source as BindingSource; link != null; link = link.DataSource as BindingSource)
+            for (var link = source as BindingSource; link != null && fields.Length > 0; link = link.DataSource as BindingSource)
             {
-                if (link.DataSource is BindingSource parent && parent.DataSource is DataSet ds && string.IsNullOrEmpty(link.DataMember) && string.IsNullOrEmpty(parent.DataMember))
+                var ds = link.DataSource as DataSet ?? (link.DataSource as BindingSource)?.DataSource as DataSet;
+                if (ds == null || !string.IsNullOrEmpty(link.DataMember) || (link.DataSource is BindingSource parent && !string.IsNullOrEmpty(parent.DataMember)))
+                    continue;
+                var table = ds.Tables.Cast<DataTable>().FirstOrDefault(t => fields.All(f => t.Columns.Contains(f)));
+                if (table != null && link.GetItemProperties(null).Find(fields[0], true) == null)
                 {
-                    var table = ds.Tables.Cast<DataTable>().FirstOrDefault(t => fields.All(f => t.Columns.Contains(f)));
-                    if (table != null && fields.Length > 0 && link.GetItemProperties(null).Find(fields[0], true) == null)
-                    {
-                        link.DataSource = null;
-                        link.DataMember = table.TableName;
-                        link.DataSource = ds;
-                    }
-                    return;
+                    link.DataSource = null;
+                    link.DataMember = table.TableName;
+                    link.DataSource = ds;
                 }
+                return;
             }
         }
     }
@@ -153,9 +153,19 @@ namespace RENNOTIA.Controls
 
         protected override void OnBindingContextChanged(EventArgs e)
         {
-            BindingChain.Resolve(DataSource, Columns.Cast<DataGridViewColumn>().Select(c => c.DataPropertyName).Where(n => n != "").ToArray());
+            ResolveBindingChain();
             base.OnBindingContextChanged(e);
         }
+
+        protected override void OnDataSourceChanged(EventArgs e)
+        {
+            if (DataSource is BindingSource source)
+                source.DataSourceChanged += (s, a) => ResolveBindingChain();
+            base.OnDataSourceChanged(e);
+        }
+
+        private void ResolveBindingChain()
+            => BindingChain.Resolve(DataSource, Columns.Cast<DataGridViewColumn>().Select(c => c.DataPropertyName).Where(n => n != "").ToArray());
     }
 
     public interface IShellDefaultButtonProvider

@@ -82,15 +82,19 @@ namespace SnappMarket.UI.Tests
         }
 
         [Fact]
-        public void Pick_TellsTheMarketplaceAndMarksTheOrderPicked()
+        public void Pick_FromTheOrderView_TellsTheMarketplaceAndShowsTheOrderPicked()
         {
             var list = ListWithOrder(1, "SM-2001", SnappMarketOrderInvoiceState.AckReceived);
+            RunListAction(list, "Edit");
+            var view = _shell.WaitFor(() => _shell.Main.MainArea.SelectedTab?.Controls.OfType<UCSanppMarketOrderInvoice>().FirstOrDefault());
             ShellFixture.WaitOutsideDongleCheck();
-            string message = null;
-            RunListAction(list, "Pick", _ => message = _shell.TakeMessage());
-            Assert.Equal("پيگيري سفارش با موفقيت آغاز شد.", message);
-            Assert.Equal(SnappMarketOrderInvoiceState.Picked, StateOf(list));
+            var pick = EntityActionService.Actions.Single(a => a.Key == "Pick");
+            var started = _shell.Begin(() => view.RunAction(pick));
+            Assert.Equal("پيگيري سفارش با موفقيت آغاز شد.", _shell.TakeMessage());
+            _shell.End(started);
+            Assert.Equal(SnappMarketOrderInvoiceState.Picked, _shell.Run(() => view.CurrentEntity.SnappMarketOrderInvoice[0].State));
             Assert.Contains("POST /va/v1/order/SM-2001/pick", ApiLog);
+            _shell.Run(() => view.Close());
             _shell.Run(() => list.Close());
         }
 

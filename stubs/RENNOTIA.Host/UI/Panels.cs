@@ -75,7 +75,7 @@ namespace RENNOTIA.Controls.Panels
             mainTabControl.TabPages.Add(page);
             Controls.Add(mainTabControl);
             Init();
-            foreach (var action in EntityActionService.GetActions(typeof(TDataSet), EntityActionLocation.ToolStripButton))
+            foreach (var action in EntityActionService.GetActions(typeof(TDataSet), EntityActionLocation.ToolStripButton).Where(a => a.Kind == EntityActionType.Custom))
             {
                 var a = action;
                 sgToolBar1.Items.Add(new ToolStripButton(a.TitlePersian, a.Icon?.ToBitmap(), (s, e) => RunAction(a)) { Enabled = a.HasAccess });

@@ -80,7 +80,7 @@ namespace RENNOTIA.Shell
                 MainArea.TabPages.Add(page);
                 MainArea.SelectedTab = page;
                 if (panel != null)
-                    panel.PanelClosed += (s, e) => { MainArea.TabPages.Remove(page); page.Dispose(); };
+                    panel.PanelClosed += (s, e) => { RemovePage(page); page.Dispose(); };
                 return;
             }
             var form = new Form
@@ -115,6 +115,19 @@ namespace RENNOTIA.Shell
                 form.Show(this);
         }
 
+        private void RemovePage(TabPage page)
+        {
+            try
+            {
+                MainArea.TabPages.Remove(page);
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                // Mono's tab control, entered again after its last page (holding the focus) is gone,
+                // asks for that page; the page is removed by then.
+            }
+        }
+
         public void CloseAllMainAreaControls()
         {
             foreach (var page in MainArea.TabPages.Cast<TabPage>().ToList())
@@ -122,7 +135,7 @@ namespace RENNOTIA.Shell
                 if (page.Controls.Count > 0 && page.Controls[0] is SgDefaultThemedBaseShellPanel panel)
                     panel.Close();
                 else
-                    MainArea.TabPages.Remove(page);
+                    RemovePage(page);
             }
         }
 

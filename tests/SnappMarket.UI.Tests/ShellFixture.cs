@@ -146,6 +146,14 @@ namespace SnappMarket.UI.Tests
             return control;
         }
 
+        /// <summary>Waits for a control of type T in a tab of the shell's main area.</summary>
+        public T WaitForTab<T>() where T : Control
+        {
+            var control = WaitFor(() => Main.MainArea.TabPages.Cast<TabPage>().SelectMany(p => p.Controls.OfType<T>()).LastOrDefault());
+            Assert.True(control != null, typeof(T).Name + " not shown; messages: " + Run(() => string.Join("; ", Application.OpenForms.OfType<SgMessageBoxForm>().Select(f => f.MessageLabel.Text))));
+            return control;
+        }
+
         public void ClickMenu(params string[] path)
         {
             Run(() =>

@@ -38,7 +38,7 @@ namespace SnappMarket.UI.Tests
         private EntityListPanel OpenOrderList()
         {
             _shell.ClickMenu("سفارش آنلاين", "سفارشات");
-            return _shell.WaitFor(() => _shell.Main.MainArea.SelectedTab?.Controls.OfType<EntityListPanel>().FirstOrDefault());
+            return _shell.WaitForTab<EntityListPanel>();
         }
 
         /// <summary>Seeds one order with one line, opens the list and selects the order's row.</summary>
@@ -69,7 +69,7 @@ namespace SnappMarket.UI.Tests
         {
             var list = ListWithOrder(5, "SM-2005", SnappMarketOrderInvoiceState.AckReceived);
             RunListAction(list, "Edit");
-            var view = _shell.WaitFor(() => _shell.Main.MainArea.SelectedTab?.Controls.OfType<UCSanppMarketOrderInvoice>().FirstOrDefault());
+            var view = _shell.WaitForTab<UCSanppMarketOrderInvoice>();
             var line = _shell.WaitFor(() => view.CurrentEntity.SnappMarketOrderInvoiceItem.FirstOrDefault(i => i.TitleDasht != null));
             Assert.Equal("كالاي نمونه", line.TitleDasht);
             Assert.Equal(45000m, line.FeeDasht);
@@ -86,7 +86,7 @@ namespace SnappMarket.UI.Tests
         {
             var list = ListWithOrder(1, "SM-2001", SnappMarketOrderInvoiceState.AckReceived);
             RunListAction(list, "Edit");
-            var view = _shell.WaitFor(() => _shell.Main.MainArea.SelectedTab?.Controls.OfType<UCSanppMarketOrderInvoice>().FirstOrDefault());
+            var view = _shell.WaitForTab<UCSanppMarketOrderInvoice>();
             ShellFixture.WaitOutsideDongleCheck();
             var pick = EntityActionService.Actions.Single(a => a.Key == "Pick");
             var started = _shell.Begin(() => view.RunAction(pick));
@@ -164,7 +164,7 @@ namespace SnappMarket.UI.Tests
             Assert.Equal("سفارش جديد SM-2007", _shell.Run(() => popup.Controls.Find("lblMessage", true).Single().Text));
             _shell.Run(() => ((Label)popup.Controls.Find("lblShow", true).Single()).GetType().GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(popup.Controls.Find("lblShow", true).Single(), new object[] { EventArgs.Empty }));
-            var view = _shell.WaitFor(() => _shell.Main.MainArea.SelectedTab?.Controls.OfType<UCSanppMarketOrderInvoice>().FirstOrDefault());
+            var view = _shell.WaitForTab<UCSanppMarketOrderInvoice>();
             Assert.Equal("SM-2007", _shell.Run(() => view.CurrentEntity.SnappMarketOrderInvoice[0].Code));
             _shell.Run(() => view.Close());
         }
@@ -208,8 +208,18 @@ namespace SnappMarket.UI.Tests
                 row.Delete();
             store.Save(stored);
             _shell.ClickMenu("سفارش آنلاين", "همگام سازي كالا");
-            var sync = _shell.WaitFor(() => _shell.Main.MainArea.SelectedTab?.Controls.OfType<UCSnappMarketItemSync>().FirstOrDefault());
+            var sync = _shell.WaitForTab<UCSnappMarketItemSync>();
             var grid = _shell.Run(() => (SgGrid)sync.Controls.Find("grdItems", true).Single());
+            _shell.Run(() =>
+            {
+                ((ToolStrip)sync.Controls.Find("tsGrid", true).Single()).Items[0].PerformClick();
+                grid.CurrentCell = grid.Rows[0].Cells["Code"];
+                grid.BeginEdit(true);
+                var items = (SgSelector)grid.CustomEditControl;
+                items.SelectRows(items.GetRows().Single(r => ((RENNOTIA.BasicData.SalesBasicData.Common.Item.ItemRow)r).ItemID == 1));
+                grid.EndCustomEditing();
+            });
+            Assert.NotNull(_shell.WaitFor(() => (string)grid.Rows[0].Cells["BarCode"].Value));
             _shell.Run(() => ((Button)sync.Controls.Find("btnGetSnappInfo", true).Single()).PerformClick());
             var rows = _shell.Run(() => grid.GetDataRows());
             Assert.Equal(new[] { "6260000000017", "6260000000024" }, _shell.Run(() => rows.Select(r => (string)r.Cells["BarCode"].Value).OrderBy(b => b).ToArray()));
@@ -228,7 +238,7 @@ namespace SnappMarket.UI.Tests
         public void Settings_AreSavedAndTheConnectionIsTested()
         {
             _shell.ClickMenu("تنظيمات");
-            var panel = _shell.WaitFor(() => _shell.Main.MainArea.SelectedTab?.Controls.OfType<ConfigurationPanel>().FirstOrDefault());
+            var panel = _shell.WaitForTab<ConfigurationPanel>();
             var page = (UCOnlineGroceryConfiguration)panel.Pages.Single();
             TextBox Box(string name) => (TextBox)page.Controls.Find(name, true).Single();
             _shell.Run(() =>

@@ -139,30 +139,24 @@ namespace RENNOTIA.Framework.UI
 
     public class SubSystem
     {
-        private readonly string _name;
-        private SubSystem(string name)
+        private SubSystem()
         {
-            _name = name;
-            UIOperations = new UILinkList(this);
+            UIOperations = new UILinkList();
             UILists = UIOperations;
-            LogicalResources = new LogicalResourceList(this);
         }
 
-        public static SubSystem BuyAndSale { get; } = new SubSystem("BuyAndSale");
+        public static SubSystem BuyAndSale { get; } = new SubSystem();
         /// <summary>Path of the component whose initializer is running.</summary>
         public static string CurrentComponent { get; set; }
         public static List<UILink> UILinks { get; } = new List<UILink>();
 
         public UILinkList UIOperations { get; }
         public UILinkList UILists { get; }
-        public LogicalResourceList LogicalResources { get; }
+        public LogicalResourceList LogicalResources { get; } = new LogicalResourceList();
         public ReportMetaDataList ReportsMetaData { get; } = new ReportMetaDataList();
 
         public class UILinkList
         {
-            private readonly SubSystem _owner;
-            public UILinkList(SubSystem owner) { _owner = owner; }
-
             public void AddCustomUILink(string actionKey, int order, UILinkNode parent)
                 => UILinks.Add(new UILink { ActionKey = actionKey, Order = order, Parent = parent });
 
@@ -176,9 +170,6 @@ namespace RENNOTIA.Framework.UI
         /// <summary>Registers resources under "SubSystem.Component.Name" (children under the parent's path).</summary>
         public class LogicalResourceList
         {
-            private readonly SubSystem _owner;
-            public LogicalResourceList(SubSystem owner) { _owner = owner; }
-
             public void Add(LogicalResource resource, params LogicalResource[] children)
             {
                 var path = CurrentComponent + "." + resource.Key;

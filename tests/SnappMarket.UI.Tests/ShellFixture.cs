@@ -26,6 +26,7 @@ namespace SnappMarket.UI.Tests
         public ShellFixture()
         {
             File.Delete(Path.Combine(Dir, "RENNOTIA.db"));
+            File.Delete(Path.Combine(Dir, "api.log"));
             _broker = Start("mosquitto", "-p " + BrokerPort);
             File.WriteAllText(Path.Combine(Dir, "api-data.json"), ApiData());
             _api = Start("mono", $"\"{Path.Combine(Dir, "SnappMarketApi.exe")}\" \"{Path.Combine(Dir, "api-data.json")}\" {ApiPort} 127.0.0.1:{BrokerPort}");

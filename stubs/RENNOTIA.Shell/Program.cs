@@ -28,6 +28,9 @@ namespace RENNOTIA.Shell
         /// <summary>Does the host's start and returns its main window.</summary>
         public static MainForm Start(string dataFile)
         {
+            // The plug-ins are loaded first, so the database gets their tables too when it is first opened.
+            foreach (var file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
+                try { Assembly.LoadFrom(file); } catch (BadImageFormatException) { }
             if (dataFile != null)
                 MasterData.Load(dataFile);
             var main = new MainForm();
@@ -35,8 +38,6 @@ namespace RENNOTIA.Shell
             ServiceManager.NewVoucherUIService = main;
             // The host's own sale invoice module grants the right its "New" action needs.
             SecurityService.Resources.Add("BuyAndSale.InvoiceManagement.SaleInvoice.New");
-            foreach (var file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
-                try { Assembly.LoadFrom(file); } catch (BadImageFormatException) { }
             MessageService.LoadComponentMessages();
             foreach (var type in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(LoadableTypes)
                 .Where(t => t.GetCustomAttribute<AssociationAttribute>()?.Type == AssociationType.ComponentInitializer))

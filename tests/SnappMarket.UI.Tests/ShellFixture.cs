@@ -27,6 +27,11 @@ namespace SnappMarket.UI.Tests
         {
             File.Delete(Path.Combine(Dir, "RENNOTIA.db"));
             File.Delete(Path.Combine(Dir, "api.log"));
+            // The order mappers look up the "Iran Standard Time" zone; Mono finds it through TZDIR.
+            var zones = Path.Combine(Dir, "zoneinfo");
+            Directory.CreateDirectory(zones);
+            Start("bash", $"-c 'ln -sfn /usr/share/zoneinfo/* \"{zones}/\" && ln -sfn /usr/share/zoneinfo/Asia/Tehran \"{zones}/Iran Standard Time\"'").WaitForExit();
+            Environment.SetEnvironmentVariable("TZDIR", zones);
             _broker = Start("mosquitto", "-p " + BrokerPort);
             File.WriteAllText(Path.Combine(Dir, "api-data.json"), ApiData());
             _api = Start("mono", $"\"{Path.Combine(Dir, "SnappMarketApi.exe")}\" \"{Path.Combine(Dir, "api-data.json")}\" {ApiPort} 127.0.0.1:{BrokerPort}");

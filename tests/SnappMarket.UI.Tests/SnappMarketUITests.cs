@@ -180,6 +180,11 @@ namespace SnappMarket.UI.Tests
             _shell.Run(() => ((Button)Find("btnSnappMatketReceiverStart")).PerformClick());
             Assert.NotNull(_shell.WaitFor(() => Find("lblSnappMarketReceiversStatus").Text == "در حال دريافت سفارش آنلاين" ? "" : null));
             Assert.False(_shell.Run(() => Find("btnSnappMatketReceiverStart").Enabled));
+            // The receiver stores the marketplace's orders and announces them.
+            var popup = _shell.WaitForWindowOf<UcNotification>();
+            Assert.Contains("SM-2005", RENNOTIA.Framework.Service.ServiceFactory.Create<ISnappMarketOrderInvoiceBusiness>().FetchAll().SnappMarketOrderInvoice.Select(o => o.Code));
+            _shell.Run(() => typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(popup.Controls.Find("lblClose", true).Single(), new object[] { EventArgs.Empty }));
             _shell.Run(() => ((Button)Find("btnSnappMatketReceiverStop")).PerformClick());
             Assert.NotNull(_shell.WaitFor(() => Find("lblSnappMarketReceiversStatus").Text == "توقف دريافت سفارش آنلاين" ? "" : null));
             Assert.Empty(_shell.Run(() => Application.OpenForms.Cast<Form>().Where(f => f.Controls.OfType<UCReceiverStartStopProgress>().Any()).ToList()));

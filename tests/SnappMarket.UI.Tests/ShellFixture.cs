@@ -18,7 +18,7 @@ namespace SnappMarket.UI.Tests
     /// </summary>
     public sealed class ShellFixture : IDisposable
     {
-        public const int ApiPort = 18380, BrokerPort = 18381;
+        public static readonly int ApiPort = FreePort(), BrokerPort = FreePort();
         public static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
         private readonly Process _broker, _api;
         private readonly Thread _ui;
@@ -32,7 +32,7 @@ namespace SnappMarket.UI.Tests
             Directory.CreateDirectory(zones);
             Start("bash", $"-c 'ln -sfn /usr/share/zoneinfo/* \"{zones}/\" && ln -sfn /usr/share/zoneinfo/Asia/Tehran \"{zones}/Iran Standard Time\"'").WaitForExit();
             Environment.SetEnvironmentVariable("TZDIR", zones);
-            _broker = Start("mosquitto", "-p " + BrokerPort);
+            _broker = Start(File.Exists("/usr/sbin/mosquitto") ? "/usr/sbin/mosquitto" : "mosquitto", "-p " + BrokerPort);
             File.WriteAllText(Path.Combine(Dir, "api-data.json"), ApiData());
             _api = Start("mono", $"\"{Path.Combine(Dir, "SnappMarketApi.exe")}\" \"{Path.Combine(Dir, "api-data.json")}\" {ApiPort} 127.0.0.1:{BrokerPort}");
             var listening = new ManualResetEventSlim();
@@ -82,6 +82,15 @@ namespace SnappMarket.UI.Tests
 
         public MainForm Main { get; private set; }
         public System.Collections.Concurrent.ConcurrentBag<Exception> Errors { get; } = new System.Collections.Concurrent.ConcurrentBag<Exception>();
+
+        private static int FreePort()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
 
         private static XElement Setting(string key, string value) => new XElement("Configuration", new XAttribute("Key", key), new XAttribute("Value", value));
 

@@ -30,8 +30,8 @@ namespace RENNOTIA.Controls.Panels
     }
 
     /// <summary>
-    /// Editor of one entity: builds its frame, calls Init (where the derived designer runs), then
-    /// fetches the entity and raises AfterCurrentEntityIsSet.
+    /// Editor of one entity: fetches and binds the entity, builds its frame, calls Init (where the
+    /// derived designer runs), then raises AfterCurrentEntityIsSet.
     /// </summary>
     public class EntityBasePanel<TDataSet, TBusiness> : SgDefaultThemedBaseShellPanel
         where TDataSet : DataSet
@@ -119,8 +119,6 @@ namespace RENNOTIA.Controls.Panels
             }
             AfterActionExecution?.Invoke(this, new ActionExecutionArgs(action.FullKey));
         }
-
-        protected void OnBeforeReportShow(ReportEventArgs e) => BeforeReportShow?.Invoke(this, e);
     }
 
     /// <summary>The host's list screen: the rows of a list action's UI view, with the entity's actions.</summary>

@@ -7,6 +7,8 @@ namespace DevComponents.DotNetBar
     {
         public string Class { get; set; }
         public eCornerType CornerType { get; set; }
+        public Color BackColor { get; set; }
+        public Color BackColor2 { get; set; }
     }
 
     public class ItemStyle

@@ -28,16 +28,7 @@ namespace DatabaseSetup
             this.InitializeComponent();
         }
 
-        /// <summary>
-        /// Set for the second company of an /Auto run; the caption tells it.
-        /// </summary>
         public bool IsSecond { get; set; }
-
-        private void FrmNewCompany_Load(object sender, EventArgs e)
-        {
-            if (IsSecond)
-                this.Text += " (2)";
-        }
 
         private void btnBrowsePath_Click(object sender, EventArgs e)
         {
@@ -166,7 +157,6 @@ namespace DatabaseSetup
             this.Controls.Add(this.panel1);
             this.Icon = ResourceFile.Data_0_Add1;
             this.Name = "FrmNewCompany";
-            this.Load += new System.EventHandler(this.FrmNewCompany_Load);
             this.panel1.ResumeLayout(false);
             this.ResumeLayout(false);
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Data.SqlClient;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 
@@ -32,7 +33,20 @@ namespace DatabaseSetup
                 Session.Language == Language.Farsi ? "تاييد" : "Confirm"))
                 return;
             var engine = new SMO.ScriptEngine(Session.Server, "master", Session.User, Session.Password, UpdateInstallerHelper.ApplicationName);
-            engine.RunScript(string.Format("exec clearDBUsers '{0}'", dbInfo.Name.Replace("'", "''")), "Clear Users", false);
+            try
+            {
+                using (var connection = new SqlConnection(UpdateInstallerHelper.GetConnectionString(Session.Server, "master", Session.User, Session.Password)))
+                using (var command = new SqlCommand("exec clearDBUsers @name", connection))
+                {
+                    command.Parameters.AddWithValue("@name", dbInfo.Name);
+                    connection.Open();
+                    command.ExecuteNonQuery();
+                }
+            }
+            catch (SqlException ex)
+            {
+                engine.ExceptionMessages.Add("Clear Users: " + ex.Message);
+            }
             engine.RunScript(string.Format("drop database [{0}]", dbInfo.Name.Replace("]", "]]")), "Drop database", false);
             if (engine.ExceptionMessages.Count > 0)
             {

@@ -40,20 +40,11 @@ namespace DatabaseSetup
         }
 
         /// <summary>
-        /// Farsi unless an argument asks for English: "en" or "English", with or without a
-        /// leading / or -; "fa" or "Farsi" asks for Farsi. The last such argument wins. The UI culture follows.
+        /// Farsi unless an argument is "en". The UI culture follows.
         /// </summary>
         public static void SetLangauge(string[] args)
         {
-            Session.Language = Language.Farsi;
-            foreach (var arg in args ?? new string[0])
-            {
-                var name = arg.TrimStart('/', '-').ToLower();
-                if (name == "en" || name == "english")
-                    Session.Language = Language.English;
-                else if (name == "fa" || name == "farsi")
-                    Session.Language = Language.Farsi;
-            }
+            Session.Language = Array.IndexOf(args ?? new string[0], "en") >= 0 ? Language.English : Language.Farsi;
             // The forms read their texts for this culture (the fa satellite for Farsi).
             Thread.CurrentThread.CurrentUICulture = new CultureInfo(Session.Language == Language.Farsi ? "fa-IR" : "en-US");
         }
@@ -132,10 +123,18 @@ namespace DatabaseSetup
             return list;
         }
 
+        /// <summary>The stored title, or null when it is empty or can't be read.</summary>
         static string ReadTitle(SqlConnection connection, string key)
         {
-            var title = Scalar(connection, "if object_id('FMK.Configuration') is not null select Value from FMK.Configuration where Name = @name", key) as string;
-            return string.IsNullOrEmpty(title) ? null : title;
+            try
+            {
+                var title = Scalar(connection, "if object_id('FMK.Configuration') is not null select Value from FMK.Configuration where Name = @name", key) as string;
+                return string.IsNullOrEmpty(title) ? null : title;
+            }
+            catch (SqlException)
+            {
+                return null;
+            }
         }
 
         static object Scalar(SqlConnection connection, string sql, string name)

@@ -58,10 +58,10 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
                 new RENNOTIA.Framework.Security.LogicalResource("Pick", "شروع پيگيري سفارش", "Start Tracking Order"),
                 new RENNOTIA.Framework.Security.LogicalResource("Accept", "تاييد سفارش", "Confirm Order"),
                 new RENNOTIA.Framework.Security.LogicalResource("Reject", "رد سفارش", "Reject Order"));
-            // Registered under BuyAndSale.SnappMarket like its siblings, so it matches
+            // This key must match
             // SecurityKey.Of("BuyAndSale.SnappMarket.OnlineOrderReceiversStatus") on the custom
             // action below.
-            SubSystem.BuyAndSale.LogicalResources.Add(new RENNOTIA.Framework.Security.LogicalResource("OnlineOrderReceiversStatus",
+            SubSystem.BuyAndSale.LogicalResources.Add(new RENNOTIA.Framework.Security.LogicalResource("BuyAndSale.SnappMarket.OnlineOrderReceiversStatus",
              SnappMarketUIMessage.OnlienOrderService.TitlePersian,
              SnappMarketUIMessage.OnlienOrderService.TitleEnglish));
             // Matches the security key of the SnappMarketItemSync action.

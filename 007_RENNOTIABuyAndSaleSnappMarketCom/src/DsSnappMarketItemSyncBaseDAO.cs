@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using RENNOTIA.Framework.DAL;
 using RENNOTIA.Framework.DAL.TableAdaptersManager;
 using RENNOTIA.Framework.Numbering;
@@ -56,38 +55,6 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			return dataset;
 		}
 
-		public virtual DsSnappMarketItemSync FetchByEffects(Dictionary<Type, FetchEffect> effects)
-		{
-			var dataset = new DsSnappMarketItemSync();
-			dataset.EnforceConstraints = false;
-			// A missing or null effect loads every row.
-			if (effects.ContainsKey(typeof(SnappMarketItemSyncDataTable)) && effects[typeof(SnappMarketItemSyncDataTable)] != null)
-				SnappMarketItemSyncAdapter.FillByEffect(effects[typeof(SnappMarketItemSyncDataTable)], dataset.SnappMarketItemSync);
-			else
-				SnappMarketItemSyncAdapter.FillAll(dataset.SnappMarketItemSync);
-			dataset.EnforceConstraints = true;
-			return dataset;
-		}
-
-		public virtual DsSnappMarketItemSync FetchByFilter(Dictionary<Type, Filter> filters)
-		{
-			var dataset = new DsSnappMarketItemSync();
-			dataset.EnforceConstraints = false;
-			if (filters.ContainsKey(typeof(SnappMarketItemSyncDataTable)))
-				SnappMarketItemSyncAdapter.FillByEffect(new FetchEffect().AddFilter(filters[typeof(SnappMarketItemSyncDataTable)]), dataset.SnappMarketItemSync);
-			else
-				SnappMarketItemSyncAdapter.FillAll(dataset.SnappMarketItemSync);
-			dataset.EnforceConstraints = true;
-			return dataset;
-		}
-
-		/// <summary>
-		/// The dataset has no child tables.
-		/// </summary>
-		public virtual void FillChildren(DsSnappMarketItemSync dataset)
-		{
-		}
-
 		public virtual void Save(DsSnappMarketItemSync dataset)
 		{
 			var backup = dataset.GetStateBackup();
@@ -110,16 +77,6 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 		public virtual void AcceptChanges(DsSnappMarketItemSync dataset)
 		{
 			dataset.AcceptChanges();
-		}
-
-		public void DeleteById(int id)
-		{
-			SnappMarketItemSyncAdapter.DeleteById(id);
-		}
-
-		public void DeleteById(int id, int version)
-		{
-			SnappMarketItemSyncAdapter.DeleteById(id, version);
 		}
 	}
 }

@@ -34,18 +34,26 @@ namespace Janus.Windows.GridEX
             set { _allowEdit = value; ApplyEditState(); }
         }
 
+        /// <summary>Whether the current cell's editor is open: EditOff ends the open edit.</summary>
         public new EditMode EditMode
         {
             get => _editMode;
-            set { _editMode = value; ApplyEditState(); }
+            set
+            {
+                _editMode = value;
+                if (value == EditMode.EditOff)
+                {
+                    EndCustomEditing();
+                    EndEdit();
+                }
+            }
         }
 
         public GridEXTable RootTable { get; private set; }
 
         internal void ApplyEditState()
         {
-            ReadOnly = _allowEdit == InheritableBoolean.False || _editMode == EditMode.EditOff
-                || RootTable?.AllowEdit == InheritableBoolean.False;
+            ReadOnly = _allowEdit == InheritableBoolean.False || RootTable?.AllowEdit == InheritableBoolean.False;
         }
 
         public GridEXLayout DesignTimeLayout
@@ -105,9 +113,6 @@ namespace Janus.Windows.GridEX
 
         public event InitCustomEditEventHandler InitCustomEdit;
         public event EndCustomEditEventHandler EndCustomEdit;
-
-        /// <summary>The control that edits the current cell of a custom column, while one is open.</summary>
-        public Control CustomEditControl => _customEditControl;
 
         protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)
         {

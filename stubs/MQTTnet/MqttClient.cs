@@ -60,8 +60,6 @@ namespace MQTTnet.Client
 
     public sealed class MqttClientDisconnectedEventArgs : EventArgs
     {
-        public MqttClientDisconnectedEventArgs(Exception exception) { Exception = exception; }
-        public Exception Exception { get; }
     }
 
     public sealed class MqttClientOptions
@@ -231,7 +229,6 @@ namespace MQTTnet.Client
             }
 
             await Request(id, header, body.ToArray(), cancellationToken).ConfigureAwait(false);
-            if (qos == 2) await Request(id, 0x62, new[] { (byte)(id >> 8), (byte)id }, cancellationToken).ConfigureAwait(false);
         }
 
         public async Task DisconnectAsync(MqttClientDisconnectOptions options, CancellationToken cancellationToken)
@@ -349,7 +346,7 @@ namespace MQTTnet.Client
             var handler = DisconnectedAsync;
             if (wasConnected && !_closing && handler != null)
             {
-                await handler(new MqttClientDisconnectedEventArgs(error)).ConfigureAwait(false);
+                await handler(new MqttClientDisconnectedEventArgs()).ConfigureAwait(false);
             }
         }
 
@@ -387,9 +384,7 @@ namespace MQTTnet.Client
                 case 6: // PUBREL
                     await SendAsync(0x70, new[] { body[0], body[1] }).ConfigureAwait(false); // PUBCOMP
                     break;
-                case 5: // PUBREC of our QoS 2 publish: the PUBREL request waits for PUBCOMP
                 case 4: // PUBACK
-                case 7: // PUBCOMP
                 case 9: // SUBACK
                     TaskCompletionSource<byte[]> tcs;
                     lock (_pending)

@@ -6,6 +6,7 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using RENNOTIA.BuyAndSale.InvoiceManagement.Common;
 using RENNOTIA.Controls;
 using RENNOTIA.Framework.Configuration;
 using RENNOTIA.Framework.Service;
@@ -119,6 +120,9 @@ namespace RENNOTIA.Shell
         {
             try
             {
+                // Mono's tab control keeps a removed page selected when the window's active control was in it.
+                if (ActiveControl != null && page.Contains(ActiveControl))
+                    ActiveControl = MainArea;
                 MainArea.TabPages.Remove(page);
             }
             catch (ArgumentOutOfRangeException)
@@ -139,10 +143,10 @@ namespace RENNOTIA.Shell
             }
         }
 
-        /// <summary>Opens the host's sale invoice view (a window of its own) on the invoice made by the plug-in.</summary>
+        /// <summary>Opens the host's sale invoice view (a window of its own) on the invoice made by the plug-in; «ذخيره» saves it.</summary>
         public void EditInvoice(VoucherType type, DataSet invoice)
         {
-            var form = new Form { Text = "فاكتور فروش", RightToLeft = RightToLeft.Yes, Size = new Size(900, 500), Tag = invoice };
+            var form = new Form { Text = "فاكتور فروش", RightToLeft = RightToLeft.Yes, Size = new Size(900, 500) };
             var tabs = new TabControl { Dock = DockStyle.Fill };
             foreach (DataTable table in invoice.Tables)
             {
@@ -150,7 +154,10 @@ namespace RENNOTIA.Shell
                 page.Controls.Add(new DataGridView { Dock = DockStyle.Fill, DataSource = table, ReadOnly = true });
                 tabs.TabPages.Add(page);
             }
+            var save = new Button { Name = "btnSave", Text = "ذخيره", Dock = DockStyle.Bottom };
+            save.Click += (s, e) => Run(() => ServiceFactory.Create<ISaleInvoiceBusiness>().Save((DsSaleInvoice)invoice));
             form.Controls.Add(tabs);
+            form.Controls.Add(save);
             form.Show(this);
         }
     }

@@ -6,11 +6,11 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using RENNOTIA.Framework.Association;
 using RENNOTIA.Framework.DAL;
 using RENNOTIA.Framework.Messages;
-using RENNOTIA.Framework.Security;
 using RENNOTIA.Framework.Service;
 using RENNOTIA.Framework.UI;
 
@@ -22,7 +22,16 @@ namespace RENNOTIA.Shell
         public static void Main(string[] args)
         {
             Application.EnableVisualStyles();
+            Application.ThreadException += new ThreadExceptionEventHandler(Application_ThreadException);
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(new ShellSynchronizationContext());
             Application.Run(Start(args.FirstOrDefault()));
+        }
+
+        /// <summary>An error that a plug-in's handler lets escape is shown in the host's message box.</summary>
+        static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
+        {
+            RENNOTIA.Framework.SgMessageBox.Show((e.Exception.InnerException ?? e.Exception).Message);
         }
 
         /// <summary>Does the host's start and returns its main window.</summary>
@@ -36,14 +45,31 @@ namespace RENNOTIA.Shell
             var main = new MainForm();
             ServiceManager.ShellService = main;
             ServiceManager.NewVoucherUIService = main;
-            // The host's own sale invoice module grants the right its "New" action needs.
-            SecurityService.Resources.Add("BuyAndSale.InvoiceManagement.SaleInvoice.New");
             MessageService.LoadComponentMessages();
             foreach (var type in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(LoadableTypes)
                 .Where(t => t.GetCustomAttribute<AssociationAttribute>()?.Type == AssociationType.ComponentInitializer))
                 ((ComponentInitializerBase)Activator.CreateInstance(type)).Initialize();
             main.BuildMenus();
             return main;
+        }
+
+        /// <summary>
+        /// The UI thread's context. Mono's WinForms context keeps an error of a posted callback (the rest of an
+        /// async void handler) to itself; like .NET's, this one hands it to Application.ThreadException.
+        /// </summary>
+        private class ShellSynchronizationContext : SynchronizationContext
+        {
+            private readonly SynchronizationContext _inner = new WindowsFormsSynchronizationContext();
+
+            public override void Post(SendOrPostCallback d, object state) => _inner.Post(s =>
+            {
+                try { d(s); }
+                catch (Exception ex) { Application.OnThreadException(ex); }
+            }, state);
+
+            public override void Send(SendOrPostCallback d, object state) => _inner.Send(d, state);
+
+            public override SynchronizationContext CreateCopy() => this;
         }
 
         private static Type[] LoadableTypes(Assembly assembly)

@@ -90,6 +90,8 @@ namespace SnappMarketApi
                     if (OrderFileTexts.TryGetValue(code, out var known) && known == text) continue;
                     OrderFileTexts[code] = text;
                     if (order["statusCode"] == null || order["statusCode"].Type == JTokenType.Null) order["statusCode"] = Sent;
+                    // An order without a date is dated when it is first read.
+                    if (order["orderDate"] == null) order["orderDate"] = Orders.TryGetValue(code, out var read) ? read["orderDate"] : DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                     Orders[code] = order;
                     changed.Add(code);
                 }

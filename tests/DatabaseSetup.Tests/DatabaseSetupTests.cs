@@ -48,8 +48,7 @@ namespace DatabaseSetup.Tests
 
         [Theory]
         [InlineData(new string[0], Language.Farsi)]
-        [InlineData(new[] { "/en" }, Language.English)]
-        [InlineData(new[] { "English", "fa" }, Language.Farsi)]
+        [InlineData(new[] { "en", "/Auto" }, Language.English)]
         public void LanguageIsChosenFromTheArguments(string[] args, Language expected)
         {
             UpdateInstallerHelper.SetLangauge(args);

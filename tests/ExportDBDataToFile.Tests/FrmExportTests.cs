@@ -103,23 +103,13 @@ namespace ExportDBDataToFile.Tests
     public class FrmExportTests : InTempFolder
     {
         [Fact]
-        public void WithoutTheFileOnlyTheBuiltInCompaniesAreOffered()
-        {
-            using (var frm = new FrmExport())
-            {
-                frm.Show();
-                Assert.Equal(new[] { "هلو", "دارا الكتريك" }, CompanyNames(frm));
-                Assert.Equal(new[] { "طرف حساب", "كالا/خدمت" }, ItemNames(frm, "دارا الكتريك"));
-                Assert.Empty(Helper.Companies.Company);
-            }
-        }
-
-        [Fact]
         public void NewCompanyIsSavedAndOfferedAfterARestart()
         {
             using (var frm = new FrmExport())
             {
                 frm.Show();
+                // Without the file only the built-in companies are offered.
+                Assert.Equal(new[] { "هلو", "دارا الكتريك" }, CompanyNames(frm));
                 var newButton = Dialogs.Find<Button>(frm, "btnNew");
                 Dialogs.Run(newButton.PerformClick, f => Dialogs.FillCompany(f, "شركت نمونه", "فروش", "Sales", "SELECT 1 A"));
                 // The same company with another item takes the item into the existing company.

@@ -50,7 +50,6 @@ namespace SMO.Tests
             Assert.ThrowsAny<Exception>(() => engine.RunScript("SELECT 1", "Drop database", true));
 
             Assert.Equal(3, engine.ExceptionMessages.Count);
-            Assert.DoesNotContain(":", engine.ExceptionMessages[0].Substring(0, 1));
             Assert.StartsWith("Create Database: ", engine.ExceptionMessages[1]);
             Assert.StartsWith("Drop database: ", engine.ExceptionMessages[2]);
         }

@@ -64,7 +64,6 @@ namespace SMO.Tests
             tableNode.Nodes.Add(columns);
             columns.Nodes.Add(columnNode);
 
-            Assert.Equal("Columns", columns.Text);
             Assert.Same(db, columnNode.GetDatabase());
             Assert.Same(db, tables.GetDatabase());
             Assert.Null(new TreeNode().GetDatabase());

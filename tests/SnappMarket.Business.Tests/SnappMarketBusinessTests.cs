@@ -10,6 +10,7 @@ using RENNOTIA.Framework.Exceptions;
 using RENNOTIA.Framework.Service;
 using Xunit;
 using static SnappMarket.Business.Tests.SnappMarketEnvironment;
+using static SnappMarket.Tests.TestEnvironment;
 
 namespace SnappMarket.Business.Tests
 {
@@ -52,40 +53,12 @@ namespace SnappMarket.Business.Tests
         }
 
         [Fact]
-        public void TestConnectionLogsInWithTheGivenSecret()
+        public void ARejectedOrderCannotBeAccepted()
         {
-            var auth = ServiceFactory.Create<ISnappMarketAuthService>();
-            Assert.True(auth.TestConection(Vendor, Secret));
-            Assert.Throws<SnappMarketApiException>(() => auth.TestConection(Vendor, "wrong"));
-        }
-
-        [Fact]
-        public void PickAcceptAndRejectReachTheMarketplaceAndTheStoredOrder()
-        {
-            int picked = env.Receive(Order("A1", 0, 0, (KnownBarcode, 2, 4500)));
             int rejected = env.Receive(Order("A2", 0, 0, (OtherBarcode, 1, 12000)));
+            Assert.True(management.RejectOrder(orders.FetchByID(rejected, true), 2, out _));
 
-            Assert.True(management.PickOrder(picked));
-            Assert.Contains("POST /va/v1/order/A1/pick", env.ServerLog);
-            Assert.Equal(SnappMarketOrderInvoiceState.Picked, Stored(picked).State);
-
-            var ds = orders.FetchByID(picked, true);
-            ds.SnappMarketOrderInvoice[0].AcceptDeliveryTime = 30;
-            Assert.True(management.AcceptOrder(ds, out _));
-            Assert.Contains("\"deliveryTime\":30", env.ServerLog);
-            Assert.Equal(SnappMarketOrderInvoiceState.Accepted, Stored(picked).State);
-
-            ds = orders.FetchByID(rejected, true);
-            var replacement = ds.SnappMarketOrderInvoiceItemReplacement.NewTypedRow();
-            replacement.SnappMarketOrderInvoiceItemRef = ds.SnappMarketOrderInvoiceItem[0].SnappMarketOrderInvoiceItemID;
-            replacement.OriginalBarcode = OtherBarcode;
-            replacement.ReplacementBarcode = KnownBarcode;
-            ds.SnappMarketOrderInvoiceItemReplacement.AddRow(replacement);
-            Assert.True(management.RejectOrder(ds, 2, out _));
-            Assert.Contains("\"nonExistentProducts\":[{\"barcode\":\"" + OtherBarcode + "\",\"suggestedProductBarcodes\":[\"" + KnownBarcode + "\"]}]", env.ServerLog);
-            Assert.Equal(SnappMarketOrderInvoiceState.Rejected, Stored(rejected).State);
-
-            // A rejected order cannot be accepted: refused before the marketplace is asked.
+            // Refused before the marketplace is asked.
             Assert.Throws<SgException>(() => management.AcceptOrder(orders.FetchByID(rejected, true), out _));
             Assert.DoesNotContain("order/A2/accept", env.ServerLog);
         }

@@ -2,25 +2,17 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Xml.Linq;
 using Newtonsoft.Json.Linq;
-using RENNOTIA.BasicData.SalesBasicData.Common;
-using RENNOTIA.BasicData.SalesBasicData.Common.Item;
-using RENNOTIA.BasicData.SalesBasicData.Common.Prices;
 using RENNOTIA.BuyAndSale.SnappMarket.Business;
 using RENNOTIA.BuyAndSale.SnappMarket.Common;
-using RENNOTIA.Framework.Common;
-using RENNOTIA.Framework.Configuration;
-using RENNOTIA.Framework.DAL.TableAdaptersManager;
-using RENNOTIA.Framework.FiscalPeriodManagement.Common;
-using RENNOTIA.Framework.Helper;
+using RENNOTIA.Framework.DAL;
 using RENNOTIA.Framework.Messages;
 using RENNOTIA.Framework.Service;
-using RENNOTIA.Framework.Vouchers;
 using Xunit;
+using static SnappMarket.Tests.TestEnvironment;
 
 namespace SnappMarket.Business.Tests
 {
@@ -71,17 +63,27 @@ namespace SnappMarket.Business.Tests
             serverArguments = $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SnappMarketApi.exe")}\" \"{DataFile}\" {apiPort} 127.0.0.1:{mqttPort}";
             RestartServer();
 
-            DatabaseHelper.DatabaseFile = Path.Combine(dir, "RENNOTIA.db");
+            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RENNOTIA.db"));
             MessageService.LoadComponentMessages();
-            foreach (var setting in new[]
+            // The settings and the host's master data, through the host's loader.
+            XElement Row(string table, params (string, object)[] values) => new XElement(table, values.Select(v => new XAttribute(v.Item1, v.Item2)));
+            var settings = new[]
             {
                 ("SnappMarketVendorCode", Vendor), ("SnappMarketClientSecret", Secret), ("SnappMarketOrderReceiverHost", Environment.MachineName),
                 ("SnappMarketAuthBaseUrl", $"http://127.0.0.1:{apiPort}"), ("SnappMarketApiBaseUrl", $"http://127.0.0.1:{apiPort}/va/v1/"),
                 ("SnappMarketBrokerUrl", $"mqtt://127.0.0.1:{mqttPort}"), ("SnappMarketParty", PartyId.ToString()), ("SnappMarketStock", StockId.ToString()),
                 ("SnappMarketSalesType", SaleType.ToString()), ("SnappMarketDeliveryService", DeliveryId.ToString()), ("SnappMarketPackingService", PackingId.ToString())
-            })
-                ConfigurationService.SetConfigurationValue(setting.Item1, setting.Item2);
-            AddMasterData();
+            }.Select(v => Row("Configuration", ("Key", v.Item1), ("Value", v.Item2)));
+            var items = new[] { (GoodsId, "G1", 0, KnownBarcode), (DeliveryId, "S1", 1, (string)null), (PackingId, "S2", 1, null) }
+                .Select(i => Row("Item", new (string, object)[] { ("ItemID", i.Item1), ("Code", i.Item2), ("Title", "كالا " + i.Item2), ("Type", i.Item3), ("UnitRef", 1), ("UnitTitle", "عدد"), ("IsActive", 1), ("BarCode", i.Item4) }
+                    .Where(v => v.Item2 != null).ToArray()));
+            var masterData = Path.Combine(dir, "master.xml");
+            new XElement("MasterData", settings, items,
+                Row("FiscalPeriod", ("FiscalPeriodID", 1), ("StartDate", DateTime.Today.AddYears(-1).ToString("yyyy-MM-dd")), ("EndDate", DateTime.Today.AddYears(1).ToString("yyyy-MM-dd"))),
+                Row("Party", ("PartyID", PartyId), ("Code", "SNAPP"), ("FullName", "اسنپ ماركت"), ("IsCustomer", 1)),
+                Row("Stock", ("StockID", StockId), ("Code", "01"), ("Title", "انبار مركزي"), ("IsMain", 1)),
+                Row("ItemSalePrice", ("ItemSalePriceID", 1), ("ItemRef", GoodsId), ("UnitRef", 1), ("Price1", 45000))).Save(masterData);
+            MasterData.Load(masterData);
         }
 
         private string DataFile => Path.Combine(dir, "data.json");
@@ -150,16 +152,6 @@ namespace SnappMarket.Business.Tests
             return ServiceFactory.Create<ISnappMarketOrderInvoiceBusiness>().FindLatestByCode((string)order["code"]).SnappMarketOrderInvoice[0].SnappMarketOrderInvoiceID;
         }
 
-        /// <summary>
-        /// The order DAO's Save runs the lock check (which ends the process here) when the minute is a multiple of 5 and
-        /// the second of 3: a test that saves orders starts only when the next 40 seconds are outside that window.
-        /// </summary>
-        public static void WaitOutsideLockCheck()
-        {
-            while (Enumerable.Range(0, 41).Any(s => DateTime.Now.AddSeconds(s).Minute % 5 == 0))
-                Thread.Sleep(500);
-        }
-
         public static void WaitFor(Func<bool> condition, string what, int seconds = 20)
         {
             var end = DateTime.Now.AddSeconds(seconds);
@@ -169,61 +161,6 @@ namespace SnappMarket.Business.Tests
                     throw new TimeoutException("Timed out waiting for " + what);
                 Thread.Sleep(100);
             }
-        }
-
-        private void AddMasterData()
-        {
-            var fiscal = new FiscalPeriodDataTable();
-            var period = fiscal.NewTypedRow();
-            period.FiscalPeriodID = 1;
-            period.Title = "1405";
-            period.StartDate = DateTime.Today.AddYears(-1);
-            period.EndDate = DateTime.Today.AddYears(1);
-            fiscal.AddRow(period);
-            TableAdapterFactory.GetAdapter<FiscalPeriodDataTable>().Save(fiscal, true);
-
-            var parties = new PartyDataTable();
-            var party = parties.NewTypedRow();
-            party.ID = PartyId;
-            party.Code = "SNAPP";
-            party.FullName = "اسنپ ماركت";
-            party.IsCustomer = true;
-            parties.AddRow(party);
-            TableAdapterFactory.GetAdapter<PartyDataTable>().Save(parties, true);
-
-            var stocks = new StockDataTable();
-            var stock = stocks.NewTypedRow();
-            stock.StockID = StockId;
-            stock.Code = "01";
-            stock.Title = "انبار مركزي";
-            stock.IsMain = true;
-            stocks.AddRow(stock);
-            TableAdapterFactory.GetAdapter<StockDataTable>().Save(stocks, true);
-
-            var items = new ItemDataTable();
-            foreach (var (id, code, type, barcode) in new[] { (GoodsId, "G1", ItemType.Goods, KnownBarcode), (DeliveryId, "S1", ItemType.Service, null), (PackingId, "S2", ItemType.Service, null) })
-            {
-                var item = items.NewTypedRow();
-                item.ItemID = id;
-                item.Code = code;
-                item.Title = "كالا " + code;
-                item.Type = type;
-                item.BarCode = barcode;
-                item.UnitRef = 1;
-                item.UnitTitle = "عدد";
-                item.IsActive = true;
-                items.AddRow(item);
-            }
-            TableAdapterFactory.GetAdapter<ItemDataTable>().Save(items, true);
-
-            var prices = new ItemSalePriceDataTable();
-            var price = prices.NewTypedRow();
-            price.ID = 1;
-            price.ItemRef = GoodsId;
-            price.UnitRef = 1;
-            price.Price1 = 45000;
-            prices.AddRow(price);
-            TableAdapterFactory.GetAdapter<ItemSalePriceDataTable>().Save(prices, true);
         }
 
         private static JObject Product(string barcode, int stock, int price)
@@ -244,15 +181,6 @@ namespace SnappMarket.Business.Tests
         {
             using (var ln = Process.Start(new ProcessStartInfo("ln", $"-s \"{target}\" \"{link}\"") { UseShellExecute = false }))
                 ln.WaitForExit();
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         private static Process Start(string file, string arguments, StringBuilder output)

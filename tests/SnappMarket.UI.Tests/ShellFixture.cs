@@ -9,6 +9,7 @@ using RENNOTIA.Framework;
 using RENNOTIA.Framework.DAL;
 using RENNOTIA.Shell;
 using Xunit;
+using static SnappMarket.Tests.TestEnvironment;
 
 namespace SnappMarket.UI.Tests
 {
@@ -20,7 +21,8 @@ namespace SnappMarket.UI.Tests
     {
         public static readonly int ApiPort = FreePort(), BrokerPort = FreePort();
         public static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
-        private readonly Process _broker, _api;
+        private readonly Process _api;
+        private Process _broker;
         private readonly Thread _ui;
 
         public ShellFixture()
@@ -32,7 +34,7 @@ namespace SnappMarket.UI.Tests
             Directory.CreateDirectory(zones);
             Start("bash", $"-c 'ln -sfn /usr/share/zoneinfo/* \"{zones}/\" && ln -sfn /usr/share/zoneinfo/Asia/Tehran \"{zones}/Iran Standard Time\"'").WaitForExit();
             Environment.SetEnvironmentVariable("TZDIR", zones);
-            _broker = Start(File.Exists("/usr/sbin/mosquitto") ? "/usr/sbin/mosquitto" : "mosquitto", "-p " + BrokerPort);
+            StartBroker();
             File.WriteAllText(Path.Combine(Dir, "api-data.json"), ApiData());
             _api = Start("mono", $"\"{Path.Combine(Dir, "SnappMarketApi.exe")}\" \"{Path.Combine(Dir, "api-data.json")}\" {ApiPort} 127.0.0.1:{BrokerPort}");
             var listening = new ManualResetEventSlim();
@@ -54,42 +56,26 @@ namespace SnappMarket.UI.Tests
                 Setting("SnappMarketOrderReceiverHost", Environment.MachineName), Setting("SnappMarketStock", "2"), Setting("SnappMarketSalesType", "1"),
                 Setting("SnappMarketParty", "1"), Setting("SnappMarketDeliveryService", "3"), Setting("SnappMarketPackingService", "4"));
             data.Save(Path.Combine(Dir, "TestData.xml"));
-            var ready = new ManualResetEventSlim();
-            Exception error = null;
-            _ui = new Thread(() =>
-            {
-                // An error in a window's event handler is kept for the test instead of a dialog.
-                Application.ThreadException += (s, e) => Errors.Add(e.Exception);
-                try
-                {
-                    Main = Program.Start(Path.Combine(Dir, "TestData.xml"));
-                    var handle = Main.Handle;
-                }
-                catch (Exception e)
-                {
-                    error = e;
-                }
-                ready.Set();
-                if (error == null)
-                    Application.Run(Main);
-            }) { IsBackground = true };
+            _ui = new Thread(() => Program.Main(new[] { Path.Combine(Dir, "TestData.xml") })) { IsBackground = true };
             _ui.SetApartmentState(ApartmentState.STA);
             _ui.Start();
-            ready.Wait();
-            if (error != null)
-                throw error;
+            var until = DateTime.Now.AddSeconds(60);
+            while ((Main = RENNOTIA.Framework.Service.ServiceManager.ShellService as MainForm) == null || !Main.IsHandleCreated)
+            {
+                if (!_ui.IsAlive || DateTime.Now > until)
+                    throw new InvalidOperationException("the shell did not start");
+                Thread.Sleep(100);
+            }
         }
 
         public MainForm Main { get; private set; }
-        public System.Collections.Concurrent.ConcurrentBag<Exception> Errors { get; } = new System.Collections.Concurrent.ConcurrentBag<Exception>();
 
-        private static int FreePort()
+        public void StartBroker() => _broker = Start(File.Exists("/usr/sbin/mosquitto") ? "/usr/sbin/mosquitto" : "mosquitto", "-p " + BrokerPort);
+
+        public void StopBroker()
         {
-            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
+            _broker.Kill();
+            _broker.WaitForExit();
         }
 
         private static XElement Setting(string key, string value) => new XElement("Configuration", new XAttribute("Key", key), new XAttribute("Value", value));
@@ -102,13 +88,12 @@ namespace SnappMarket.UI.Tests
         /// <summary>The web API's data: the shop's credentials, its products and five orders the tests act on.</summary>
         private static string ApiData()
         {
-            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            string order(string code, int state) => "{\"code\":\"" + code + "\",\"statusCode\":" + state + ",\"fullName\":\"مشتري\",\"phone\":\"09120000000\",\"price\":90000,"
-                + "\"orderDate\":" + now + ",\"deliveryPrice\":3000,\"packingPrice\":500,\"expeditionType\":\"DELIVERY\",\"orderPaymentTypeCode\":\"ONLINE\",\"vendorCode\":\"V100\","
-                + "\"products\":[{\"barcode\":\"6260000000017\",\"quantity\":2,\"title\":\"كالاي نمونه\",\"productDiscount\":0,\"price\":45000,\"vat\":0}]}";
+            string order(string code, int state) => "{\"code\":\"" + code + "\",\"statusCode\":" + state + ",\"fullName\":\"مشتري\",\"phone\":\"09120000000\",\"price\":9000,"
+                + "\"deliveryPrice\":3000,\"packingPrice\":500,\"expeditionType\":\"DELIVERY\",\"orderPaymentTypeCode\":\"ONLINE\",\"vendorCode\":\"V100\","
+                + "\"products\":[{\"barcode\":\"6260000000017\",\"quantity\":2,\"title\":\"كالاي نمونه\",\"productDiscount\":0,\"price\":4500,\"vat\":0}]}";
             return "{\"vendorCode\":\"V100\",\"clientSecret\":\"secret\",\"declineReasons\":[{\"id\":1,\"title\":\"ناموجود بودن كالا\"},{\"id\":2,\"title\":\"تعطيلي فروشگاه\"}],"
-                + "\"products\":[{\"barcode\":\"6260000000017\",\"stock\":12,\"price\":45000,\"isActive\":true,\"discount\":0,\"capacity\":20},"
-                + "{\"barcode\":\"6260000000024\",\"stock\":0,\"price\":120000,\"isActive\":true,\"discount\":5,\"capacity\":10}],"
+                + "\"products\":[{\"barcode\":\"6260000000017\",\"stock\":12,\"price\":4500,\"isActive\":true,\"discount\":0,\"capacity\":20},"
+                + "{\"barcode\":\"6260000000024\",\"stock\":0,\"price\":12000,\"isActive\":true,\"discount\":5,\"capacity\":10}],"
                 + "\"orders\":[" + string.Join(",", order("SM-2001", 61), order("SM-2002", 61), order("SM-2003", 61), order("SM-2004", 42), order("SM-2005", 61)) + "]}";
         }
 
@@ -149,7 +134,7 @@ namespace SnappMarket.UI.Tests
         public string TakeMessage()
         {
             var box = WaitFor(() => Application.OpenForms.OfType<SgMessageBoxForm>().FirstOrDefault());
-            Assert.True(box != null, "no message; errors: " + string.Join("\n", Errors));
+            Assert.True(box != null, "no message");
             return Run(() => { var text = box.MessageLabel.Text; box.Close(); return text; });
         }
 
@@ -190,16 +175,6 @@ namespace SnappMarket.UI.Tests
             var file = Path.Combine(Dir, "seed.xml");
             new XDocument(new XElement("MasterData", rows)).Save(file);
             MasterData.Load(file);
-        }
-
-        /// <summary>
-        /// The order DAO checks the dongle when it saves in a second that is a multiple of 3 within
-        /// a minute that is a multiple of 5, and ends the process then; saves wait outside that minute.
-        /// </summary>
-        public static void WaitOutsideDongleCheck()
-        {
-            while (DateTime.Now.Minute % 5 == 0 || DateTime.Now.Second > 50)
-                Thread.Sleep(500);
         }
 
         public void Dispose()

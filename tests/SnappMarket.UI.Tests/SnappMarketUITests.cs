@@ -10,6 +10,7 @@ using RENNOTIA.Controls.Panels;
 using RENNOTIA.Framework.UI;
 using RENNOTIA.Framework.Configuration;
 using Xunit;
+using static SnappMarket.Tests.TestEnvironment;
 
 namespace SnappMarket.UI.Tests
 {
@@ -44,7 +45,7 @@ namespace SnappMarket.UI.Tests
         /// <summary>Seeds one order with one line, opens the list and selects the order's row.</summary>
         private EntityListPanel ListWithOrder(int id, string code, SnappMarketOrderInvoiceState state, params XElement[] more)
         {
-            ShellFixture.Seed(new[] { Order(id, code, state, DateTime.Now), Item(id, id, "6260000000017", 1, 45000),
+            ShellFixture.Seed(new[] { Order(id, code, state, DateTime.Now), Item(id, id, "6260000000017", 1, 4500),
                 new XElement("SnappMarketOrderInvoiceItemReplacement", new XAttribute("SnappMarketOrderInvoiceItemReplacementID", 0)) }.Take(2).Concat(more).ToArray());
             var list = OpenOrderList();
             _shell.Run(() => list.Grid.Rows[0].Selected = true);
@@ -87,7 +88,7 @@ namespace SnappMarket.UI.Tests
             var list = ListWithOrder(1, "SM-2001", SnappMarketOrderInvoiceState.AckReceived);
             RunListAction(list, "Edit");
             var view = _shell.WaitForTab<UCSanppMarketOrderInvoice>();
-            ShellFixture.WaitOutsideDongleCheck();
+            WaitOutsideLockCheck();
             var pick = EntityActionService.Actions.Single(a => a.Key == "Pick");
             var started = _shell.Begin(() => view.RunAction(pick));
             Assert.Equal("پيگيري سفارش با موفقيت آغاز شد.", _shell.TakeMessage());
@@ -102,7 +103,7 @@ namespace SnappMarket.UI.Tests
         public void Accept_SendsThePreparationTimeAndMarksTheOrderAccepted()
         {
             var list = ListWithOrder(2, "SM-2002", SnappMarketOrderInvoiceState.AckReceived);
-            ShellFixture.WaitOutsideDongleCheck();
+            WaitOutsideLockCheck();
             string message = null;
             RunListAction(list, "Accept", _ =>
             {
@@ -124,7 +125,7 @@ namespace SnappMarket.UI.Tests
                 new XElement("SnappMarketItemSync", new XAttribute("SnappMarketItemSyncID", 1), new XAttribute("ItemRef", 2), new XAttribute("Code", "1002"),
                     new XAttribute("Title", "كالاي دوم"), new XAttribute("BarCode", "6260000000024"), new XAttribute("UnitRef", 1), new XAttribute("UnitTitle", "عدد"),
                     new XAttribute("Price", 120000), new XAttribute("Discount", 0), new XAttribute("AvailableStock", 8), new XAttribute("Version", 1)));
-            ShellFixture.WaitOutsideDongleCheck();
+            WaitOutsideLockCheck();
             string message = null;
             RunListAction(list, "Reject", _ =>
             {
@@ -136,7 +137,7 @@ namespace SnappMarket.UI.Tests
                     {
                         grid.CurrentCell = grid.Rows[0].Cells[column];
                         grid.BeginEdit(true);
-                        var selector = (SgSelector)grid.CustomEditControl;
+                        var selector = grid.Controls.OfType<SgSelector>().Single();
                         selector.SelectRows(selector.GetRows().First());
                         grid.EndCustomEditing();
                     });
@@ -155,7 +156,7 @@ namespace SnappMarket.UI.Tests
         [Fact]
         public void NewOrderNotification_PopsUpAndItsShowLinkOpensTheOrder()
         {
-            ShellFixture.Seed(Order(7, "SM-2007", SnappMarketOrderInvoiceState.Sent, DateTime.Now), Item(7, 7, "6260000000017", 1, 45000));
+            ShellFixture.Seed(Order(7, "SM-2007", SnappMarketOrderInvoiceState.Sent, DateTime.Now), Item(7, 7, "6260000000017", 1, 4500));
             _shell.Run(() => RENNOTIA.BuyAndSale.SnappMarket.Common.AppNotificationEvents.Raise(new EntityNotificationEventArgs
             {
                 NotificationKey = "SnappMarket.NewOrder", EntityType = typeof(DsSnappMarketOrderInvoice), EntityId = 7, EntityCode = "SM-2007", Message = "سفارش جديد SM-2007"
@@ -176,7 +177,13 @@ namespace SnappMarket.UI.Tests
             var panel = _shell.WaitForWindowOf<UCOnlineOrderReceiversStatus>();
             Control Find(string name) => panel.Controls.Find(name, true).Single();
             Assert.Equal("توقف دريافت سفارش آنلاين", _shell.Run(() => Find("lblSnappMarketReceiversStatus").Text));
-            ShellFixture.WaitOutsideDongleCheck();
+            // With the broker down the start fails: the shell shows why and goes on.
+            _shell.StopBroker();
+            _shell.Run(() => ((Button)Find("btnSnappMatketReceiverStart")).PerformClick());
+            Assert.Equal("مشكل در برقراري ارتباط با اسنپ‌ماركت", _shell.TakeMessage());
+            Assert.True(_shell.Run(() => Find("btnSnappMatketReceiverStart").Enabled));
+            _shell.StartBroker();
+            WaitOutsideLockCheck();
             _shell.Run(() => ((Button)Find("btnSnappMatketReceiverStart")).PerformClick());
             Assert.NotNull(_shell.WaitFor(() => Find("lblSnappMarketReceiversStatus").Text == "در حال دريافت سفارش آنلاين" ? "" : null));
             Assert.False(_shell.Run(() => Find("btnSnappMatketReceiverStart").Enabled));
@@ -196,12 +203,15 @@ namespace SnappMarket.UI.Tests
         {
             var list = ListWithOrder(4, "SM-2004", SnappMarketOrderInvoiceState.Accepted);
             RunListAction(list, "IssueSalesInvoice");
-            var invoice = _shell.WaitFor(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "فاكتور فروش")?.Tag as System.Data.DataSet);
-            Assert.NotNull(invoice);
-            var items = invoice.Tables["SaleInvoiceItem"].Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToInt32(r["ItemRef"])).OrderBy(i => i).ToArray();
-            Assert.Equal(new[] { 1, 3, 4 }, items);
+            var form = _shell.WaitFor(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "فاكتور فروش"));
+            Assert.NotNull(form);
             Assert.Equal(0, _shell.Run(() => _shell.Main.MainArea.TabPages.Count));
-            _shell.Run(() => Application.OpenForms.Cast<Form>().First(f => f.Text == "فاكتور فروش").Close());
+            _shell.Run(() => ((Button)form.Controls.Find("btnSave", true).Single()).PerformClick());
+            var invoices = RENNOTIA.Framework.Service.ServiceFactory.Create<RENNOTIA.BuyAndSale.InvoiceManagement.Common.ISaleInvoiceBusiness>();
+            var saved = invoices.FetchByID(invoices.FetchAll().SaleInvoice.Single(i => i.SnappMarketOrderInvoiceRef == 4).SaleInvoiceID);
+            Assert.Equal(new[] { (1, 1m, 45000m), (3, 1m, 30000m), (4, 1m, 5000m) },
+                saved.SaleInvoiceItem.OrderBy(l => l.ItemRef).Select(l => (l.ItemRef, l.Quantity, l.Fee ?? 0)));
+            _shell.Run(() => form.Close());
         }
 
         [Fact]
@@ -220,7 +230,7 @@ namespace SnappMarket.UI.Tests
                 ((ToolStrip)sync.Controls.Find("tsGrid", true).Single()).Items[0].PerformClick();
                 grid.CurrentCell = grid.Rows[0].Cells["Code"];
                 grid.BeginEdit(true);
-                var items = (SgSelector)grid.CustomEditControl;
+                var items = grid.Controls.OfType<SgSelector>().Single();
                 items.SelectRows(items.GetRows().Single(r => ((RENNOTIA.BasicData.SalesBasicData.Common.Item.ItemRow)r).ItemID == 1));
                 grid.EndCustomEditing();
             });
@@ -228,14 +238,22 @@ namespace SnappMarket.UI.Tests
             _shell.Run(() => ((Button)sync.Controls.Find("btnGetSnappInfo", true).Single()).PerformClick());
             var rows = _shell.Run(() => grid.GetDataRows());
             Assert.Equal(new[] { "6260000000017", "6260000000024" }, _shell.Run(() => rows.Select(r => (string)r.Cells["BarCode"].Value).OrderBy(b => b).ToArray()));
-            _shell.Run(() => rows.First(r => (string)r.Cells["BarCode"].Value == "6260000000017").Cells["IsSelected"].Value = true);
-            ShellFixture.WaitOutsideDongleCheck();
+            // After Refresh the row is still ticked through the grid's own editor.
+            _shell.Run(() => ((ToolStrip)sync.Controls.Find("tsGrid", true).Single()).Items["btnRefresh"].PerformClick());
+            var tick = rows.First(r => (string)r.Cells["BarCode"].Value == "6260000000017").Cells["IsSelected"];
+            Assert.True(_shell.Run(() =>
+            {
+                grid.CurrentCell = tick;
+                return grid.BeginEdit(false);
+            }));
+            _shell.Run(() => { grid.EndEdit(); tick.Value = true; });
+            WaitOutsideLockCheck();
             var send = _shell.Begin(() => ((Button)sync.Controls.Find("btnSendData", true).Single()).PerformClick());
             var done = _shell.WaitFor(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "اسنپ‌ماركت"));
-            Assert.True(done != null, "no end message; errors: " + string.Join("\n", _shell.Errors));
+            Assert.True(done != null, "no end message: " + _shell.Run(() => string.Join("; ", Application.OpenForms.Cast<Form>().Select(f => f.Text))));
             _shell.Run(() => done.Close());
             _shell.End(send);
-            Assert.Contains("6260000000017", ApiLog.Split('\n').Last(l => l.StartsWith("POST /va/v1/product/productDetails")));
+            Assert.Contains("\"stock\":30", ApiLog.Split('\n').Last(l => l.StartsWith("POST /va/v1/product/stock")));
             _shell.Run(() => sync.Close());
         }
 

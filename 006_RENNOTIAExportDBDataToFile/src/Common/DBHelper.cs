@@ -37,7 +37,7 @@ namespace RENNOTIA.ExportDBDataToFile.Common
             currentDatabase = "master";
             // Databases are listed through master. The connection is disposed when the method
             // returns or throws.
-            using (var connection = new Microsoft.Data.SqlClient.SqlConnection(GetConnectionString(dataSource, currentDatabase, userName, password)))
+            using (var connection = new Microsoft.Data.SqlClient.SqlConnection(GetConnectionString(dataSource, currentDatabase, userName, password) + ";TrustServerCertificate=True"))
             {
                 var server = new Server(new ServerConnection(connection));
                 // Errors from the server enumeration itself are not caught here and reach the

@@ -190,9 +190,9 @@ namespace RENNOTIA.BasicData.SalesBasicData.Common
     {
         public PartyRow(DataRowBuilder builder) : base(builder) { }
 
-        public string Code { get => Get<string>("Code"); set => Set("Code", value); }
-        public string FullName { get => Get<string>("FullName"); set => Set("FullName", value); }
-        public bool IsCustomer { get => Get<bool>("IsCustomer"); set => Set("IsCustomer", value); }
+        public string Code => Get<string>("Code");
+        public string FullName => Get<string>("FullName");
+        public bool IsCustomer => Get<bool>("IsCustomer");
         public bool IsVendor { get => Get<bool>("IsVendor"); set => Set("IsVendor", value); }
         public string IdentificationCode { get => Get<string>("IdentificationCode"); set => Set("IdentificationCode", value); }
         public string EconomicCode { get => Get<string>("EconomicCode"); set => Set("EconomicCode", value); }
@@ -216,7 +216,6 @@ namespace RENNOTIA.Framework.FiscalPeriodManagement.Common
         public FiscalPeriodRow(DataRowBuilder builder) : base(builder) { }
 
         public int FiscalPeriodID { get => Get<int>("FiscalPeriodID"); set => Set("FiscalPeriodID", value); }
-        public string Title { get => Get<string>("Title"); set => Set("Title", value); }
         public DateTime StartDate { get => Get<DateTime>("StartDate"); set => Set("StartDate", value); }
         public DateTime EndDate { get => Get<DateTime>("EndDate"); set => Set("EndDate", value); }
     }

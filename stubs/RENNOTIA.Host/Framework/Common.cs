@@ -260,7 +260,7 @@ namespace RENNOTIA.Framework.Common
 
     public class RequiredValidationRule : ValidationRule
     {
-        public override string Message => "مقدار این فیلد الزامی است / This field is required";
+        public override string Message => FrameworkMessages.FieldIsRequired.Title;
 
         public override bool IsValid(object value)
         {
@@ -287,7 +287,7 @@ namespace RENNOTIA.Framework.Common
             operand = value;
         }
 
-        public override string Message => $"مقدار نامعتبر / Value must be {op} {operand}";
+        public override string Message => string.Format(FrameworkMessages.InvalidValue.Title, op, operand);
 
         /// <summary>An empty value is left to the required rule.</summary>
         public override bool IsValid(object value)
@@ -387,18 +387,11 @@ namespace RENNOTIA.Framework.Common
     {
         public DateTimeColumnInfo(string p, string tp, string te, string format) : base(p, tp, te)
         {
-            Format = format;
         }
 
         public DateTimeColumnInfo(string p, string tp, string te, CalendarType calendarType, DateTimeDisplayType displayType) : base(p, tp, te)
         {
-            CalendarType = calendarType;
-            DisplayType = displayType;
         }
-
-        public string Format { get; }
-        public CalendarType CalendarType { get; }
-        public DateTimeDisplayType DisplayType { get; }
     }
 
     public class LookupItem

@@ -7,7 +7,6 @@ using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Security.Cryptography;
 using System.Text;
 using RENNOTIA.Framework.Common;
 using RENNOTIA.Framework.DAL;
@@ -15,7 +14,7 @@ using RENNOTIA.Framework.Messages;
 
 namespace RENNOTIA.Framework
 {
-    /// <summary>The framework's own messages (lock, licence and lookup errors); a lock error text takes its error code as {0}.</summary>
+    /// <summary>The framework's own messages (lock, licence, lookup and validation errors); a lock error text takes its error code as {0}.</summary>
     public static class FrameworkMessages
     {
         private static SgMessage M(string key, string persian, string english) => new SgMessage("RENNOTIA.Framework." + key, persian, english);
@@ -38,6 +37,8 @@ namespace RENNOTIA.Framework
         public static SgMessage LicenseErrorMessage => M(nameof(LicenseErrorMessage), "مجوز نامعتبر است", "Invalid licence");
         public static SgMessage CustomerCodeErrorMessage => M(nameof(CustomerCodeErrorMessage), "كد مشتري مجوز نامعتبر است", "Invalid licence customer code");
         public static SgMessage LicenseFileMustbeUpdated => M(nameof(LicenseFileMustbeUpdated), "فايل مجوز بايد به\u200Cروز شود", "The licence file must be updated");
+        public static SgMessage FieldIsRequired => M(nameof(FieldIsRequired), "مقدار اين فيلد الزامي است", "This field is required");
+        public static SgMessage InvalidValue => M(nameof(InvalidValue), "مقدار نامعتبر است؛ بايد {0} {1} باشد", "Value must be {0} {1}");
         public static SgMessage LicenseFileIsNotValid => M(nameof(LicenseFileIsNotValid), "فايل مجوز معتبر نيست", "The licence file is not valid");
         public static SgMessage IDNotFound => M(nameof(IDNotFound), "شناسه {0} يافت نشد", "ID {0} was not found");
     }
@@ -53,15 +54,11 @@ namespace RENNOTIA.Framework.Exceptions
 
         public SgException(SgMessage message) : base(message.Title)
         {
-            SgMessage = message;
         }
 
         public SgException(SgMessage message, params object[] args) : base(string.Format(message.Title, args))
         {
-            SgMessage = message;
         }
-
-        public SgMessage SgMessage { get; }
     }
 }
 
@@ -138,26 +135,13 @@ namespace RENNOTIA.Framework.Business
 namespace RENNOTIA.Framework.Service
 {
     /// <summary>
-    /// Gives the class registered for an interface, else a new instance of the one class that implements it
+    /// Gives a new instance of the one class that implements an interface
     /// among the loaded assemblies and those beside the program (the host's and the plug-ins').
     /// </summary>
     public static class ServiceFactory
     {
-        private static readonly Dictionary<Type, Func<object>> registered = new Dictionary<Type, Func<object>>();
-
-        public static void Register<T>(Func<T> create)
-        {
-            lock (registered)
-                registered[typeof(T)] = () => create();
-        }
-
         public static T Create<T>()
         {
-            Func<object> create;
-            lock (registered)
-                registered.TryGetValue(typeof(T), out create);
-            if (create != null)
-                return (T)create();
             var type = Find(typeof(T));
             if (type == null)
             {
@@ -290,15 +274,9 @@ namespace RENNOTIA.Framework.Numbering
         public NumberingDependentProperty(string columnName, string titlePersian, string titleEnglish, bool isRequired)
         {
             ColumnName = columnName;
-            TitlePersian = titlePersian;
-            TitleEnglish = titleEnglish;
-            IsRequired = isRequired;
         }
 
         public string ColumnName { get; }
-        public string TitlePersian { get; }
-        public string TitleEnglish { get; }
-        public bool IsRequired { get; }
     }
 
     public interface INumberedEntity
@@ -368,54 +346,22 @@ namespace RENNOTIA.Framework.PlugIn
 
 namespace RENNOTIA.Framework.Cryptography
 {
+    /// <summary>The host's checksum of its lock files; the lock check never reaches it here.</summary>
     public class Crc32
     {
-        private static readonly uint[] table = Enumerable.Range(0, 256).Select(n =>
-        {
-            uint c = (uint)n;
-            for (int k = 0; k < 8; k++)
-                c = (c & 1) != 0 ? 0xEDB88320 ^ (c >> 1) : c >> 1;
-            return c;
-        }).ToArray();
+        public string CalculateHashCode(string filePath) => throw new NotSupportedException();
 
-        /// <summary>The CRC-32 of the file, as 8 lower-case hex digits.</summary>
-        public string CalculateHashCode(string filePath)
-        {
-            using (var stream = File.OpenRead(filePath))
-                return CalculateHashCode(stream);
-        }
-
-        public string CalculateHashCode(Stream stream)
-        {
-            uint crc = 0xFFFFFFFF;
-            int b;
-            while ((b = stream.ReadByte()) != -1)
-                crc = table[(crc ^ (uint)b) & 0xFF] ^ (crc >> 8);
-            return (~crc).ToString("x8");
-        }
+        public string CalculateHashCode(Stream stream) => throw new NotSupportedException();
     }
 
-    /// <summary>AES decryption of licence texts. The host's keys are not part of this stand-in, so Key, IV, Key2 and IV2 are unset.</summary>
+    /// <summary>The host's decryption of licence texts; not part of this stand-in.</summary>
     public static class CryptographyAlgorithm
     {
         public static byte[] Key, IV, Key2, IV2;
 
-        public static string DecryptTextFromBase64String(string text, byte[] key, byte[] iv)
-        {
-            return Decrypt(Convert.FromBase64String(text), key, iv);
-        }
+        public static string DecryptTextFromBase64String(string text, byte[] key, byte[] iv) => throw new NotSupportedException();
 
-        public static string DecryptTextFromFile(string path, byte[] key, byte[] iv)
-        {
-            return Decrypt(File.ReadAllBytes(path), key, iv);
-        }
-
-        private static string Decrypt(byte[] data, byte[] key, byte[] iv)
-        {
-            using (var aes = Aes.Create())
-            using (var decryptor = aes.CreateDecryptor(key, iv))
-                return Encoding.UTF8.GetString(decryptor.TransformFinalBlock(data, 0, data.Length));
-        }
+        public static string DecryptTextFromFile(string path, byte[] key, byte[] iv) => throw new NotSupportedException();
     }
 }
 

@@ -190,13 +190,8 @@ namespace RENNOTIA.Framework.DAL
         T FetchAll();
         T FetchAll(bool withChildren);
         T FetchByEffect(FetchEffect effect);
-        T FetchByEffects(Dictionary<Type, FetchEffect> effects);
-        T FetchByFilter(Dictionary<Type, Filter> filters);
-        void FillChildren(T dataset);
         void Save(T dataset);
         void AcceptChanges(T dataset);
-        void DeleteById(int id);
-        void DeleteById(int id, int version);
     }
 
     /// <summary>Reads rows of one typed table from its read object and writes its changes to its save object.</summary>

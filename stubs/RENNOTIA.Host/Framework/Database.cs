@@ -4,7 +4,6 @@
 // it ships none, the save table with the read-only columns left empty.
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Data;
 using System.Globalization;
 using System.IO;
@@ -17,14 +16,9 @@ namespace RENNOTIA.Framework.DAL
     internal static class Database
     {
         private static readonly HashSet<string> ensured = new HashSet<string>();
-        private static string databaseFile;
 
-        /// <summary>The database file: set by the program, else the "DatabaseFile" setting, else RENNOTIA.db beside the program.</summary>
-        internal static string File
-        {
-            get => databaseFile ?? ConfigurationManager.AppSettings["DatabaseFile"] ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RENNOTIA.db");
-            set => databaseFile = value;
-        }
+        /// <summary>The database file: RENNOTIA.db beside the program.</summary>
+        internal static string File => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RENNOTIA.db");
 
         internal static SqliteConnection Open()
         {

@@ -16,13 +16,6 @@ namespace RENNOTIA.Framework.Helper
             return new SqlCommand { Connection = connection, CommandTimeout = timeout };
         }
 
-        /// <summary>The database file of the data layer (SQLite here); set it before the first use.</summary>
-        public static string DatabaseFile
-        {
-            get => Database.File;
-            set => Database.File = value;
-        }
-
         public static DateTime GetNow()
         {
             return DateTime.Now;

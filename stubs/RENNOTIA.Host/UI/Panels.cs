@@ -57,7 +57,6 @@ namespace RENNOTIA.Controls.Panels
         /// </summary>
         public EntityBasePanel(TDataSet dataset, bool readOnly)
         {
-            ReadOnly = readOnly;
             CurrentEntity = dataset;
             bindingSource = new BindingSource { DataSource = (object)dataset ?? typeof(TDataSet) };
             pnlMain = new Panel { Dock = DockStyle.Fill };
@@ -84,7 +83,6 @@ namespace RENNOTIA.Controls.Panels
                 AfterCurrentEntityIsSet?.Invoke(this, EventArgs.Empty);
         }
 
-        public bool ReadOnly { get; }
         public TDataSet CurrentEntity { get; }
 
         public event EventHandler AfterCurrentEntityIsSet;

@@ -31,13 +31,7 @@ namespace RENNOTIA.Framework.Security
     {
         public LogicalResource(string key, string titlePersian, string titleEnglish)
         {
-            Key = key;
-            TitlePersian = titlePersian;
-            TitleEnglish = titleEnglish;
         }
-        public string Key { get; }
-        public string TitlePersian { get; }
-        public string TitleEnglish { get; }
     }
 
     public class SecurityKey
@@ -47,11 +41,10 @@ namespace RENNOTIA.Framework.Security
         public static SecurityKey Of(string path) => new SecurityKey(path);
     }
 
-    /// <summary>The signed-in user of the stand-in is the administrator: every registered resource is granted.</summary>
+    /// <summary>The signed-in user of the stand-in is the administrator: every key is granted.</summary>
     public static class SecurityService
     {
-        public static HashSet<string> Resources { get; } = new HashSet<string>();
-        public static bool HasAccess(string key) => Resources.Contains(key);
+        public static bool HasAccess(string key) => true;
     }
 }
 
@@ -130,13 +123,6 @@ namespace RENNOTIA.Framework.UI
             : EntityActionService.Actions.FirstOrDefault(a => a.Key == ActionKey && (EntityType == null || a.EntityType == EntityType));
     }
 
-    public class ReportMetaData
-    {
-        public string Id, Title, Name;
-        public Type DataSetType;
-        public byte[] LayoutData, LayoutXml;
-    }
-
     public class SubSystem
     {
         private SubSystem()
@@ -167,23 +153,21 @@ namespace RENNOTIA.Framework.UI
                 => UILinks.Add(new UILink { EntityType = entityType, ActionKey = actionKey, TitlePersian = titlePersian, Icon = icon, Order = order, Parent = parent });
         }
 
-        /// <summary>Registers resources under "SubSystem.Component.Name" (children under the parent's path).</summary>
+        /// <summary>The user is the administrator (SecurityService), so the resources need no record.</summary>
         public class LogicalResourceList
         {
             public void Add(LogicalResource resource, params LogicalResource[] children)
             {
-                var path = CurrentComponent + "." + resource.Key;
-                SecurityService.Resources.Add(path);
-                foreach (var child in children)
-                    SecurityService.Resources.Add(path + "." + child.Key);
             }
         }
     }
 
-    public class ReportMetaDataList : List<ReportMetaData>
+    /// <summary>The stand-in has no report designer, so the reports need no record.</summary>
+    public class ReportMetaDataList
     {
         public void Add(string id, string title, string name, Type dataSetType, byte[] layoutData, byte[] layoutXml, bool isDefault)
-            => Add(new ReportMetaData { Id = id, Title = title, Name = name, DataSetType = dataSetType, LayoutData = layoutData, LayoutXml = layoutXml });
+        {
+        }
     }
 
     /// <summary>
@@ -285,9 +269,6 @@ namespace RENNOTIA.Framework.UI
         public static List<Type> ConfigurationControls { get; } = new List<Type>();
 
         public static void AddConfigurationLogicalResource(LogicalResource resource, Type configControlType)
-        {
-            SecurityService.Resources.Add(resource.Key);
-            ConfigurationControls.Add(configControlType);
-        }
+            => ConfigurationControls.Add(configControlType);
     }
 }

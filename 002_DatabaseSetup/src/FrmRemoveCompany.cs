@@ -36,11 +36,9 @@ namespace DatabaseSetup
             try
             {
                 using (var connection = new SqlConnection(UpdateInstallerHelper.GetConnectionString(Session.Server, "master", Session.User, Session.Password)))
-                using (var command = new SqlCommand("exec clearDBUsers @name", connection))
                 {
-                    command.Parameters.AddWithValue("@name", dbInfo.Name);
                     connection.Open();
-                    command.ExecuteNonQuery();
+                    UpdateInstallerHelper.Scalar(connection, "exec clearDBUsers @name", dbInfo.Name);
                 }
             }
             catch (SqlException ex)

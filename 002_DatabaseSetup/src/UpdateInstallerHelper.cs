@@ -137,7 +137,7 @@ namespace DatabaseSetup
             }
         }
 
-        static object Scalar(SqlConnection connection, string sql, string name)
+        internal static object Scalar(SqlConnection connection, string sql, string name)
         {
             using (var command = new SqlCommand(sql, connection))
             {

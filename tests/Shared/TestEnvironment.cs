@@ -1,12 +1,15 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Xml.Linq;
+using RENNOTIA.Framework.DAL;
 
 namespace SnappMarket.Tests
 {
-    /// <summary>What the SnappMarket test projects share: the wait before an order save, and free ports for the servers they start.</summary>
+    /// <summary>What the SnappMarket test projects share: the wait before an order save, test data through the host's loader, and free ports for the servers they start.</summary>
     internal static class TestEnvironment
     {
         /// <summary>
@@ -17,6 +20,14 @@ namespace SnappMarket.Tests
         {
             while (Enumerable.Range(0, 41).Any(s => DateTime.Now.AddSeconds(s).Minute % 5 == 0))
                 Thread.Sleep(500);
+        }
+
+        /// <summary>Replaces the rows of the tables the elements name, and sets the settings they hold (test data through the host's loader).</summary>
+        public static void Seed(params XElement[] rows)
+        {
+            var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.xml");
+            new XDocument(new XElement("MasterData", rows)).Save(file);
+            MasterData.Load(file);
         }
 
         public static int FreePort()

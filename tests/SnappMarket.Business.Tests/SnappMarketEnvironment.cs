@@ -8,7 +8,6 @@ using System.Xml.Linq;
 using Newtonsoft.Json.Linq;
 using RENNOTIA.BuyAndSale.SnappMarket.Business;
 using RENNOTIA.BuyAndSale.SnappMarket.Common;
-using RENNOTIA.Framework.DAL;
 using RENNOTIA.Framework.Messages;
 using RENNOTIA.Framework.Service;
 using Xunit;
@@ -77,13 +76,13 @@ namespace SnappMarket.Business.Tests
             var items = new[] { (GoodsId, "G1", 0, KnownBarcode), (DeliveryId, "S1", 1, (string)null), (PackingId, "S2", 1, null) }
                 .Select(i => Row("Item", new (string, object)[] { ("ItemID", i.Item1), ("Code", i.Item2), ("Title", "كالا " + i.Item2), ("Type", i.Item3), ("UnitRef", 1), ("UnitTitle", "عدد"), ("IsActive", 1), ("BarCode", i.Item4) }
                     .Where(v => v.Item2 != null).ToArray()));
-            var masterData = Path.Combine(dir, "master.xml");
-            new XElement("MasterData", settings, items,
+            Seed(settings.Concat(items).Concat(new[]
+            {
                 Row("FiscalPeriod", ("FiscalPeriodID", 1), ("StartDate", DateTime.Today.AddYears(-1).ToString("yyyy-MM-dd")), ("EndDate", DateTime.Today.AddYears(1).ToString("yyyy-MM-dd"))),
                 Row("Party", ("PartyID", PartyId), ("Code", "SNAPP"), ("FullName", "اسنپ ماركت"), ("IsCustomer", 1)),
                 Row("Stock", ("StockID", StockId), ("Code", "01"), ("Title", "انبار مركزي"), ("IsMain", 1)),
-                Row("ItemSalePrice", ("ItemSalePriceID", 1), ("ItemRef", GoodsId), ("UnitRef", 1), ("Price1", 45000))).Save(masterData);
-            MasterData.Load(masterData);
+                Row("ItemSalePrice", ("ItemSalePriceID", 1), ("ItemRef", GoodsId), ("UnitRef", 1), ("Price1", 45000))
+            }).ToArray());
         }
 
         private string DataFile => Path.Combine(dir, "data.json");

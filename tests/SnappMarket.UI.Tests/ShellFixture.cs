@@ -6,7 +6,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using RENNOTIA.Framework;
-using RENNOTIA.Framework.DAL;
 using RENNOTIA.Shell;
 using Xunit;
 using static SnappMarket.Tests.TestEnvironment;
@@ -167,14 +166,6 @@ namespace SnappMarket.UI.Tests
                 }
                 item.PerformClick();
             });
-        }
-
-        /// <summary>Replaces the rows of the tables the elements name (test data through the host's loader).</summary>
-        public static void Seed(params XElement[] rows)
-        {
-            var file = Path.Combine(Dir, "seed.xml");
-            new XDocument(new XElement("MasterData", rows)).Save(file);
-            MasterData.Load(file);
         }
 
         public void Dispose()

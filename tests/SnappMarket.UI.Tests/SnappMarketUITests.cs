@@ -45,7 +45,7 @@ namespace SnappMarket.UI.Tests
         /// <summary>Seeds one order with one line, opens the list and selects the order's row.</summary>
         private EntityListPanel ListWithOrder(int id, string code, SnappMarketOrderInvoiceState state, params XElement[] more)
         {
-            ShellFixture.Seed(new[] { Order(id, code, state, DateTime.Now), Item(id, id, "6260000000017", 1, 4500),
+            Seed(new[] { Order(id, code, state, DateTime.Now), Item(id, id, "6260000000017", 1, 4500),
                 new XElement("SnappMarketOrderInvoiceItemReplacement", new XAttribute("SnappMarketOrderInvoiceItemReplacementID", 0)) }.Take(2).Concat(more).ToArray());
             var list = OpenOrderList();
             _shell.Run(() => list.Grid.Rows[0].Selected = true);
@@ -156,7 +156,7 @@ namespace SnappMarket.UI.Tests
         [Fact]
         public void NewOrderNotification_PopsUpAndItsShowLinkOpensTheOrder()
         {
-            ShellFixture.Seed(Order(7, "SM-2007", SnappMarketOrderInvoiceState.Sent, DateTime.Now), Item(7, 7, "6260000000017", 1, 4500));
+            Seed(Order(7, "SM-2007", SnappMarketOrderInvoiceState.Sent, DateTime.Now), Item(7, 7, "6260000000017", 1, 4500));
             _shell.Run(() => RENNOTIA.BuyAndSale.SnappMarket.Common.AppNotificationEvents.Raise(new EntityNotificationEventArgs
             {
                 NotificationKey = "SnappMarket.NewOrder", EntityType = typeof(DsSnappMarketOrderInvoice), EntityId = 7, EntityCode = "SM-2007", Message = "سفارش جديد SM-2007"
@@ -292,7 +292,7 @@ namespace SnappMarket.UI.Tests
         [Fact]
         public void OrderList_ShowsTodaysOrdersThenAll()
         {
-            ShellFixture.Seed(Order(1, "SM-1001", SnappMarketOrderInvoiceState.AckReceived, DateTime.Now),
+            Seed(Order(1, "SM-1001", SnappMarketOrderInvoiceState.AckReceived, DateTime.Now),
                 Order(2, "SM-0901", SnappMarketOrderInvoiceState.Accepted, DateTime.Now.AddDays(-3)));
             var list = OpenOrderList();
             Assert.Equal(new[] { "SM-1001" }, _shell.Run(() => list.Rows.Cast<SnappMarketOrderInvoiceRow>().Select(r => r.Code).ToArray()));

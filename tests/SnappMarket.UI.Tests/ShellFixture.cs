@@ -69,7 +69,20 @@ namespace SnappMarket.UI.Tests
 
         public MainForm Main { get; private set; }
 
-        public void StartBroker() => _broker = Start(File.Exists("/usr/sbin/mosquitto") ? "/usr/sbin/mosquitto" : "mosquitto", "-p " + BrokerPort);
+        /// <summary>Starts mosquitto and waits until it listens.</summary>
+        public void StartBroker()
+        {
+            _broker = Start(File.Exists("/usr/sbin/mosquitto") ? "/usr/sbin/mosquitto" : "mosquitto", "-p " + BrokerPort);
+            for (var until = DateTime.Now.AddSeconds(20); DateTime.Now < until; Thread.Sleep(100))
+                try
+                {
+                    using (new System.Net.Sockets.TcpClient("127.0.0.1", BrokerPort))
+                        return;
+                }
+                catch (System.Net.Sockets.SocketException)
+                {
+                }
+        }
 
         public void StopBroker()
         {

@@ -35,8 +35,10 @@ namespace RequirementsInstallation
                     ManagementObjectSearcher managementObjectSearcher = new ManagementObjectSearcher(objectQuery);
                     foreach (ManagementObject managementObject in managementObjectSearcher.Get())
                     {
-                        // With several processor entries, each pass overwrites these values, so
-                        // the last entry returned wins.
+                        // Each entry is one physical processor, so the entries are counted. With
+                        // several entries, each pass overwrites the other values, so the last
+                        // entry returned wins.
+                        physicalNum++;
                         CurrentClockSpeed = (UInt32)managementObject["CurrentClockSpeed"];
                         Description = (string)managementObject["Description"];
                         Manufacturer = (string)managementObject["Manufacturer"];
@@ -117,8 +119,7 @@ namespace RequirementsInstallation
 
         private void GetCPUCount()
         {
-            this.logicalNum = 1;
-            this.physicalNum = Environment.ProcessorCount;
+            this.logicalNum = Environment.ProcessorCount;
         }
     }
 }

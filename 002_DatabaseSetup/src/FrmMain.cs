@@ -31,32 +31,32 @@ namespace DatabaseSetup
 
         private void btnNewCompany_Click(object sender, EventArgs e)
         {
-            FrmNewCompany f = new FrmNewCompany();
-            f.ShowDialog();
+            using (FrmNewCompany f = new FrmNewCompany())
+                f.ShowDialog();
         }
 
         private void btnUpdateCompany_Click(object sender, EventArgs e)
         {
-            FrmUpdateCompany f = new FrmUpdateCompany();
-            f.ShowDialog();
+            using (FrmUpdateCompany f = new FrmUpdateCompany())
+                f.ShowDialog();
            
         }
 
         private void btnDeleteCompany_Click(object sender, EventArgs e)
         {
-            FrmRemoveCompany f = new FrmRemoveCompany();
-            f.ShowDialog();
+            using (FrmRemoveCompany f = new FrmRemoveCompany())
+                f.ShowDialog();
         }
 
         private void btnBackup_Click(object sender, EventArgs e)
         {
-            FrmBackup f = new FrmBackup();
-            f.ShowDialog();
+            using (FrmBackup f = new FrmBackup())
+                f.ShowDialog();
         }
         private void btnRestore_Click(object sender, EventArgs e)
         {
-            FrmRestore f = new FrmRestore();
-            f.ShowDialog();
+            using (FrmRestore f = new FrmRestore())
+                f.ShowDialog();
         }
 
         private void FrmMain_Load(object sender, EventArgs e)

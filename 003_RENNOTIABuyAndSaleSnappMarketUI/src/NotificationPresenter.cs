@@ -210,7 +210,8 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
 
         /// <summary>
         /// Fades in over 20 steps of about 10 ms. Opacity goes from 0 to 1 (20 × 0.05) while the
-        /// popup rises 40 px (20 × 2) from 40 px below its slot. The location is then set exactly.
+        /// popup rises 40 px (20 × 2) from 40 px below its slot. The popups are then restacked, so
+        /// the popup ends in its slot even when others closed meanwhile.
         /// </summary>
         private async void AnimateShow(Form form)
         {
@@ -240,7 +241,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
             // تضمین موقعیت نهایی
             if (!form.IsDisposed)
             {
-                form.Location = finalLocation;
+                PositionPopups();
             }
         }
         /// <summary>

@@ -333,7 +333,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
                 else
                     SgMessageBox.Show(SnappMarketUIMessage.VendorCodeOrSecretKeyIsInvalid);
             }
-            catch (Exception)
+            // The token service refuses wrong credentials with 401 or 400; any other failure
+            // goes on to the host with its own message.
+            catch (SnappMarketApiException ex) when (ex.StatusCode == System.Net.HttpStatusCode.Unauthorized || ex.StatusCode == System.Net.HttpStatusCode.BadRequest)
             {
                 SgMessageBox.Show(SnappMarketUIMessage.VendorCodeOrSecretKeyIsInvalid);
             }

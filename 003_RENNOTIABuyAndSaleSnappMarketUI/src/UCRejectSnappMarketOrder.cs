@@ -181,7 +181,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
             this.btnSend.Enabled = !this.Readonly;
             this.txbDeclineDescription.Enabled = !this.Readonly;
             this.cmbDeclineReason.Enabled = !this.Readonly;
-            this.grdOrderItemReplacement.EditMode = this.Readonly ? EditMode.EditOn : EditMode.EditOff;
+            this.grdOrderItemReplacement.EditMode = this.Readonly ? EditMode.EditOff : EditMode.EditOn;
             this.grdOrderItemReplacement.AllowEdit = this.Readonly ? InheritableBoolean.False : InheritableBoolean.True;
             this.btnAdd.Enabled = this.btnRemove.Enabled = !this.Readonly;
 

@@ -45,6 +45,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
             grdSnappInvoiceOrderItem.AllowEdit = InheritableBoolean.False;
             AfterCurrentEntityIsSet += UCSanppMarketOrderInvoice_AfterCurrentEntityIsSet;
             AfterActionExecution += UCSanppMarketOrderInvoice_AfterActionExecution;
+            BeforeReportShow += UCSanppMarketOrderInvoice_BeforeReportShow;
         }
 
         private void UCSanppMarketOrderInvoice_AfterCurrentEntityIsSet(object sender, EventArgs e)
@@ -67,7 +68,6 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
             else
             {
                 Load += OnLoad;
-                BeforeReportShow += UCSanppMarketOrderInvoice_BeforeReportShow;
             }
 
             return;
@@ -110,7 +110,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
 
         private void FillOrderItemDashtInfo()
         {
-            if (CurrentEntity?.SnappMarketOrderInvoiceItem == null || CurrentEntity.SnappMarketOrderInvoice == null || CurrentEntity.SnappMarketOrderInvoice[0] == null)
+            if (CurrentEntity?.SnappMarketOrderInvoiceItem == null || CurrentEntity.SnappMarketOrderInvoice == null || CurrentEntity.SnappMarketOrderInvoice.Count == 0)
                 return;
 
             var salesTypeId = ConfigurationService.GetConfigurationValue("SnappMarketSalesType").AsInt();

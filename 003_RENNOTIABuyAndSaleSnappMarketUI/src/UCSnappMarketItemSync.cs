@@ -661,12 +661,13 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI {
                     targetRow.TracingOnPurchasePrice = selectedItem.TracingOnPurchasePrice;
                     targetRow.UnitRef = selectedItem.UnitRef ?? 0;
                     targetRow.UnitTitle = selectedItem.UnitTitle;
-                    // A newly picked item always starts on its main unit (ratio 1). The
-                    // marketplace fields and LastSync are cleared because they described whatever
-                    // item the row held before.
+                    // A newly picked item always starts on its main unit (ratio 1). The purchase
+                    // price, the marketplace fields and LastSync are cleared because they
+                    // described whatever item the row held before.
                     targetRow.IsUnitRatioConstant = true;
                     targetRow.IsMainUnit = true;
                     targetRow.UnitRatio = 1;
+                    targetRow.PurchasePrice = null;
                     targetRow.SnappAvailableStock = null;
                     targetRow.SnappDiscount = null;
                     targetRow.SnappPrice = null;

@@ -425,7 +425,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
                 return 0;
             }
 
-            if (value > int.MaxValue)
+            // The range is checked on the converted price, so a Rial price above int.MaxValue
+            // whose tenth still fits is sent.
+            if (decimal.Floor(value / 10) > int.MaxValue)
             {
                 throw new SgException();
             }

@@ -600,7 +600,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
                 saleItemRow.PurchasePrice = null;
 
                 saleItemRow.Fee = fee;
-                saleItemRow.MainUnitFee = fee;
+                // The fee is per voucher unit; the main unit's fee divides it by the units ratio,
+                // so a pack of 12 at 120000 gives 10000.
+                saleItemRow.MainUnitFee = fee / saleItemRow.UnitsRatio;
                 // For example, a fee of 50000, quantity 2, discount 10000 and tax 9000 give Price
                 // 100000 and NetPrice 99000.
                 saleItemRow.Price = fee * voucherItemQuantity;
@@ -638,7 +640,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
                     saleItemRow.Price1 = itemSalePrice.Price1;
 
                     saleItemRow.Fee = fee;
-                    saleItemRow.MainUnitFee = fee;
+                    saleItemRow.MainUnitFee = fee / saleItemRow.UnitsRatio;
                     saleItemRow.Price = fee * voucherItemQuantity;
                     saleItemRow.NetPrice = saleItemRow.Price - discount + tax;
                 }

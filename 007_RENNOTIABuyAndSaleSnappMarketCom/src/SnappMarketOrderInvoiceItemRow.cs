@@ -144,7 +144,12 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
             set
             {
                 object obj = base[SnappMarketOrderInvoiceItemDataTable.BarcodeColumnName];
-                if (obj == Convert.DBNull || ((String)obj) != value)
+                if (value == null)
+                {
+                    if (obj != Convert.DBNull)
+                        base[SnappMarketOrderInvoiceItemDataTable.BarcodeColumnName] = Convert.DBNull;
+                }
+                else if (obj == Convert.DBNull || ((String)obj) != value)
                     base[SnappMarketOrderInvoiceItemDataTable.BarcodeColumnName] = value;
             }
         }

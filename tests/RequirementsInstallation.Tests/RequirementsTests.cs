@@ -20,8 +20,8 @@ namespace RequirementsInstallation.Tests
         public void CPUInfo_CountsComeFromTheSystemAndWmiValuesStayEmpty()
         {
             CPUInfo cpu = CPUInfo.Instance;
-            Assert.Equal(Environment.ProcessorCount, cpu.PhysicalNumberProc);
-            Assert.Equal(1, cpu.LogicalNumberProc);
+            Assert.Equal(0, cpu.PhysicalNumberProc); // no WMI here: no processor entries
+            Assert.Equal(Environment.ProcessorCount, cpu.LogicalNumberProc);
             Assert.Null(cpu.Description);
             Assert.Equal(0u, cpu.MaxClockSpeed);
             Assert.InRange(cpu.CurrentCpuUsage, 0f, 100f * Environment.ProcessorCount);

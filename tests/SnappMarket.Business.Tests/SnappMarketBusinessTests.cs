@@ -66,7 +66,7 @@ namespace SnappMarket.Business.Tests
         [Fact]
         public void SaleInvoiceFromAnAcceptedOrderHasItsLinesAndOnlyOnce()
         {
-            int id = env.Receive(Order("S1", 3000, 500, (KnownBarcode, 2, 4500), ("6269999999999", 1, 100)));
+            int id = env.Receive(Order("S1", 3000, 500, (KnownBarcode, 2, 4500), ("6269999999999", 1, 100), (PackBarcode, 1, 54000)));
             Assert.True(management.AcceptOrder(orders.FetchByID(id, true), out _));
 
             var invoice = orders.CreateSaleInvoiceFromSnappOrder(orders.FetchByID(id, true), out var notFound);
@@ -76,8 +76,10 @@ namespace SnappMarket.Business.Tests
             Assert.Equal(PartyId, header.PartyRef);
             Assert.Equal(id, header.SnappMarketOrderInvoiceRef);
             var lines = invoice.SaleInvoiceItem.OrderBy(l => l.RowNumber).ToList();
-            Assert.Equal(new[] { GoodsId, DeliveryId, PackingId }, lines.Select(l => l.ItemRef));
-            Assert.Equal(new decimal?[] { 90000, 30000, 5000 }, lines.Select(l => l.Price));
+            Assert.Equal(new[] { GoodsId, GoodsId, DeliveryId, PackingId }, lines.Select(l => l.ItemRef));
+            Assert.Equal(new decimal?[] { 90000, 540000, 30000, 5000 }, lines.Select(l => l.Price));
+            // A pack of 12: its quantity and fee in the main unit.
+            Assert.Equal((12m, 45000m), (lines[1].Quantity, lines[1].MainUnitFee.Value));
 
             // The plug-in's before-save check of the host's sale invoice: the party must be the configured one.
             header.PartyRef = PartyId + 1;

@@ -26,7 +26,7 @@ namespace SnappMarket.Business.Tests
     /// </summary>
     public sealed class SnappMarketEnvironment : IDisposable
     {
-        public const string Vendor = "V1", Secret = "S1", KnownBarcode = "6260000000017", OtherBarcode = "6260000000024", RemoteOnlyBarcode = "6260000000031";
+        public const string Vendor = "V1", Secret = "S1", KnownBarcode = "6260000000017", OtherBarcode = "6260000000024", RemoteOnlyBarcode = "6260000000031", PackBarcode = "6260000000048";
         public const int PartyId = 7, StockId = 3, SaleType = 1, GoodsId = 11, DeliveryId = 12, PackingId = 13;
         private readonly string dir = Path.Combine(Path.GetTempPath(), "snappmarket-" + Guid.NewGuid().ToString("N"));
         private readonly Process broker;
@@ -81,7 +81,8 @@ namespace SnappMarket.Business.Tests
                 Row("FiscalPeriod", ("FiscalPeriodID", 1), ("StartDate", DateTime.Today.AddYears(-1).ToString("yyyy-MM-dd")), ("EndDate", DateTime.Today.AddYears(1).ToString("yyyy-MM-dd"))),
                 Row("Party", ("PartyID", PartyId), ("Code", "SNAPP"), ("FullName", "اسنپ ماركت"), ("IsCustomer", 1)),
                 Row("Stock", ("StockID", StockId), ("Code", "01"), ("Title", "انبار مركزي"), ("IsMain", 1)),
-                Row("ItemSalePrice", ("ItemSalePriceID", 1), ("ItemRef", GoodsId), ("UnitRef", 1), ("Price1", 45000))
+                Row("ItemSalePrice", ("ItemSalePriceID", 1), ("ItemRef", GoodsId), ("UnitRef", 1), ("Price1", 45000)),
+                Row("ItemSubUnit", ("ItemSubUnitID", 1), ("ItemRef", GoodsId), ("UnitRef", 2), ("UnitTitle", "بسته"), ("UnitsRatio", 12), ("IsUnitRatioConstant", 1), ("BarCode", PackBarcode))
             }).ToArray());
         }
 

@@ -54,6 +54,12 @@ namespace SnappMarket.UI.Tests
                 Setting("SnappMarketBrokerUrl", $"mqtt://127.0.0.1:{BrokerPort}"), Setting("SnappMarketVendorCode", "V100"), Setting("SnappMarketClientSecret", "secret"),
                 Setting("SnappMarketOrderReceiverHost", Environment.MachineName), Setting("SnappMarketStock", "2"), Setting("SnappMarketSalesType", "1"),
                 Setting("SnappMarketParty", "1"), Setting("SnappMarketDeliveryService", "3"), Setting("SnappMarketPackingService", "4"));
+            // An item traced by purchase price, with one batch in the online stock.
+            data.Root.Add(new XElement("Item", new XAttribute("ItemID", 5), new XAttribute("Code", "1005"), new XAttribute("Title", "كالاي بچ"), new XAttribute("Type", 0),
+                    new XAttribute("UnitRef", 1), new XAttribute("UnitTitle", "عدد"), new XAttribute("BarCode", "6260000000055"), new XAttribute("IsActive", 1), new XAttribute("TracingOnPurchasePrice", 1)),
+                new XElement("ItemSalePrice", new XAttribute("ItemSalePriceID", 6), new XAttribute("ItemRef", 5), new XAttribute("UnitRef", 1), new XAttribute("PurchasePrice", 40000), new XAttribute("Price1", 70000)),
+                new XElement("ItemStockSummary", new XAttribute("ItemStockSummaryID", 3), new XAttribute("FiscalPeriodRef", 1), new XAttribute("StockRef", 2), new XAttribute("ItemRef", 5),
+                    new XAttribute("PurchasePrice", 40000), new XAttribute("Quantity", 4)));
             data.Save(Path.Combine(Dir, "TestData.xml"));
             _ui = new Thread(() => Program.Main(new[] { Path.Combine(Dir, "TestData.xml") })) { IsBackground = true };
             _ui.SetApartmentState(ApartmentState.STA);

@@ -80,6 +80,11 @@ namespace SnappMarket.UI.Tests
                 r => (string)r.Cells["TitleDasht"].Value == "كالاي نمونه");
             _shell.Run(() => view.Close());
             _shell.Run(() => list.Close());
+            // An order that is no longer stored opens empty, without an error.
+            _shell.Run(() => EntityActionService.GetEntityAction(typeof(DsSnappMarketOrderInvoice), EntityActionType.Edit).Invoke(true, new[] { 99 }));
+            var empty = _shell.WaitForTab<UCSanppMarketOrderInvoice>();
+            Assert.Empty(_shell.Run(() => Application.OpenForms.OfType<RENNOTIA.Framework.SgMessageBoxForm>().Select(f => f.MessageLabel.Text).ToList()));
+            _shell.Run(() => empty.Close());
         }
 
         [Fact]
@@ -225,16 +230,23 @@ namespace SnappMarket.UI.Tests
             _shell.ClickMenu("سفارش آنلاين", "همگام سازي كالا");
             var sync = _shell.WaitForTab<UCSnappMarketItemSync>();
             var grid = _shell.Run(() => (SgGrid)sync.Controls.Find("grdItems", true).Single());
-            _shell.Run(() =>
+            void Choose(int itemId, string barcode)
             {
-                ((ToolStrip)sync.Controls.Find("tsGrid", true).Single()).Items[0].PerformClick();
-                grid.CurrentCell = grid.Rows[0].Cells["Code"];
-                grid.BeginEdit(true);
-                var items = grid.Controls.OfType<SgSelector>().Single();
-                items.SelectRows(items.GetRows().Single(r => ((RENNOTIA.BasicData.SalesBasicData.Common.Item.ItemRow)r).ItemID == 1));
-                grid.EndCustomEditing();
-            });
-            Assert.NotNull(_shell.WaitFor(() => (string)grid.Rows[0].Cells["BarCode"].Value));
+                _shell.Run(() =>
+                {
+                    grid.CurrentCell = grid.Rows[0].Cells["Code"];
+                    grid.BeginEdit(true);
+                    var items = grid.Controls.OfType<SgSelector>().Single();
+                    items.SelectRows(items.GetRows().Single(r => ((RENNOTIA.BasicData.SalesBasicData.Common.Item.ItemRow)r).ItemID == itemId));
+                    grid.EndCustomEditing();
+                });
+                Assert.NotNull(_shell.WaitFor(() => (string)grid.Rows[0].Cells["BarCode"].Value == barcode ? barcode : null));
+            }
+            _shell.Run(() => ((ToolStrip)sync.Controls.Find("tsGrid", true).Single()).Items[0].PerformClick());
+            // First an item traced by purchase price, then another item in the same row: its own price, not the first one's batch.
+            Choose(5, "6260000000055");
+            Choose(1, "6260000000017");
+            Assert.Equal(45000m, _shell.Run(() => grid.Rows[0].Cells["Price"].Value));
             _shell.Run(() => ((Button)sync.Controls.Find("btnGetSnappInfo", true).Single()).PerformClick());
             var rows = _shell.Run(() => grid.GetDataRows());
             Assert.Equal(new[] { "6260000000017", "6260000000024" }, _shell.Run(() => rows.Select(r => (string)r.Cells["BarCode"].Value).OrderBy(b => b).ToArray()));

@@ -540,14 +540,14 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business.EndPoint
 
             int numeric;
             // A numeric string that is not defined is not rejected here; it goes on to
-            // Enum.TryParse below.
+            // Enum.TryParse below, which also takes numbers, so its result must be defined too.
             if (int.TryParse(trimmed, out numeric) && Enum.IsDefined(typeof(TEnum), numeric))
             {
                 return (TEnum)Enum.ToObject(typeof(TEnum), numeric);
             }
 
             TEnum parsed;
-            return Enum.TryParse(trimmed, true, out parsed) ? parsed : defualt;
+            return Enum.TryParse(trimmed, true, out parsed) && Enum.IsDefined(typeof(TEnum), parsed) ? parsed : defualt;
         }
 
         private static string Normalize(string value, int maxLength)

@@ -268,7 +268,8 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business.EndPoint
             }
 
             TEnum enumValue;
-            if (Enum.TryParse(normalized, true, out enumValue))
+            // Enum.TryParse also takes numbers, so an undefined number falls back to the default.
+            if (Enum.TryParse(normalized, true, out enumValue) && Enum.IsDefined(typeof(TEnum), enumValue))
             {
                 return enumValue;
             }

@@ -13,22 +13,23 @@ namespace SMO
                 string script = "";
                 foreach (Index index in obj.Indexes)
                 {
-                    // The primary key is dropped before a unique nonclustered constraint of the
-                    // same name is added on SGIndex_Data, because the name cannot be reused while
-                    // the old constraint exists. The table is left with no primary key constraint.
+                    // The primary key is dropped before it is added again under the same name,
+                    // because the name cannot be reused while the old constraint exists. A
+                    // clustered key moves to the requested filegroup with the table's data; a
+                    // nonclustered one goes to SGIndex_Data.
                     if (index.IndexKeyType == IndexKeyType.DriPrimaryKey)
                     {
                         // Statements are separated only by carriage returns, with no GO or
                         // semicolons, and all go out as one batch.
                         script += string.Format("\rALTER TABLE [{0}].[{1}] DROP CONSTRAINT [{2}]", EscapeName(obj.Schema), EscapeName(obj.Name), EscapeName(index.Name));
-                        script += string.Format("\rALTER TABLE [{0}].[{1}] ADD CONSTRAINT [{2}] UNIQUE NONCLUSTERED (", EscapeName(obj.Schema), EscapeName(obj.Name), EscapeName(index.Name));
+                        script += string.Format("\rALTER TABLE [{0}].[{1}] ADD CONSTRAINT [{2}] PRIMARY KEY {3} (", EscapeName(obj.Schema), EscapeName(obj.Name), EscapeName(index.Name), index.IsClustered ? "CLUSTERED" : "NONCLUSTERED");
                         foreach (IndexedColumn col in index.IndexedColumns)
                         {
-                            script += $"[{EscapeName(col.Name)}],";
+                            script += $"[{EscapeName(col.Name)}]{(col.Descending ? " DESC" : "")},";
                         }
                         // Removes the comma after the last column.
                         script = script.Remove(script.Length - 1);
-                        script += ") ON SGIndex_Data";
+                        script += index.IsClustered ? $") ON [{EscapeName(fileGroup)}]" : ") ON SGIndex_Data";
                     }
                     else
                     {
@@ -47,11 +48,19 @@ namespace SMO
                         }
                         script += $" Index [{EscapeName(index.Name)}]";
                         script += string.Format(" On [{0}].[{1}](", EscapeName(obj.Schema), EscapeName(obj.Name));
+                        // Included columns follow the key columns in an Include list, which the
+                        // closing parenthesis below ends.
+                        string include = "";
                         foreach (IndexedColumn col in index.IndexedColumns)
                         {
-                            script += $"[{EscapeName(col.Name)}],";
+                            if (col.IsIncluded)
+                                include += $"[{EscapeName(col.Name)}],";
+                            else
+                                script += $"[{EscapeName(col.Name)}]{(col.Descending ? " DESC" : "")},";
                         }
                         script = script.Remove(script.Length - 1);
+                        if (include != "")
+                            script += ") Include (" + include.Remove(include.Length - 1);
                         // DROP_EXISTING rebuilds an existing index in place under the same name.
                         // Only the clustered index moves to the requested filegroup, which moves
                         // the table's data with it. Nonclustered indexes always go to

@@ -89,9 +89,10 @@ namespace SMO
                             {
                                 newindex.Name = CorrectName;
                                 foreach (IndexedColumn idxcol in idx.IndexedColumns)
-                                    newindex.IndexedColumns.Add(new IndexedColumn(newindex, idxcol.Name, idxcol.Descending));
+                                    newindex.IndexedColumns.Add(new IndexedColumn(newindex, idxcol.Name, idxcol.Descending) { IsIncluded = idxcol.IsIncluded });
                                 newindex.IndexKeyType = idx.IndexKeyType;
                                 newindex.IsClustered = idx.IsClustered;
+                                newindex.FileGroup = idx.FileGroup;
                                 newindex.IsFullTextKey = idx.IsFullTextKey;
                                 newindex.IsUnique = idx.IsUnique;
                                 newindex.PadIndex = idx.PadIndex;

@@ -34,11 +34,11 @@ namespace SMO.Tests
         {
             var i = new Index(t, name)
             {
-                IndexKeyType = type, IsUnique = unique, IsClustered = clustered, IsFullTextKey = false, PadIndex = false,
+                IndexKeyType = type, IsUnique = unique, IsClustered = clustered, FileGroup = t.FileGroup, IsFullTextKey = false, PadIndex = false,
                 ParentXmlIndex = "", PartitionScheme = "", SecondaryXmlIndexType = SecondaryXmlIndexType.None, SortInTempdb = false
             };
             foreach (var c in columns)
-                i.IndexedColumns.Add(new IndexedColumn(i, c, false));
+                i.IndexedColumns.Add(new IndexedColumn(i, c, false) { IsIncluded = false });
             t.Indexes.Add(i);
             return i;
         }
@@ -53,6 +53,21 @@ namespace SMO.Tests
             fk.Columns.Add(new ForeignKeyColumn(fk, column, "Id"));
             t.ForeignKeys.Add(fk);
             return fk;
+        }
+
+        /// <summary>
+        /// Makes the object read as if fetched from a server: the named property takes the value,
+        /// the others read as null.
+        /// </summary>
+        public static void Fetched(SqlSmoObject obj, string name = null, object value = null)
+        {
+            var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            typeof(PropertyCollection).GetMethod("SetAllRetrieved", flags).Invoke(obj.Properties, new object[] { true });
+            if (name != null)
+            {
+                var id = typeof(PropertyCollection).GetMethod("LookupID", flags, null, new[] { typeof(string) }, null).Invoke(obj.Properties, new object[] { name });
+                typeof(PropertyCollection).GetMethod("SetValue", flags).Invoke(obj.Properties, new object[] { id, value });
+            }
         }
 
         /// <summary>

@@ -11,7 +11,9 @@ namespace SMO.Tests
             var db = OfflineServer.NewDatabase();
             var t = OfflineServer.NewTable(db, "Order", "PRIMARY", "Id", "No", "Date");
             OfflineServer.AddIndex(t, "PK_dbo_Order", IndexKeyType.DriPrimaryKey, true, true, "Id");
-            OfflineServer.AddIndex(t, "IX_dbo_Order_Date", IndexKeyType.None, false, true, "Date");
+            var byDate = OfflineServer.AddIndex(t, "IX_dbo_Order_Date", IndexKeyType.None, false, false, "Date");
+            byDate.IndexedColumns["Date"].Descending = true;
+            byDate.IndexedColumns.Add(new IndexedColumn(byDate, "No", false) { IsIncluded = true });
             OfflineServer.AddIndex(t, "UIX_dbo_Order_No", IndexKeyType.None, true, false, "No");
 
             OfflineServer.StartCapture(db);
@@ -19,9 +21,9 @@ namespace SMO.Tests
 
             var sql = OfflineServer.CapturedSql(db);
             Assert.Equal("USE [Shop]\n" +
-                "\rCreate  Clustered  Index [IX_dbo_Order_Date] On [dbo].[Order]([Date]) With Drop_Existing On [SGTran_Data]" +
+                "\rCreate  NonClustered  Index [IX_dbo_Order_Date] On [dbo].[Order]([Date] DESC) Include ([No]) With Drop_Existing On [SGIndex_Data]" +
                 "\rALTER TABLE [dbo].[Order] DROP CONSTRAINT [PK_dbo_Order]" +
-                "\rALTER TABLE [dbo].[Order] ADD CONSTRAINT [PK_dbo_Order] UNIQUE NONCLUSTERED ([Id]) ON SGIndex_Data" +
+                "\rALTER TABLE [dbo].[Order] ADD CONSTRAINT [PK_dbo_Order] PRIMARY KEY CLUSTERED ([Id]) ON [SGTran_Data]" +
                 "\rCreate  Unique  NonClustered  Index [UIX_dbo_Order_No] On [dbo].[Order]([No]) With Drop_Existing On [SGIndex_Data]", sql);
         }
 
@@ -32,7 +34,8 @@ namespace SMO.Tests
             var t = OfflineServer.NewTable(db, "Order", "SGTran_Data", "Id", "No", "CustomerRef");
             OfflineServer.AddIndex(t, "IX_dbo_Order_CustomerRef", IndexKeyType.None, false, false, "CustomerRef");
             OfflineServer.AddIndex(t, "UIX_dbo_Order_No", IndexKeyType.DriUniqueKey, true, false, "No");
-            OfflineServer.AddIndex(t, "IX_Order_1", IndexKeyType.None, false, false, "Id");
+            var byId = OfflineServer.AddIndex(t, "IX_Order_1", IndexKeyType.None, false, false, "Id");
+            byId.IndexedColumns.Add(new IndexedColumn(byId, "No", false) { IsIncluded = true });
 
             OfflineServer.StartCapture(db);
             t.CorrectIndexNames();
@@ -41,7 +44,8 @@ namespace SMO.Tests
             Assert.DoesNotContain("IX_dbo_Order_CustomerRef", sql);
             Assert.DoesNotContain("UIX_dbo_Order_No", sql);
             Assert.Contains("DROP INDEX [IX_Order_1] ON [dbo].[Order]", sql);
-            Assert.Contains("CREATE NONCLUSTERED INDEX [IX_dbo_Order_Id] ON [dbo].[Order]", sql);
+            Assert.Contains("CREATE NONCLUSTERED INDEX [IX_dbo_Order_Id_No] ON [dbo].[Order]", sql);
+            Assert.Contains("INCLUDE([No])", sql);
         }
 
         [Fact]

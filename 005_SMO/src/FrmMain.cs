@@ -248,9 +248,8 @@ namespace SMO
                         d.UserDefinedFunctions.Refresh();
                     }
 
-                    // Only schemas whose bracket-stripped name has at most 4 characters are
-                    // listed. For example "dbo" (3) is shown and "guest" (5) is not.
-                    var sc = d.Schemas.Cast<Schema>().Where(s => s.Name.Replace("[", "").Replace("]", "").Length <= 4).ToList();
+                    // System schemas are left out, except "dbo", which SMO counts among them.
+                    var sc = d.Schemas.Cast<Schema>().Where(s => s.Name == "dbo" || !s.IsSystemObject).ToList();
                     wait.Maximum = sc.Count;
                     foreach (var sch in sc)
                     {
@@ -286,12 +285,18 @@ namespace SMO
                 }
                 if (node.Is<TableViewBase>())
                 {
-                    // The child nodes are rebuilt before the optional refresh. The grid rows come
-                    // from the table's properties after it.
-                    AddTableAndViewProperties(node, node.As<TableViewBase>());
+                    // The optional refresh comes before the child nodes are rebuilt. The table and
+                    // each child collection are refreshed on their own so that new objects show up.
                     var t = node.As<TableViewBase>();
                     if (withRefresh)
+                    {
                         t.Refresh();
+                        t.Columns.Refresh();
+                        t.Triggers.Refresh();
+                        t.Indexes.Refresh();
+                        (t as Table)?.ForeignKeys.Refresh();
+                    }
+                    AddTableAndViewProperties(node, t);
                     lst = t.Properties.Cast<Property>().Select(p => new { Property_Name = p.Name, Property_Value = p.Value, Property_Type = p.Type }).ToList();
 
                 }
@@ -373,7 +378,8 @@ namespace SMO
 
 
                 // Category nodes list their children. On refresh the owning schema or table is
-                // rebuilt first through a recursive call.
+                // rebuilt first through a recursive call, and the list is read from its new
+                // category node.
                 if (node.Is<CustomTreeNode>())
                 {
                     switch (node.As<CustomTreeNode>().NodeType)
@@ -385,7 +391,7 @@ namespace SMO
                         case TreeNodeType.Views:
                             if (withRefresh)
                                 if (node.Parent.Is<Schema>())
-                                    ShowItemsInTree(node.Parent, withRefresh);
+                                    node = RebuildOwner(node);
                             lst = node.Nodes.Cast<TreeNode>().Where(n => n.Is<TableViewBase>()).Select(n => n.As<TableViewBase>()).ToList().Select(l => new { Schema = l.Schema, Table_Name = l.Name }).ToArray();
 
                             break;
@@ -397,7 +403,7 @@ namespace SMO
                         case TreeNodeType.ForeignKeys:
                             if (withRefresh)
                                 if (node.Parent.Is<Table>())
-                                    ShowItemsInTree(node.Parent, withRefresh);
+                                    node = RebuildOwner(node);
                             lst = node.Nodes.Cast<TreeNode>().Where(n => n.Is<ForeignKey>()).Select(n => n.As<ForeignKey>()).ToList().Select(l => new { FK_Name = l.Name, Table_Name = l.Parent, Referenced_Schema = l.ReferencedTableSchema, Referenced_Table = l.ReferencedTable }).ToArray();
 
                             break;
@@ -405,7 +411,7 @@ namespace SMO
                         case TreeNodeType.Indexes:
                             if (withRefresh)
                                 if (node.Parent.Is<Table>())
-                                    ShowItemsInTree(node.Parent, withRefresh);
+                                    node = RebuildOwner(node);
                             lst = node.Nodes.Cast<TreeNode>().Where(n => n.Is<Index>()).Select(n => n.As<Index>()).ToList().Select(l => new { Index_Name = l.Name, Is_Unique = l.IsUnique, Is_Clustered = l.IsClustered, Is_Diasled = l.IsDisabled, Filll_Factor = l.FillFactor }).ToArray();
 
                             break;
@@ -413,7 +419,7 @@ namespace SMO
                         case TreeNodeType.Functions:
                             if (withRefresh)
                                 if (node.Parent.Is<Schema>())
-                                    ShowItemsInTree(node.Parent, withRefresh);
+                                    node = RebuildOwner(node);
                             lst = node.Nodes.Cast<TreeNode>().Where(n => n.Is<UserDefinedFunction>()).Select(n => n.As<UserDefinedFunction>()).ToList().Select(l => new { Function_Name = l.Name, Function_Type = l.FunctionType }).ToArray();
 
                             break;
@@ -421,14 +427,14 @@ namespace SMO
                         case TreeNodeType.StoredProcedures:
                             if (withRefresh)
                                 if (node.Parent.Is<Schema>())
-                                    ShowItemsInTree(node.Parent, withRefresh);
+                                    node = RebuildOwner(node);
                             lst = node.Nodes.Cast<TreeNode>().Where(n => n.Is<StoredProcedure>()).Select(n => n.As<StoredProcedure>()).ToList().Select(l => new { StoredProcedure_Name = l.Name }).ToArray();
 
                             break;
                         case TreeNodeType.Triggers:
                             if (withRefresh)
                                 if (node.Parent.Is<TableViewBase>())
-                                    ShowItemsInTree(node.Parent, withRefresh);
+                                    node = RebuildOwner(node);
                             lst = node.Nodes.Cast<TreeNode>().Where(n => n.Is<Trigger>()).Select(n => n.As<Trigger>()).ToList().Select(l => new { Trigger_Name = l.Name, IsInsteadOf = l.InsteadOf, Is_Insert = l.Insert, Is_Update = l.Update, Is_Delete = l.Delete, Is_Enabled = l.IsEnabled }).ToArray();
 
                             break;
@@ -445,6 +451,17 @@ namespace SMO
                 grd.DataSource = lst;
                 grd.RetrieveStructure();
             }
+        }
+
+        /// <summary>
+        /// Rebuilds, with a refresh, the schema or table that owns a category node. The rebuild
+        /// replaces the owner's category nodes, so the new one of the same kind is returned.
+        /// </summary>
+        private TreeNode RebuildOwner(TreeNode node)
+        {
+            var owner = node.Parent;
+            ShowItemsInTree(owner, true);
+            return owner.Nodes.OfType<CustomTreeNode>().First(n => n.NodeType == node.As<CustomTreeNode>().NodeType);
         }
         private void tvItems_AfterSelect(object sender, TreeViewEventArgs e)
         {
@@ -707,7 +724,8 @@ namespace SMO
 
                 // Returns null when the value was never written. SetValue stores a string, so the
                 // cast holds for values written here.
-                return (string)rk.GetValue("LastPath");
+                using (rk)
+                    return (string)rk.GetValue("LastPath");
 
             }
 
@@ -719,7 +737,8 @@ namespace SMO
 
                 rk = rk.CreateSubKey(@"Software\SMO");
 
-                rk.SetValue("LastPath", value);
+                using (rk)
+                    rk.SetValue("LastPath", value);
 
 
             }
@@ -737,7 +756,8 @@ namespace SMO
                 rk = rk.CreateSubKey(@"Software\SMO");
 
 
-                return (string)rk.GetValue("LastServer");
+                using (rk)
+                    return (string)rk.GetValue("LastServer");
 
             }
 
@@ -750,7 +770,8 @@ namespace SMO
                 rk = rk.CreateSubKey(@"Software\SMO");
 
 
-                rk.SetValue("LastServer", value);
+                using (rk)
+                    rk.SetValue("LastServer", value);
 
 
             }
@@ -767,7 +788,8 @@ namespace SMO
 
                 rk = rk.CreateSubKey(@"Software\SMO");
 
-                return (string)rk.GetValue("LastUser");
+                using (rk)
+                    return (string)rk.GetValue("LastUser");
 
             }
 
@@ -779,7 +801,8 @@ namespace SMO
 
                 rk = rk.CreateSubKey(@"Software\SMO");
 
-                rk.SetValue("LastUser", value);
+                using (rk)
+                    rk.SetValue("LastUser", value);
 
 
             }

@@ -34,5 +34,31 @@ namespace SMO.Tests
                 Assert.Equal("int", grid.Rows[0].Cells[1].FormattedValue);
             }
         }
+
+        [Fact]
+        public void OpeningADatabaseTwiceListsDboAndTheUserSchemasOnce()
+        {
+            var db = OfflineServer.NewDatabase();
+            OfflineServer.Fetched(db);
+            foreach (var (name, system) in new[] { ("dbo", true), ("sys", true), ("Sales", false) })
+            {
+                var schema = new Microsoft.SqlServer.Management.Smo.Schema(db, name);
+                OfflineServer.Fetched(schema, "IsSystemObject", system);
+                db.Schemas.Add(schema);
+            }
+            using (var frm = new FrmMain())
+            {
+                frm.Show();
+                var tree = Field<TreeView>(frm, "tvItems");
+                var dbNode = db.AsTreeNode();
+                tree.Nodes.Add(dbNode);
+                tree.SelectedNode = dbNode;
+
+                for (int i = 0; i < 2; i++)
+                    typeof(FrmMain).GetMethod("tvItems_DoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { tree, System.EventArgs.Empty });
+
+                Assert.Equal(new[] { "dbo", "Sales" }, dbNode.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            }
+        }
     }
 }

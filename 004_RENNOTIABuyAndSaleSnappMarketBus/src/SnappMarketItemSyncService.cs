@@ -425,15 +425,16 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
                 return 0;
             }
 
-            // The range is checked on the converted price, so a Rial price above int.MaxValue
-            // whose tenth still fits is sent.
-            if (decimal.Floor(value / 10) > int.MaxValue)
+            // Convert from Rial to Snapp format. Truncation is intentional. The range is checked
+            // on the converted price, so a Rial price above int.MaxValue whose tenth still fits is
+            // sent.
+            decimal snappPrice = decimal.Floor(value / 10);
+            if (snappPrice > int.MaxValue)
             {
                 throw new SgException();
             }
 
-            // Convert from Rial to Snapp format. Truncation is intentional.
-            return decimal.ToInt32(decimal.Floor(value / 10));
+            return decimal.ToInt32(snappPrice);
         }
 
         /// <summary>

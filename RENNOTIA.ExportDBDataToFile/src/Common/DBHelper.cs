@@ -43,7 +43,7 @@ namespace RENNOTIA.ExportDBDataToFile.Common
                 // Errors from the server enumeration itself are not caught here and reach the
                 // caller.
                 var databases = server.Databases.Cast<Database>().ToList();
-                var systemDatabasesList = new List<DatabaseInfo>();
+                var databaseInfos = new List<DatabaseInfo>();
 
                 foreach (Database database in databases)
                 {
@@ -52,13 +52,13 @@ namespace RENNOTIA.ExportDBDataToFile.Common
                     // skipped. The rest are still listed.
                     try
                     {
-                        var databaseModelInfo = new DatabaseInfo();
-                        databaseModelInfo.Name = database.Name;
-                        databaseModelInfo.Title = database.Name;
+                        var databaseInfo = new DatabaseInfo();
+                        databaseInfo.Name = database.Name;
+                        databaseInfo.Title = database.Name;
 
                         // Entries with an empty or null name are left out.
-                        if (!string.IsNullOrEmpty(databaseModelInfo.Name))
-                            systemDatabasesList.Add(databaseModelInfo);
+                        if (!string.IsNullOrEmpty(databaseInfo.Name))
+                            databaseInfos.Add(databaseInfo);
                     }
                     catch (Exception ex)
                     {
@@ -66,7 +66,7 @@ namespace RENNOTIA.ExportDBDataToFile.Common
                     }
                 }
 
-                return systemDatabasesList;
+                return databaseInfos;
             }
         }
 

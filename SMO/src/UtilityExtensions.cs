@@ -35,23 +35,23 @@ namespace SMO
             using TransactionScope transaction = new();
             // Copied to a list first because foreign keys are dropped and created inside the loop,
             // which changes tbl.ForeignKeys.
-            foreach (ForeignKey adfk in tbl.ForeignKeys.Cast<ForeignKey>().ToList())
+            foreach (ForeignKey oldFK in tbl.ForeignKeys.Cast<ForeignKey>().ToList())
             {
                 // Only the first column names the key, so a composite key gets the same name as a
                 // single one. Example: dbo, Order, CustomerRef gives FK_dbo_Order_CustomerRef.
-                string CorrectName = string.Format("FK_{0}_{1}_{2}", tbl.Schema, tbl.Name, adfk.Columns[0].Name);
-                if (CorrectName != adfk.Name)
+                string CorrectName = string.Format("FK_{0}_{1}_{2}", tbl.Schema, tbl.Name, oldFK.Columns[0].Name);
+                if (CorrectName != oldFK.Name)
                 {
                     ForeignKey newFK = new(tbl, CorrectName);
-                    foreach (ForeignKeyColumn fkc in adfk.Columns)
+                    foreach (ForeignKeyColumn fkc in oldFK.Columns)
                         newFK.Columns.Add(new ForeignKeyColumn(newFK, fkc.Name, fkc.ReferencedColumn));
-                    newFK.DeleteAction = adfk.DeleteAction;
-                    newFK.UpdateAction = adfk.UpdateAction;
-                    newFK.ReferencedTable = adfk.ReferencedTable;
-                    newFK.ReferencedTableSchema = adfk.ReferencedTableSchema;
+                    newFK.DeleteAction = oldFK.DeleteAction;
+                    newFK.UpdateAction = oldFK.UpdateAction;
+                    newFK.ReferencedTable = oldFK.ReferencedTable;
+                    newFK.ReferencedTableSchema = oldFK.ReferencedTableSchema;
                     // SMO has no rename for this, so the old key is dropped and an equivalent one
                     // is created under the new name.
-                    adfk.Drop();
+                    oldFK.Drop();
                     newFK.Create();
                 }
             }
@@ -177,7 +177,7 @@ namespace SMO
 
         static string GetFKMessage(ForeignKey fk, FkKeyword keyword)
         {
-            string Command = "";
+            string message = "";
             // Every "Ref" is removed, so CustomerRef becomes Customer. A hint is added only when
             // the result differs from the referenced table, ignoring case. Example: SellerRef to
             // Person gives InvalidPersonForSavingOrderAsSeller.
@@ -188,20 +188,20 @@ namespace SMO
             // Insert and Update produce the same message name. That is why only Update and Delete
             // messages are generated, while the mapping lists all three.
             if (keyword == FkKeyword.Insert || keyword == FkKeyword.Update)
-                Command = string.Format("Invalid{0}ForSaving{1}{2}", fk.ReferencedTable, fk.Parent.Name, hint);
+                message = string.Format("Invalid{0}ForSaving{1}{2}", fk.ReferencedTable, fk.Parent.Name, hint);
             if (keyword == FkKeyword.Delete)
-                Command = string.Format("{0}IsUsed{1}By{2}", fk.ReferencedTable, hint, fk.Parent.Name);
-            return Command;
+                message = string.Format("{0}IsUsed{1}By{2}", fk.ReferencedTable, hint, fk.Parent.Name);
+            return message;
         }
 
         static string GetFkExceptionMessage(ForeignKey fk, FkKeyword keyword)
         {
-            string Command = "";
+            string message = "";
             if (keyword == FkKeyword.Insert || keyword == FkKeyword.Update)
-                Command = string.Format("خطا در ذخيره سازي {0}: {1} نامعتبر است", fk.Parent.Name, fk.ReferencedTable);
+                message = string.Format("خطا در ذخيره سازي {0}: {1} نامعتبر است", fk.Parent.Name, fk.ReferencedTable);
             else
-                Command = string.Format("از اين {0} در {1} استفاده شده است و نمي توانيد آن را حذف كنيد", fk.ReferencedTable, fk.Parent.Name);
-            return string.Format("\t\t<Message Name=\"{0}\" DefaultValue=\"{1}\" />", GetFKMessage(fk, keyword), Command);
+                message = string.Format("از اين {0} در {1} استفاده شده است و نمي توانيد آن را حذف كنيد", fk.ReferencedTable, fk.Parent.Name);
+            return string.Format("\t\t<Message Name=\"{0}\" DefaultValue=\"{1}\" />", GetFKMessage(fk, keyword), message);
         }
 
         static string[] GetFkException(ForeignKey fk, FkKeyword keyword)
@@ -219,48 +219,48 @@ namespace SMO
 
         static string GetIndexMessage(Index idx)
         {
-            string Command = "";
+            string message = "";
             // Primary keys are unique, so they also reach this method and return here before the
             // column-based name.
             if (idx.IndexKeyType == IndexKeyType.DriPrimaryKey)
             {
-                Command = string.Format("PrimaryKeyViolationOf{0}", (idx.Parent as TableViewBase).Name);
-                return Command;
+                message = string.Format("PrimaryKeyViolationOf{0}", (idx.Parent as TableViewBase).Name);
+                return message;
             }
             if (idx.IsUnique || idx.IndexKeyType == IndexKeyType.DriUniqueKey)
             {
                 if (idx.IndexedColumns.Count > 1)
-                    Command = "CompositionOf";
+                    message = "CompositionOf";
                 foreach (IndexedColumn ic in idx.IndexedColumns)
-                    Command += ic.Name.Replace("Ref", "") + "And";
+                    message += ic.Name.Replace("Ref", "") + "And";
                 // Strips the trailing "And". A unique index has at least one column, so something
                 // is always there to strip. Example:
                 // CompositionOfFirstNameAndLastNameInPersonShouldBeUnique.
-                Command = Command.Remove(Command.Length - 3);
-                Command += "In" + (idx.Parent as TableViewBase).Name + "ShouldBeUnique";
+                message = message.Remove(message.Length - 3);
+                message += "In" + (idx.Parent as TableViewBase).Name + "ShouldBeUnique";
             }
-            return Command;
+            return message;
         }
 
         static string GetIndexFarsiMessage(Index idx)
         {
-            string Command = "";
+            string message = "";
             if (idx.IndexKeyType == IndexKeyType.DriPrimaryKey)
             {
-                Command = string.Format(" كليد اصلي {0} تكراري است", (idx.Parent as TableViewBase).Name);
-                return Command;
+                message = string.Format(" كليد اصلي {0} تكراري است", (idx.Parent as TableViewBase).Name);
+                return message;
             }
             if (idx.IsUnique || idx.IndexKeyType == IndexKeyType.DriUniqueKey)
             {
                 if (idx.IndexedColumns.Count > 1)
-                    Command = "تركيب ";
+                    message = "تركيب ";
                 foreach (IndexedColumn ic in idx.IndexedColumns)
-                    Command += ic.Name.Replace("Ref", "") + " و ";
+                    message += ic.Name.Replace("Ref", "") + " و ";
                 // " و " is also three characters, so the same cut removes the last separator.
-                Command = Command.Remove(Command.Length - 3);
-                Command += " در " + (idx.Parent as TableViewBase).Name + " بايد يكتا باشد";
+                message = message.Remove(message.Length - 3);
+                message += " در " + (idx.Parent as TableViewBase).Name + " بايد يكتا باشد";
             }
-            return Command;
+            return message;
         }
 
         static string GetIndexExceptionMessage(Index idx)

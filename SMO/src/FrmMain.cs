@@ -35,14 +35,14 @@ namespace SMO
 
         private void btnConnet_Click(object sender, EventArgs e)
         {
-            var c = new ServerConnection(tbServer.Text, tbUser.Text, tbPassword.Text);
+            var connection = new ServerConnection(tbServer.Text, tbUser.Text, tbPassword.Text);
             // Only this Wait gets the progress bar. Every other Wait in this form is built from
             // the panel alone, so its Maximum, Step and Reset change nothing.
             using (var wait = new Wait(pnlWait, pb))
             {
                 // A new Server replaces the previous one on every connect. The tree is cleared
                 // before enumerating, so a failed connect leaves it empty.
-                server = new Server(c);
+                server = new Server(connection);
                 tvItems.Nodes.Clear();
                 try
                 {
@@ -113,9 +113,9 @@ namespace SMO
         {
             // Items are sorted by name. Maximum is set per category and reset afterwards, so the
             // bar restarts for each of the four lists.
-            var l = items.OrderBy(o => o.Name).ToList();
-            wait.Maximum = l.Count;
-            foreach (var o in l)
+            var sorted = items.OrderBy(o => o.Name).ToList();
+            wait.Maximum = sorted.Count;
+            foreach (var o in sorted)
             {
                 AddTableAndView(parent, o, wait);
             }
@@ -123,9 +123,9 @@ namespace SMO
         }
         private void AddStoredProcedures(TreeNode parent, StoredProcedure[] items, Wait wait)
         {
-            var l = items.OrderBy(o => o.Name).ToList();
-            wait.Maximum = l.Count;
-            l.ForEach(i =>
+            var sorted = items.OrderBy(o => o.Name).ToList();
+            wait.Maximum = sorted.Count;
+            sorted.ForEach(i =>
             {
                 AddStoredProcedure(parent, i, wait);
 
@@ -135,9 +135,9 @@ namespace SMO
 
         private void AddFucntions(TreeNode parent, UserDefinedFunction[] items, Wait wait)
         {
-            var l = items.OrderBy(o => o.Name).ToList();
-            wait.Maximum = l.Count;
-            l.ForEach(i =>
+            var sorted = items.OrderBy(o => o.Name).ToList();
+            wait.Maximum = sorted.Count;
+            sorted.ForEach(i =>
             {
                 AddFucntion(parent, i, wait);
 
@@ -234,24 +234,24 @@ namespace SMO
                 if (node.Is<Database>())
                 {
 
-                    var d = node.As<Database>();
+                    var db = node.As<Database>();
                     node.Nodes.Clear();
                     if (withRefresh)
                     {
                         // The database and each child collection are refreshed on their own so
                         // that newly created objects show up.
-                        d.Refresh();
-                        d.Tables.Refresh();
-                        d.Views.Refresh();
-                        d.Schemas.Refresh();
-                        d.StoredProcedures.Refresh();
-                        d.UserDefinedFunctions.Refresh();
+                        db.Refresh();
+                        db.Tables.Refresh();
+                        db.Views.Refresh();
+                        db.Schemas.Refresh();
+                        db.StoredProcedures.Refresh();
+                        db.UserDefinedFunctions.Refresh();
                     }
 
                     // System schemas are left out, except "dbo", which SMO counts among them.
-                    var sc = d.Schemas.Cast<Schema>().Where(s => s.Name == "dbo" || !s.IsSystemObject).ToList();
-                    wait.Maximum = sc.Count;
-                    foreach (var sch in sc)
+                    var schemas = db.Schemas.Cast<Schema>().Where(s => s.Name == "dbo" || !s.IsSystemObject).ToList();
+                    wait.Maximum = schemas.Count;
+                    foreach (var sch in schemas)
                     {
 
                         AddSchema(sch, node, wait);
@@ -260,53 +260,53 @@ namespace SMO
                     }
                     // Each row is an anonymous object. Its property names become the grid column
                     // headers through RetrieveStructure below.
-                    lst = d.Properties.Cast<Property>().Select(p => new { Property_Name = p.Name, Property_Value = p.Value, Property_Type = p.Type }).ToList();
+                    lst = db.Properties.Cast<Property>().Select(p => new { Property_Name = p.Name, Property_Value = p.Value, Property_Type = p.Type }).ToList();
                 }
                 if (node.Is<Schema>())
                 {
-                    var s = node.As<Schema>();
+                    var schema = node.As<Schema>();
                     if (withRefresh)
                     {
                         // The parent database collections are refreshed before the schema.
                         // populateSchemaDbObjects reads the objects from those collections, not
                         // from the schema.
-                        var d = s.Parent;
-                        d.Refresh();
-                        d.Tables.Refresh();
-                        d.Views.Refresh();
-                        d.Schemas.Refresh();
-                        d.StoredProcedures.Refresh();
-                        d.UserDefinedFunctions.Refresh();
-                        s.Refresh();
+                        var db = schema.Parent;
+                        db.Refresh();
+                        db.Tables.Refresh();
+                        db.Views.Refresh();
+                        db.Schemas.Refresh();
+                        db.StoredProcedures.Refresh();
+                        db.UserDefinedFunctions.Refresh();
+                        schema.Refresh();
                     }
                     populateSchemaDbObjects(node, wait);
 
-                    lst = s.Properties.Cast<Property>().Select(p => new { Property_Name = p.Name, Property_Value = p.Value, Property_Type = p.Type }).ToList();
+                    lst = schema.Properties.Cast<Property>().Select(p => new { Property_Name = p.Name, Property_Value = p.Value, Property_Type = p.Type }).ToList();
                 }
                 if (node.Is<TableViewBase>())
                 {
                     // The optional refresh comes before the child nodes are rebuilt. The table and
                     // each child collection are refreshed on their own so that new objects show up.
-                    var t = node.As<TableViewBase>();
+                    var tableOrView = node.As<TableViewBase>();
                     if (withRefresh)
                     {
-                        t.Refresh();
-                        t.Columns.Refresh();
-                        t.Triggers.Refresh();
-                        t.Indexes.Refresh();
-                        (t as Table)?.ForeignKeys.Refresh();
+                        tableOrView.Refresh();
+                        tableOrView.Columns.Refresh();
+                        tableOrView.Triggers.Refresh();
+                        tableOrView.Indexes.Refresh();
+                        (tableOrView as Table)?.ForeignKeys.Refresh();
                     }
-                    AddTableAndViewProperties(node, t);
-                    lst = t.Properties.Cast<Property>().Select(p => new { Property_Name = p.Name, Property_Value = p.Value, Property_Type = p.Type }).ToList();
+                    AddTableAndViewProperties(node, tableOrView);
+                    lst = tableOrView.Properties.Cast<Property>().Select(p => new { Property_Name = p.Name, Property_Value = p.Value, Property_Type = p.Type }).ToList();
 
                 }
                 if (node.Is<StoredProcedure>())
                 {
                     node.Nodes.Clear();
-                    var s = node.As<StoredProcedure>();
+                    var procedure = node.As<StoredProcedure>();
                     if (withRefresh)
-                        s.Refresh();
-                    foreach (var par in s.Parameters.Cast<Parameter>())
+                        procedure.Refresh();
+                    foreach (var par in procedure.Parameters.Cast<Parameter>())
                     {
                         node.Nodes.Add(par.AsTreeNode());
                     }
@@ -318,10 +318,10 @@ namespace SMO
                 if (node.Is<UserDefinedFunction>())
                 {
                     node.Nodes.Clear();
-                    var s = node.As<UserDefinedFunction>();
+                    var function = node.As<UserDefinedFunction>();
                     if (withRefresh)
-                        s.Refresh();
-                    s.Parameters.Cast<Parameter>().ToList().ForEach(p =>
+                        function.Refresh();
+                    function.Parameters.Cast<Parameter>().ToList().ForEach(p =>
                     {
                         node.Nodes.Add(p.AsTreeNode());
 
@@ -330,9 +330,9 @@ namespace SMO
                 }
                 if (node.Is<Parameter>())
                 {
-                    var p = node.As<Parameter>();
+                    var parameter = node.As<Parameter>();
 
-                    lst = p.Properties.Cast<Property>().Select(p1 => new { Property_Name = p1.Name, Property_Value = p1.Value, Property_Type = p1.Type }).ToList();
+                    lst = parameter.Properties.Cast<Property>().Select(p => new { Property_Name = p.Name, Property_Value = p.Value, Property_Type = p.Type }).ToList();
                 }
                 if (node.Is<ForeignKey>())
                 {

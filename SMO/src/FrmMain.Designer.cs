@@ -104,7 +104,7 @@ namespace SMO
             this.btnGenerateScript.ImagePaddingHorizontal = 8;
             this.btnGenerateScript.Name = "btnGenerateScript";
             this.btnGenerateScript.Text = "Generate Scripts";
-            this.btnGenerateScript.Click += new System.EventHandler(this.buttonItem1_Click);
+            this.btnGenerateScript.Click += new System.EventHandler(this.btnGenerateScript_Click);
             // 
             // btRunScript
             // 

@@ -588,7 +588,7 @@ namespace SMO
 
         }
         #endregion
-        private void buttonItem1_Click(object sender, EventArgs e)
+        private void btnGenerateScript_Click(object sender, EventArgs e)
         {
 
 

@@ -718,9 +718,7 @@ namespace SMO
 
             {
 
-                RegistryKey rk = Registry.CurrentUser;
-
-                rk = rk.CreateSubKey(@"Software\SMO");
+                RegistryKey rk = Registry.CurrentUser.CreateSubKey(@"Software\SMO");
 
                 // Returns null when the value was never written. SetValue stores a string, so the
                 // cast holds for values written here.
@@ -733,9 +731,7 @@ namespace SMO
             {
 
 
-                RegistryKey rk = Registry.CurrentUser;
-
-                rk = rk.CreateSubKey(@"Software\SMO");
+                RegistryKey rk = Registry.CurrentUser.CreateSubKey(@"Software\SMO");
 
                 using (rk)
                     rk.SetValue("LastPath", value);
@@ -751,9 +747,7 @@ namespace SMO
 
             {
 
-                RegistryKey rk = Registry.CurrentUser;
-
-                rk = rk.CreateSubKey(@"Software\SMO");
+                RegistryKey rk = Registry.CurrentUser.CreateSubKey(@"Software\SMO");
 
 
                 using (rk)
@@ -765,9 +759,7 @@ namespace SMO
             {
 
 
-                RegistryKey rk = Registry.CurrentUser;
-
-                rk = rk.CreateSubKey(@"Software\SMO");
+                RegistryKey rk = Registry.CurrentUser.CreateSubKey(@"Software\SMO");
 
 
                 using (rk)
@@ -784,9 +776,7 @@ namespace SMO
 
             {
 
-                RegistryKey rk = Registry.CurrentUser;
-
-                rk = rk.CreateSubKey(@"Software\SMO");
+                RegistryKey rk = Registry.CurrentUser.CreateSubKey(@"Software\SMO");
 
                 using (rk)
                     return (string)rk.GetValue("LastUser");
@@ -797,9 +787,7 @@ namespace SMO
             {
 
 
-                RegistryKey rk = Registry.CurrentUser;
-
-                rk = rk.CreateSubKey(@"Software\SMO");
+                RegistryKey rk = Registry.CurrentUser.CreateSubKey(@"Software\SMO");
 
                 using (rk)
                     rk.SetValue("LastUser", value);

@@ -17,8 +17,7 @@ namespace SMO.Tests
             conn.ForceDisconnected();
             conn.SqlExecutionModes = SqlExecutionModes.CaptureSql;
             var server = new Server(conn);
-            var db = new Database(server, name);
-            return db;
+            return new Database(server, name);
         }
 
         public static Table NewTable(Database db, string name, string fileGroup, params string[] columns)

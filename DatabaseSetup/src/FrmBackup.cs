@@ -73,7 +73,7 @@ namespace DatabaseSetup
             // DateTime.Now. Month, day, hour and minute are padded to two digits (3 becomes "03"),
             // but the year is not.
             Calendar calender;
-            if (Session.Language == Language.Persian)
+            if (Session.Language == Language.Farsi)
                 calender = new PersianCalendar();
             else
                 calender = new GregorianCalendar();
@@ -91,7 +91,7 @@ namespace DatabaseSetup
                     DateTime.Now.Hour.ToString("00"),
                     DateTime.Now.Minute.ToString("00")
                     );
-                if (Session.Language == Language.Persian)
+                if (Session.Language == Language.Farsi)
                     this.txtLabel.Text = string.Format("نسخه پشتيبان {5} تاريخ {0}/{1}/{2} ساعت {3}:{4}",
                      calender.GetYear(DateTime.Now).ToString(),
                         calender.GetMonth(DateTime.Now).ToString("00"),
@@ -105,7 +105,7 @@ namespace DatabaseSetup
                        calender.GetDayOfMonth(DateTime.Now).ToString("00"),
                        DateTime.Now.Hour.ToString("00"),
                        DateTime.Now.Minute.ToString("00"),
-                       Session.Language == Language.Persian ? dr.PersianTitle : dr.EnglishTitle);
+                       Session.Language == Language.Farsi ? dr.PersianTitle : dr.EnglishTitle);
                         
             }
         }

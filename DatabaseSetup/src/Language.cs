@@ -1,12 +1,11 @@
 namespace DatabaseSetup
 {
     /// <summary>
-    /// The session language. Persian is the name FrmBackup uses for Farsi: the same value.
+    /// The session language.
     /// </summary>
     public enum Language
     {
         Farsi,
-        English,
-        Persian = Farsi
+        English
     }
 }

@@ -77,14 +77,14 @@ namespace DatabaseSetup
                 calender = new PersianCalendar();
             else
                 calender = new GregorianCalendar();
-            var dr = cbCompanies.SelectedItem as SgDatabaseInfo;
-            if (dr != null)
+            var dbInfo = cbCompanies.SelectedItem as SgDatabaseInfo;
+            if (dbInfo != null)
             {               
                 // The tooltip shows the full database name, which the combo box may cut off.
-                this.toolTip1.SetToolTip(cbCompanies, dr.Name);
+                this.toolTip1.SetToolTip(cbCompanies, dbInfo.Name);
                 // Produces Backup_<name>_<year><MM><dd>_<HH><mm>.bak, with spaces in the name
                 // turned into underscores.
-                this.txtFileName.Text = string.Format("Backup_{0}_{1}{2}{3}_{4}{5}.bak", dr.Name.Replace(" ", "_"),
+                this.txtFileName.Text = string.Format("Backup_{0}_{1}{2}{3}_{4}{5}.bak", dbInfo.Name.Replace(" ", "_"),
                     calender.GetYear(DateTime.Now).ToString(),
                     calender.GetMonth(DateTime.Now).ToString("00"),
                     calender.GetDayOfMonth(DateTime.Now).ToString("00"),
@@ -97,7 +97,7 @@ namespace DatabaseSetup
                         calender.GetMonth(DateTime.Now).ToString("00"),
                         calender.GetDayOfMonth(DateTime.Now).ToString("00"),
                         DateTime.Now.Hour.ToString("00"),
-                        DateTime.Now.Minute.ToString("00"), dr.PersianTitle);
+                        DateTime.Now.Minute.ToString("00"), dbInfo.PersianTitle);
                 else
                     this.txtLabel.Text = string.Format("Backup {5} Date {0}/{1}/{2} Time {3}:{4}",
                     calender.GetYear(DateTime.Now).ToString(),
@@ -105,7 +105,7 @@ namespace DatabaseSetup
                        calender.GetDayOfMonth(DateTime.Now).ToString("00"),
                        DateTime.Now.Hour.ToString("00"),
                        DateTime.Now.Minute.ToString("00"),
-                       Session.Language == Language.Farsi ? dr.PersianTitle : dr.EnglishTitle);
+                       Session.Language == Language.Farsi ? dbInfo.PersianTitle : dbInfo.EnglishTitle);
                         
             }
         }
@@ -126,17 +126,17 @@ namespace DatabaseSetup
             SMO.ScriptEngine sc = new SMO.ScriptEngine(Session.Server, "master", Session.User
              , Session.Password, UpdateInstallerHelper.ApplicationName);
             sc.RunScript(BackupScript);
-            string ExceptionTitle="";
+            string errors="";
             // RunScript collects errors instead of throwing. All of them are shown together, and
             // success is reported only when there are none.
             if (sc.ExceptionMessages.Count > 0)
             {
                 foreach (var item in sc.ExceptionMessages)
                 {
-                    ExceptionTitle+=item + "\r\n";
+                    errors+=item + "\r\n";
                 }
 
-                SgMessageBox.Show(ExceptionTitle);
+                SgMessageBox.Show(errors);
                 return;
             }
             SgMessageBox.ShowOperationIsDone();

@@ -65,11 +65,11 @@ namespace DatabaseSetup
             // IsSecond set. This form then closes itself during Load, so the menu is never used.
             if (Environment.GetCommandLineArgs().Contains("/Auto"))
             {
-                FrmNewCompany fr = new FrmNewCompany();
-                fr.ShowDialog();
-                FrmNewCompany s = new FrmNewCompany();
-                s.IsSecond = true;
-                s.ShowDialog();
+                FrmNewCompany first = new FrmNewCompany();
+                first.ShowDialog();
+                FrmNewCompany second = new FrmNewCompany();
+                second.IsSecond = true;
+                second.ShowDialog();
                 this.Close();
             }
         }

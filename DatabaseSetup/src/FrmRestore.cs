@@ -123,7 +123,7 @@ namespace DatabaseSetup
             var restore = new Microsoft.SqlServer.Management.Smo.Restore();
             try
             {
-                (restore as Microsoft.SqlServer.Management.Smo.BackupRestoreBase).Database = databaseName;
+                restore.Database = databaseName;
 
                 // Replacing a database needs exclusive access, so open connections are closed
                 // first. This only happens when the database already exists.

@@ -55,13 +55,12 @@ namespace DatabaseSetup
         {
             string resultMsg = "";
             ScriptEngine engine = new ScriptEngine(Session.Server, "master", Session.User, Session.Password, UpdateInstallerHelper.ApplicationName);
-            string script = "";
             // Doubling "]" keeps the name inside its brackets, so "a]b" becomes [a]]b]. A null
             // name becomes empty.
             string safeName = (name ?? "").Replace("]", "]]");
             // The file paths are string literals, so single quotes are doubled. The data file
             // starts at 10MB and grows in steps of 5 with no cap; the log is capped at 1024MB.
-            script = string.Format(@"CREATE DATABASE [{0}]  ON  ( NAME = [{0}_data],     FILENAME = '{1}',     SIZE = 10MB,    FILEGROWTH = 5 ) LOG ON  ( NAME = [{0}_log],     FILENAME = '{2}',     SIZE = 5MB,     MAXSIZE = 1024MB,     FILEGROWTH = 5MB )", safeName, Path.Combine(path, name + "_data.mdf").Replace("'", "''"), Path.Combine(path, name + "_log.ldf").Replace("'", "''"));
+            string script = string.Format(@"CREATE DATABASE [{0}]  ON  ( NAME = [{0}_data],     FILENAME = '{1}',     SIZE = 10MB,    FILEGROWTH = 5 ) LOG ON  ( NAME = [{0}_log],     FILENAME = '{2}',     SIZE = 5MB,     MAXSIZE = 1024MB,     FILEGROWTH = 5MB )", safeName, Path.Combine(path, name + "_data.mdf").Replace("'", "''"), Path.Combine(path, name + "_log.ldf").Replace("'", "''"));
             engine.RunScript(script, "Create Database", false);
 
 

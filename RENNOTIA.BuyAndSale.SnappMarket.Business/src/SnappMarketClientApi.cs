@@ -716,22 +716,22 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
             var errorCode = error != null && error.Error != null ? error.Error.Code : 0;
             var errorMessage = error != null && error.Error != null ? error.Error.Message : null;
 
-            if (errorCode == 1023)
+            if (errorCode == SnappMarketErrorCodes.OrderNotFound)
             {
                 return new SnappMarketOrderNotFoundException(statusCode, body, errorMessage);
             }
 
-            if (errorCode == 1059)
+            if (errorCode == SnappMarketErrorCodes.AlreadyAccepted)
             {
                 return new SnappMarketOrderAlreadyAcceptedException(statusCode, body, errorMessage);
             }
 
-            if (errorCode == 1060)
+            if (errorCode == SnappMarketErrorCodes.AlreadyRejected)
             {
                 return new SnappMarketOrderAlreadyRejectedException(statusCode, body, errorMessage);
             }
 
-            if (errorCode == 1066)
+            if (errorCode == SnappMarketErrorCodes.InvalidAction)
             {
                 return new SnappMarketInvalidActionException(statusCode, body, errorMessage);
             }
@@ -739,7 +739,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
             // This 503 is the error code inside the JSON body, not the HTTP status. It maps to
             // SnappMarketAccessDeniedException, which ExecuteWithReloginAsync treats as a cue to
             // log in again.
-            if (errorCode == 503)
+            if (errorCode == SnappMarketErrorCodes.AccessDenied)
             {
                 return new SnappMarketAccessDeniedException(statusCode, body, errorMessage);
             }

@@ -356,7 +356,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
                     return;
                 }
 
-                var token = await Login(
+                _token = await Login(
                     AuthClient,
                     new SnapClientDto
                     {
@@ -367,7 +367,6 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
                     },
                     cancellationToken ?? CancellationToken.None).ConfigureAwait(false);
 
-                _token = token;
                 // A 2xx token response without an access token counts as a failed login. It
                 // throws, leaving _token set to that unusable value.
                 if (!IsLoggedIn)

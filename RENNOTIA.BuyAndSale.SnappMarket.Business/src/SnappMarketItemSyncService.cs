@@ -126,9 +126,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
                 .Select(product => new SnappMarketItemInfo
                 {
                     Barcode = product.Barcode,
-                    Price = (decimal)(product.Price * 10),
+                    Price = product.Price * 10,
                     Discount = Convert.ToDecimal(product.Discount),
-                    AvailableStock = (decimal)product.Stock,
+                    AvailableStock = product.Stock,
                     IsActive = product.IsActive
                 })
                 .ToList();
@@ -240,7 +240,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
                         return true; // not found on Snapp, needs change
                     // Local stock of zero or less compares as 0, and fractions are truncated: 4.9
                     // compares as 4.
-                    return (decimal)ConvertToSnappInt(row.AvailableStock) != snappItem.AvailableStock;
+                    return ConvertToSnappInt(row.AvailableStock) != snappItem.AvailableStock;
                 })
                 .ToList();
 
@@ -313,7 +313,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
                     exists = true;
                     priceMatch = ConvertToSnappPrice(snappResult.Price) == ConvertToSnappPrice(row.Price);
                     discountMatch = snappResult.Discount == row.Discount;
-                    stockMatch = snappResult.AvailableStock == (decimal)ConvertToSnappInt(row.AvailableStock);
+                    stockMatch = snappResult.AvailableStock == ConvertToSnappInt(row.AvailableStock);
 
                     item.PriceSynced = priceMatch && discountMatch;
                     item.StockSynced = stockMatch;

@@ -564,7 +564,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
                 // This converts to main-unit quantity. For example, 3 packs with a UnitsRatio of
                 // 12 give 36. The result is rounded to 4 decimals.
                 saleItemRow.Quantity =
-                    System.Math.Round(voucherItemQuantity * (decimal)itemSubUnit.UnitsRatio, 4);
+                    System.Math.Round(voucherItemQuantity * itemSubUnit.UnitsRatio, 4);
             }
             else
             {

@@ -101,9 +101,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
 					// Otherwise the original is rethrown.
 					await StopAsyncCore(CancellationToken.None).ConfigureAwait(false);
 				}
-				catch (Exception ex2)
+				catch (Exception cleanupException)
 				{
-					throw new SgMultilineException(new List<Exception> { ex, ex2 });
+					throw new SgMultilineException(new List<Exception> { ex, cleanupException });
 				}
 
 				throw;

@@ -40,11 +40,11 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
             }
         }
 
-        public SnappMarketItemSyncService(SnappMarketClientApi authentication)
+        public SnappMarketItemSyncService(SnappMarketClientApi clientApi)
         {
-            if (authentication == null)
-                throw new ArgumentNullException("authentication");
-            _snappMarketClientApi = authentication;
+            if (clientApi == null)
+                throw new ArgumentNullException("clientApi");
+            _snappMarketClientApi = clientApi;
         }
 
         public SnappMarketItemSyncService()

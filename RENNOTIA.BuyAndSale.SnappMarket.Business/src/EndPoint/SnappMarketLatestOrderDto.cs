@@ -147,8 +147,8 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business.EndPoint
                 }
 
                 // Null entries and products without a barcode add no row.
-                string productCode = NormalizeKey(productDto.Barcode, 200);
-                if (string.IsNullOrWhiteSpace(productCode))
+                string barcode = NormalizeKey(productDto.Barcode, 200);
+                if (string.IsNullOrWhiteSpace(barcode))
                 {
                     continue;
                 }
@@ -168,7 +168,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business.EndPoint
                 // Numbers follow the position in the source list, so skipped products leave gaps.
                 // If the second entry has no barcode, the rows are 1 and 3.
                 item.RowNumber = index + 1;
-                item.Barcode = productCode;
+                item.Barcode = barcode;
                 item.Quantity = productDto.Quantity;
                 item.Title = Normalize(productDto.Title, 2000);
                 item.Discount = productDto.ProductDiscount;
@@ -208,8 +208,8 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business.EndPoint
                 {
                     // A reward item is appended to the description on its own line, and the
                     // combined text is cut to 2000 characters.
-                    string itemText = couponRow.Descriptions;
-                    couponRow.Descriptions = Normalize(string.IsNullOrWhiteSpace(itemText) ? rewardParam.Item : itemText + Environment.NewLine + rewardParam.Item, 2000);
+                    string description = couponRow.Descriptions;
+                    couponRow.Descriptions = Normalize(string.IsNullOrWhiteSpace(description) ? rewardParam.Item : description + Environment.NewLine + rewardParam.Item, 2000);
                 }
             }
 

@@ -562,7 +562,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
             this.grdOrderItemReplacement.Location = new Point( 0, 0 );
             this.grdOrderItemReplacement.Margin = new Padding( 3, 2, 3, 2 );
             this.grdOrderItemReplacement.Name = "grdOrderItemReplacement";
-            this.grdOrderItemReplacement.OwnerDrawnAreas = (GridEXOwnerDrawnArea) 192;
+            this.grdOrderItemReplacement.OwnerDrawnAreas = GridEXOwnerDrawnArea.Cells | GridEXOwnerDrawnArea.RowHeaders;
             this.grdOrderItemReplacement.PreventFormattingRow = false;
             this.grdOrderItemReplacement.RowHeaders = InheritableBoolean.True;
             this.grdOrderItemReplacement.ScrollBarWidth = 31;

@@ -126,7 +126,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
             this.grdSnappInvoiceOrderItem.HighlightCheckedRow = false;
             this.grdSnappInvoiceOrderItem.Location = new System.Drawing.Point(0, 130);
             this.grdSnappInvoiceOrderItem.Name = "grdSnappInvoiceOrderItem";
-            this.grdSnappInvoiceOrderItem.OwnerDrawnAreas = ((Janus.Windows.GridEX.GridEXOwnerDrawnArea)(192));
+            this.grdSnappInvoiceOrderItem.OwnerDrawnAreas = Janus.Windows.GridEX.GridEXOwnerDrawnArea.Cells | Janus.Windows.GridEX.GridEXOwnerDrawnArea.RowHeaders;
             this.grdSnappInvoiceOrderItem.PreventFormattingRow = false;
             this.grdSnappInvoiceOrderItem.RowHeaders = Janus.Windows.GridEX.InheritableBoolean.True;
             this.grdSnappInvoiceOrderItem.ScrollBarWidth = 31;

@@ -181,8 +181,8 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
                     line.ItemSalePrice = resolvedPrice;
                     // The purchase price is part of the stock lookup key only for items traced by
                     // purchase price; other items use null.
-                    line.PurchasePrice = line.Item.TracingOnPurchasePrice ? resolvedPrice.PurchasePrice : (decimal?)null;
-                    line.OrderItem.FeeDasht = salesTypeId.HasValue ? resolvedPrice.GetSalePrice(salesTypeId.Value) : (decimal?)null;
+                    line.PurchasePrice = line.Item.TracingOnPurchasePrice ? resolvedPrice.PurchasePrice : null;
+                    line.OrderItem.FeeDasht = salesTypeId.HasValue ? resolvedPrice.GetSalePrice(salesTypeId.Value) : null;
                 }
 
                 // Every live line is queued, priced or not. Duplicate (item, price) pairs are

@@ -542,7 +542,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI {
             // ItemAvailableStock to have been filled by LoadData.
             var missingKeys = rowPrices
                 .GroupBy(isp => new { isp.ItemRef, isp.PurchasePrice })
-                .Select(isp => (isp.Key.ItemRef, isp.Key.PurchasePrice ?? (decimal?)null))
+                .Select(isp => (isp.Key.ItemRef, isp.Key.PurchasePrice))
                 .Where(key => !ItemAvailableStock.ContainsKey(key))
                 .ToList();
             if (missingKeys.Count == 0) {
@@ -715,7 +715,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI {
             row.UnitTitle = itemUnitRow.UnitTitle;
             row.BarCode = itemUnitRow.ItemBarCode;
             row.IsMainUnit = itemUnitRow.IsMainUnit;
-            row.UnitRatio = (decimal)itemUnitRow.UnitsRatio;
+            row.UnitRatio = itemUnitRow.UnitsRatio;
             row.IsUnitRatioConstant = itemUnitRow.IsUnitRatioConstant;
             SetItemPrice(row);
             SetStock(row);
@@ -888,7 +888,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI {
             // the first.
             var itemAndPriceKeys = ItemSalePrices.ItemSalePrice
                 .Where(r => r.ItemRef > 0)
-                .Select(r => (r.ItemRef, r.PurchasePrice as decimal?))
+                .Select(r => (r.ItemRef, r.PurchasePrice))
                 .Distinct()
                 .ToList();
             ItemAvailableStock = ItemStockSummaryBusiness.GetItemRealQuantityByPrice(

@@ -20,8 +20,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
             var dt = _ds.SnappMarketOrderInvoiceItem;
             // Copies the rows present at call time, so rows added to the table later are not
             // reflected; an empty table yields an empty list.
-            var list = dt.Rows.Cast<SnappMarketOrderInvoiceItemRow>().ToList();
-            return list;
+            return dt.Rows.Cast<SnappMarketOrderInvoiceItemRow>().ToList();
         }
     }
 }

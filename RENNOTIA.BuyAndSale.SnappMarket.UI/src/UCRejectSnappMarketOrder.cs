@@ -277,7 +277,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
             this.bindingSource.EndEdit();
         }
 
-        private void btnOk_Send( object sender, EventArgs e )
+        private void btnSend_Click( object sender, EventArgs e )
         {
             // Commits pending grid and description edits into DsOrder before anything is read or
             // sent.
@@ -633,7 +633,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
             this.btnSend.Size = new Size( 75, 28 );
             this.btnSend.TabIndex = 0;
             this.btnSend.Text = "ارسال";
-            this.btnSend.Click += new EventHandler( this.btnOk_Send );
+            this.btnSend.Click += new EventHandler( this.btnSend_Click );
             // 
             // btnCancel
             // 

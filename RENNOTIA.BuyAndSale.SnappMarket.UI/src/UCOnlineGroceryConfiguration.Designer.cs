@@ -25,7 +25,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
         private SgLabel lblSnapMarketSalesType;
         private SgLabel lblClientSecret;
         private SgLabel lblSnappStock;
-        private SgButton btnTestPosScaleConnection;
+        private SgButton btnTestSnappMarketConnection;
         private SgLabel lblReceiveSnapOrdersComputerName;
         private SgTextBox txtSnappMarketOrderReceiverHost;
         private SgButton btnInsertComputerNameButton;
@@ -77,7 +77,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
             this.lblSnapMarketSalesType = new RENNOTIA.Controls.SgLabel();
             this.lblClientSecret = new RENNOTIA.Controls.SgLabel();
             this.lblSnappStock = new RENNOTIA.Controls.SgLabel();
-            this.btnTestPosScaleConnection = new RENNOTIA.Controls.SgButton();
+            this.btnTestSnappMarketConnection = new RENNOTIA.Controls.SgButton();
             this.grpSnappMarket.SuspendLayout();
             this.pnlSnappMarket.SuspendLayout();
             this.SuspendLayout();
@@ -112,7 +112,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
             this.pnlSnappMarket.Controls.Add(this.lblSnapMarketSalesType);
             this.pnlSnappMarket.Controls.Add(this.lblClientSecret);
             this.pnlSnappMarket.Controls.Add(this.lblSnappStock);
-            this.pnlSnappMarket.Controls.Add(this.btnTestPosScaleConnection);
+            this.pnlSnappMarket.Controls.Add(this.btnTestSnappMarketConnection);
             this.pnlSnappMarket.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlSnappMarket.Location = new System.Drawing.Point(0, 0);
             this.pnlSnappMarket.Name = "pnlSnappMarket";
@@ -432,16 +432,16 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
             this.lblSnappStock.TabIndex = 19;
             this.lblSnappStock.Text = "انبار فروش به اسنپ‌ماركت:";
             // 
-            // btnTestPosScaleConnection
+            // btnTestSnappMarketConnection
             // 
-            this.btnTestPosScaleConnection.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            this.btnTestPosScaleConnection.Location = new System.Drawing.Point(8, 45);
-            this.btnTestPosScaleConnection.Margin = new System.Windows.Forms.Padding(0, 0, 0, 5);
-            this.btnTestPosScaleConnection.Name = "btnTestPosScaleConnection";
-            this.btnTestPosScaleConnection.Size = new System.Drawing.Size(62, 64);
-            this.btnTestPosScaleConnection.TabIndex = 20;
-            this.btnTestPosScaleConnection.Text = "تست ارتباط";
-            this.btnTestPosScaleConnection.Click += new System.EventHandler(this.btnTestPosScaleConnection_Click);
+            this.btnTestSnappMarketConnection.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            this.btnTestSnappMarketConnection.Location = new System.Drawing.Point(8, 45);
+            this.btnTestSnappMarketConnection.Margin = new System.Windows.Forms.Padding(0, 0, 0, 5);
+            this.btnTestSnappMarketConnection.Name = "btnTestSnappMarketConnection";
+            this.btnTestSnappMarketConnection.Size = new System.Drawing.Size(62, 64);
+            this.btnTestSnappMarketConnection.TabIndex = 20;
+            this.btnTestSnappMarketConnection.Text = "تست ارتباط";
+            this.btnTestSnappMarketConnection.Click += new System.EventHandler(this.btnTestSnappMarketConnection_Click);
             // 
             // UCOnlineGroceryConfiguration
             // 

@@ -290,7 +290,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
             txbSnappMarketVendorCode.ReadOnly = !isEditable;
             txbSnappMarketClientSecret.ReadOnly = !isEditable;
             // The connection test follows the same rule as the credential boxes.
-            btnTestPosScaleConnection.Enabled = isEditable;
+            btnTestSnappMarketConnection.Enabled = isEditable;
         }
 
         private void ValidateSnappCredentialsChange()
@@ -311,7 +311,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
         #endregion
 
         #region event handlers
-        private void btnTestPosScaleConnection_Click(object sender, EventArgs e)
+        private void btnTestSnappMarketConnection_Click(object sender, EventArgs e)
         {
             try
             {

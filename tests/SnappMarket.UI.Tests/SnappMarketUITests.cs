@@ -281,7 +281,7 @@ namespace SnappMarket.UI.Tests
                 Box("txbSnappMarketVendorCode").Text = "V100";
                 Box("txbSnappMarketClientSecret").Text = "wrong";
             });
-            var test = (Button)page.Controls.Find("btnTestPosScaleConnection", true).Single();
+            var test = (Button)page.Controls.Find("btnTestSnappMarketConnection", true).Single();
             var started = _shell.Begin(test.PerformClick);
             Assert.Contains("نامعتبر", _shell.TakeMessage());
             _shell.End(started);

@@ -107,15 +107,15 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
 
                 // A null EntityType hides the show button. When SingleEntityId is set, the button
                 // opens that entity's form; otherwise it opens the entity list.
-                bool showSingleEntityButton = e.EntityType != null;
-                ucNotification.SetShowVisible(showSingleEntityButton);
+                bool showEntityButton = e.EntityType != null;
+                ucNotification.SetShowVisible(showEntityButton);
 
                 ucNotification.CloseClicked += () =>
                 {
                     _notificationService.Clear(e.NotificationKey);
                 };
 
-                if (showSingleEntityButton)
+                if (showEntityButton)
                 {
                     ucNotification.ShowClicked += () =>
                     {
@@ -252,7 +252,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
         {
             var screen = Screen.PrimaryScreen.WorkingArea;
 
-            int right = 10;
+            int left = 10;
             int bottom = screen.Height - 40;
 
             foreach (var item in _popups)
@@ -263,7 +263,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
                     continue;
 
                 bottom -= form.Height + 10;
-                form.Location = new Point(right, bottom);
+                form.Location = new Point(left, bottom);
             }
         }
 

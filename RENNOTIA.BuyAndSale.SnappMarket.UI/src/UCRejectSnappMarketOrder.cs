@@ -277,7 +277,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
             this.bindingSource.EndEdit();
         }
 
-        private void btnOk_Send( object sender, EventArgs e )
+        private void btnSend_Click( object sender, EventArgs e )
         {
             // Commits pending grid and description edits into DsOrder before anything is read or
             // sent.
@@ -562,7 +562,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
             this.grdOrderItemReplacement.Location = new Point( 0, 0 );
             this.grdOrderItemReplacement.Margin = new Padding( 3, 2, 3, 2 );
             this.grdOrderItemReplacement.Name = "grdOrderItemReplacement";
-            this.grdOrderItemReplacement.OwnerDrawnAreas = (GridEXOwnerDrawnArea) 192;
+            this.grdOrderItemReplacement.OwnerDrawnAreas = GridEXOwnerDrawnArea.Cells | GridEXOwnerDrawnArea.RowHeaders;
             this.grdOrderItemReplacement.PreventFormattingRow = false;
             this.grdOrderItemReplacement.RowHeaders = InheritableBoolean.True;
             this.grdOrderItemReplacement.ScrollBarWidth = 31;
@@ -633,7 +633,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.UI
             this.btnSend.Size = new Size( 75, 28 );
             this.btnSend.TabIndex = 0;
             this.btnSend.Text = "ارسال";
-            this.btnSend.Click += new EventHandler( this.btnOk_Send );
+            this.btnSend.Click += new EventHandler( this.btnSend_Click );
             // 
             // btnCancel
             // 

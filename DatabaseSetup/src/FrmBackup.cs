@@ -17,7 +17,7 @@ namespace DatabaseSetup
         private DevComponents.DotNetBar.LabelX labelX3;
         private DevComponents.DotNetBar.LabelX labelX2;
         private DevComponents.DotNetBar.Controls.TextBoxX txtPath;
-        private DevComponents.DotNetBar.ButtonX btnUpdateDatabase;
+        private DevComponents.DotNetBar.ButtonX btnBackup;
         private DevComponents.DotNetBar.LabelX labelX1;
         private DevComponents.DotNetBar.ButtonX btnBrowsePath;
         private DevComponents.DotNetBar.Controls.TextBoxX txtFileName;
@@ -110,7 +110,7 @@ namespace DatabaseSetup
             }
         }
 
-        private void btnUpdateDatabase_Click(object sender, EventArgs e)
+        private void btnBackup_Click(object sender, EventArgs e)
         {
             var dbInfo = cbCompanies.SelectedItem as SgDatabaseInfo;
             if (dbInfo == null)
@@ -176,7 +176,7 @@ namespace DatabaseSetup
             this.labelX2 = new DevComponents.DotNetBar.LabelX();
             this.txtPath = new DevComponents.DotNetBar.Controls.TextBoxX();
             this.txtFileName = new DevComponents.DotNetBar.Controls.TextBoxX();
-            this.btnUpdateDatabase = new DevComponents.DotNetBar.ButtonX();
+            this.btnBackup = new DevComponents.DotNetBar.ButtonX();
             this.labelX1 = new DevComponents.DotNetBar.LabelX();
             this.sqlBrowser = new SgSQLFileBrowser.SgSQLFileBrowser();
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
@@ -195,7 +195,7 @@ namespace DatabaseSetup
             this.panel4.Controls.Add(this.labelX2);
             this.panel4.Controls.Add(this.txtPath);
             this.panel4.Controls.Add(this.txtFileName);
-            this.panel4.Controls.Add(this.btnUpdateDatabase);
+            this.panel4.Controls.Add(this.btnBackup);
             this.panel4.Controls.Add(this.labelX1);
             this.panel4.Name = "panel4";
             this.toolTip1.SetToolTip(this.panel4, resources.GetString("panel4.ToolTip"));
@@ -288,15 +288,15 @@ namespace DatabaseSetup
             this.toolTip1.SetToolTip(this.txtFileName, resources.GetString("txtFileName.ToolTip"));
             this.txtFileName.Enter += new System.EventHandler(this.txtFileName_Enter);
             // 
-            // btnUpdateDatabase
+            // btnBackup
             // 
-            resources.ApplyResources(this.btnUpdateDatabase, "btnUpdateDatabase");
-            this.btnUpdateDatabase.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            this.btnUpdateDatabase.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
-            this.btnUpdateDatabase.Image = ResourceFile.Backup;
-            this.btnUpdateDatabase.Name = "btnUpdateDatabase";
-            this.toolTip1.SetToolTip(this.btnUpdateDatabase, resources.GetString("btnUpdateDatabase.ToolTip"));
-            this.btnUpdateDatabase.Click += new System.EventHandler(this.btnUpdateDatabase_Click);
+            resources.ApplyResources(this.btnBackup, "btnBackup");
+            this.btnBackup.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            this.btnBackup.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
+            this.btnBackup.Image = ResourceFile.Backup;
+            this.btnBackup.Name = "btnBackup";
+            this.toolTip1.SetToolTip(this.btnBackup, resources.GetString("btnBackup.ToolTip"));
+            this.btnBackup.Click += new System.EventHandler(this.btnBackup_Click);
             // 
             // labelX1
             // 

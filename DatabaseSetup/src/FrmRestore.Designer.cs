@@ -29,7 +29,7 @@ namespace DatabaseSetup
             this.btnBrowsePath = new DevComponents.DotNetBar.ButtonX();
             this.labelX3 = new DevComponents.DotNetBar.LabelX();
             this.txtPath = new DevComponents.DotNetBar.Controls.TextBoxX();
-            this.btnUpdateDatabase = new DevComponents.DotNetBar.ButtonX();
+            this.btnRestore = new DevComponents.DotNetBar.ButtonX();
             this.txtDbName = new DevComponents.DotNetBar.Controls.TextBoxX();
             this.sqlBrowser = new SgSQLFileBrowser.SgSQLFileBrowser();
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
@@ -51,7 +51,7 @@ namespace DatabaseSetup
             this.panel4.Controls.Add(this.btnBrowsePath);
             this.panel4.Controls.Add(this.labelX3);
             this.panel4.Controls.Add(this.txtPath);
-            this.panel4.Controls.Add(this.btnUpdateDatabase);
+            this.panel4.Controls.Add(this.btnRestore);
             this.panel4.Controls.Add(this.txtDbName);
             this.panel4.Name = "panel4";
             this.toolTip1.SetToolTip(this.panel4, resources.GetString("panel4.ToolTip"));
@@ -172,15 +172,15 @@ namespace DatabaseSetup
             this.txtPath.ReadOnly = true;
             this.toolTip1.SetToolTip(this.txtPath, resources.GetString("txtPath.ToolTip"));
             // 
-            // btnUpdateDatabase
+            // btnRestore
             // 
-            resources.ApplyResources(this.btnUpdateDatabase, "btnUpdateDatabase");
-            this.btnUpdateDatabase.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            this.btnUpdateDatabase.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
-            this.btnUpdateDatabase.Image = ResourceFile.Backup_Restore;
-            this.btnUpdateDatabase.Name = "btnUpdateDatabase";
-            this.toolTip1.SetToolTip(this.btnUpdateDatabase, resources.GetString("btnUpdateDatabase.ToolTip"));
-            this.btnUpdateDatabase.Click += new System.EventHandler(this.btnUpdateDatabase_Click);
+            resources.ApplyResources(this.btnRestore, "btnRestore");
+            this.btnRestore.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            this.btnRestore.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
+            this.btnRestore.Image = ResourceFile.Backup_Restore;
+            this.btnRestore.Name = "btnRestore";
+            this.toolTip1.SetToolTip(this.btnRestore, resources.GetString("btnRestore.ToolTip"));
+            this.btnRestore.Click += new System.EventHandler(this.btnRestore_Click);
             // 
             // txtDbName
             // 
@@ -223,7 +223,7 @@ namespace DatabaseSetup
         private DevComponents.DotNetBar.ButtonX btnBrowsePath;
         private DevComponents.DotNetBar.LabelX labelX3;
         private DevComponents.DotNetBar.Controls.TextBoxX txtPath;
-        private DevComponents.DotNetBar.ButtonX btnUpdateDatabase;
+        private DevComponents.DotNetBar.ButtonX btnRestore;
         private SgSQLFileBrowser.SgSQLFileBrowser sqlBrowser;
         private System.Windows.Forms.ToolTip toolTip1;
         private DevComponents.DotNetBar.ButtonX buttonX1;

@@ -73,7 +73,7 @@ namespace DatabaseSetup
             }
         }
 
-        private void btnUpdateDatabase_Click(object sender, EventArgs e)
+        private void btnRestore_Click(object sender, EventArgs e)
         {
             if (rbNewDb.Checked && string.IsNullOrEmpty(txtDbName.Text))
             {

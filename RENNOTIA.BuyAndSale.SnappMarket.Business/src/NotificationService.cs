@@ -76,7 +76,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business
 
         /// <summary>
         /// Assumes the key exists with at least one entry; OnNotificationRaised guarantees this by
-        /// adding first. With one entry the id and single Message are sent; with 3 entries the id
+        /// adding first. With one entry the id and single Message are sent; with more entries the id
         /// is null and MultipleMessage is used.
         /// </summary>
         private void RaiseChanged(string notificationKey)

@@ -67,8 +67,8 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
             }
             set
             {
-                object newValue = this[SnappMarketOrderInvoiceItemReplacementDataTable.SnappMarketOrderInvoiceItemReplacementIDColumnName];
-                if (newValue == Convert.DBNull || (int)newValue != value)
+                object currentValue = this[SnappMarketOrderInvoiceItemReplacementDataTable.SnappMarketOrderInvoiceItemReplacementIDColumnName];
+                if (currentValue == Convert.DBNull || (int)currentValue != value)
                     this[SnappMarketOrderInvoiceItemReplacementDataTable.SnappMarketOrderInvoiceItemReplacementIDColumnName] = value;
             }
         }
@@ -89,8 +89,8 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
             }
             set
             {
-                object newValue = this[SnappMarketOrderInvoiceItemReplacementDataTable.SnappMarketOrderInvoiceItemRefColumnName];
-                if (newValue == Convert.DBNull || (int)newValue != value)
+                object currentValue = this[SnappMarketOrderInvoiceItemReplacementDataTable.SnappMarketOrderInvoiceItemRefColumnName];
+                if (currentValue == Convert.DBNull || (int)currentValue != value)
                     this[SnappMarketOrderInvoiceItemReplacementDataTable.SnappMarketOrderInvoiceItemRefColumnName] = value;
             }
         }
@@ -105,16 +105,16 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
             }
             set
             {
-                object newValue = this[SnappMarketOrderInvoiceItemReplacementDataTable.OriginalItemTitleColumnName];
+                object currentValue = this[SnappMarketOrderInvoiceItemReplacementDataTable.OriginalItemTitleColumnName];
                 // Null is stored as DBNull, and only when the cell is not already DBNull, so
                 // clearing an already empty title makes no write.
                 if (value == null)
                 {
-                    if (newValue != Convert.DBNull)
+                    if (currentValue != Convert.DBNull)
                         this[SnappMarketOrderInvoiceItemReplacementDataTable.OriginalItemTitleColumnName] = Convert.DBNull;
                 }
                 else
-                    if (newValue == Convert.DBNull || (string)newValue != value)
+                    if (currentValue == Convert.DBNull || (string)currentValue != value)
                         this[SnappMarketOrderInvoiceItemReplacementDataTable.OriginalItemTitleColumnName] = value;
             }
         }
@@ -129,8 +129,8 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
             }
             set
             {
-                object newValue = this[SnappMarketOrderInvoiceItemReplacementDataTable.ReplacementBarcodeColumnName];
-                if (newValue == Convert.DBNull || (string)newValue != value)
+                object currentValue = this[SnappMarketOrderInvoiceItemReplacementDataTable.ReplacementBarcodeColumnName];
+                if (currentValue == Convert.DBNull || (string)currentValue != value)
                     this[SnappMarketOrderInvoiceItemReplacementDataTable.ReplacementBarcodeColumnName] = value;
             }
         }
@@ -145,8 +145,8 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
             }
             set
             {
-                object newValue = this[SnappMarketOrderInvoiceItemReplacementDataTable.ReplacementTitleColumnName];
-                if (newValue == Convert.DBNull || (string)newValue != value)
+                object currentValue = this[SnappMarketOrderInvoiceItemReplacementDataTable.ReplacementTitleColumnName];
+                if (currentValue == Convert.DBNull || (string)currentValue != value)
                     this[SnappMarketOrderInvoiceItemReplacementDataTable.ReplacementTitleColumnName] = value;
             }
         }
@@ -161,8 +161,8 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
             }
             set
             {
-                object newValue = this[SnappMarketOrderInvoiceItemReplacementDataTable.OriginalBarcodeColumnName];
-                if (newValue == Convert.DBNull || (string)newValue != value)
+                object currentValue = this[SnappMarketOrderInvoiceItemReplacementDataTable.OriginalBarcodeColumnName];
+                if (currentValue == Convert.DBNull || (string)currentValue != value)
                     this[SnappMarketOrderInvoiceItemReplacementDataTable.OriginalBarcodeColumnName] = value;
             }
         }

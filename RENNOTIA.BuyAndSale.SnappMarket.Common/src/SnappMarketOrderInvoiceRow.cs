@@ -69,9 +69,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 				// The column is assigned only when it holds DBNull or a different value. Setting
 				// the same value again therefore neither raises column-change events nor moves an
 				// unchanged row to Modified. Every setter below follows this pattern.
-				object O = this[dataTable.SnappMarketOrderInvoiceIDColumn];
-				if (((O == global::System.Convert.DBNull)
-							|| (((int)(O)) != value)))
+				object currentValue = this[dataTable.SnappMarketOrderInvoiceIDColumn];
+				if (((currentValue == global::System.Convert.DBNull)
+							|| (((int)(currentValue)) != value)))
 				{
 					this[dataTable.SnappMarketOrderInvoiceIDColumn] = value;
 				}
@@ -103,9 +103,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.CodeColumn];
-				if (((O == global::System.Convert.DBNull)
-							|| (((string)(O)) != value)))
+				object currentValue = this[dataTable.CodeColumn];
+				if (((currentValue == global::System.Convert.DBNull)
+							|| (((string)(currentValue)) != value)))
 				{
 					this[dataTable.CodeColumn] = value;
 				}
@@ -121,9 +121,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.NumberColumn];
-				if (((O == global::System.Convert.DBNull)
-							|| (((int)(O)) != value)))
+				object currentValue = this[dataTable.NumberColumn];
+				if (((currentValue == global::System.Convert.DBNull)
+							|| (((int)(currentValue)) != value)))
 				{
 					this[dataTable.NumberColumn] = value;
 				}
@@ -141,9 +141,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.StateColumn];
-				if (((O == global::System.Convert.DBNull)
-							|| (((SnappMarketOrderInvoiceState)(O)) != value)))
+				object currentValue = this[dataTable.StateColumn];
+				if (((currentValue == global::System.Convert.DBNull)
+							|| (((SnappMarketOrderInvoiceState)(currentValue)) != value)))
 				{
 					this[dataTable.StateColumn] = value;
 				}
@@ -180,9 +180,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.FiscalPeriodRefColumn];
-				if (((O == global::System.Convert.DBNull)
-							|| (((int)(O)) != value)))
+				object currentValue = this[dataTable.FiscalPeriodRefColumn];
+				if (((currentValue == global::System.Convert.DBNull)
+							|| (((int)(currentValue)) != value)))
 				{
 					this[dataTable.FiscalPeriodRefColumn] = value;
 				}
@@ -198,20 +198,20 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.DeclineDescriptionColumn];
+				object currentValue = this[dataTable.DeclineDescriptionColumn];
 				// Null is stored as DBNull, and only when the column does not already hold DBNull.
 				// The other nullable setters below follow the same rule.
 				if ((value == null))
 				{
-					if ((O != global::System.Convert.DBNull))
+					if ((currentValue != global::System.Convert.DBNull))
 					{
 						this[dataTable.DeclineDescriptionColumn] = global::System.Convert.DBNull;
 					}
 				}
 				else
 				{
-					if (((O == global::System.Convert.DBNull)
-								|| (((string)(O)) != value)))
+					if (((currentValue == global::System.Convert.DBNull)
+								|| (((string)(currentValue)) != value)))
 					{
 						this[dataTable.DeclineDescriptionColumn] = value;
 					}
@@ -228,18 +228,18 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.FullNameColumn];
+				object currentValue = this[dataTable.FullNameColumn];
 				if ((value == null))
 				{
-					if ((O != global::System.Convert.DBNull))
+					if ((currentValue != global::System.Convert.DBNull))
 					{
 						this[dataTable.FullNameColumn] = global::System.Convert.DBNull;
 					}
 				}
 				else
 				{
-					if (((O == global::System.Convert.DBNull)
-								|| (((string)(O)) != value)))
+					if (((currentValue == global::System.Convert.DBNull)
+								|| (((string)(currentValue)) != value)))
 					{
 						this[dataTable.FullNameColumn] = value;
 					}
@@ -257,18 +257,18 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.FirstNameColumn];
+				object currentValue = this[dataTable.FirstNameColumn];
 				if ((value == null))
 				{
-					if ((O != global::System.Convert.DBNull))
+					if ((currentValue != global::System.Convert.DBNull))
 					{
 						this[dataTable.FirstNameColumn] = global::System.Convert.DBNull;
 					}
 				}
 				else
 				{
-					if (((O == global::System.Convert.DBNull)
-								|| (((string)(O)) != value)))
+					if (((currentValue == global::System.Convert.DBNull)
+								|| (((string)(currentValue)) != value)))
 					{
 						this[dataTable.FirstNameColumn] = value;
 					}
@@ -285,18 +285,18 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.LastNameColumn];
+				object currentValue = this[dataTable.LastNameColumn];
 				if ((value == null))
 				{
-					if ((O != global::System.Convert.DBNull))
+					if ((currentValue != global::System.Convert.DBNull))
 					{
 						this[dataTable.LastNameColumn] = global::System.Convert.DBNull;
 					}
 				}
 				else
 				{
-					if (((O == global::System.Convert.DBNull)
-								|| (((string)(O)) != value)))
+					if (((currentValue == global::System.Convert.DBNull)
+								|| (((string)(currentValue)) != value)))
 					{
 						this[dataTable.LastNameColumn] = value;
 					}
@@ -313,18 +313,18 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.PartyPhoneColumn];
+				object currentValue = this[dataTable.PartyPhoneColumn];
 				if ((value == null))
 				{
-					if ((O != global::System.Convert.DBNull))
+					if ((currentValue != global::System.Convert.DBNull))
 					{
 						this[dataTable.PartyPhoneColumn] = global::System.Convert.DBNull;
 					}
 				}
 				else
 				{
-					if (((O == global::System.Convert.DBNull)
-								|| (((string)(O)) != value)))
+					if (((currentValue == global::System.Convert.DBNull)
+								|| (((string)(currentValue)) != value)))
 					{
 						this[dataTable.PartyPhoneColumn] = value;
 					}
@@ -341,18 +341,18 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.CommentColumn];
+				object currentValue = this[dataTable.CommentColumn];
 				if ((value == null))
 				{
-					if ((O != global::System.Convert.DBNull))
+					if ((currentValue != global::System.Convert.DBNull))
 					{
 						this[dataTable.CommentColumn] = global::System.Convert.DBNull;
 					}
 				}
 				else
 				{
-					if (((O == global::System.Convert.DBNull)
-								|| (((string)(O)) != value)))
+					if (((currentValue == global::System.Convert.DBNull)
+								|| (((string)(currentValue)) != value)))
 					{
 						this[dataTable.CommentColumn] = value;
 					}
@@ -369,18 +369,18 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.DeliverAddressColumn];
+				object currentValue = this[dataTable.DeliverAddressColumn];
 				if ((value == null))
 				{
-					if ((O != global::System.Convert.DBNull))
+					if ((currentValue != global::System.Convert.DBNull))
 					{
 						this[dataTable.DeliverAddressColumn] = global::System.Convert.DBNull;
 					}
 				}
 				else
 				{
-					if (((O == global::System.Convert.DBNull)
-								|| (((string)(O)) != value)))
+					if (((currentValue == global::System.Convert.DBNull)
+								|| (((string)(currentValue)) != value)))
 					{
 						this[dataTable.DeliverAddressColumn] = value;
 					}
@@ -397,9 +397,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.OrderDateColumn];
-				if (((O == global::System.Convert.DBNull)
-							|| (((DateTime)(O)) != value)))
+				object currentValue = this[dataTable.OrderDateColumn];
+				if (((currentValue == global::System.Convert.DBNull)
+							|| (((DateTime)(currentValue)) != value)))
 				{
 					this[dataTable.OrderDateColumn] = value;
 				}
@@ -416,10 +416,10 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.DeliveryPriceColumn];
+				object currentValue = this[dataTable.DeliveryPriceColumn];
 				if ((value == null))
 				{
-					if ((O != global::System.Convert.DBNull))
+					if ((currentValue != global::System.Convert.DBNull))
 					{
 						this[dataTable.DeliveryPriceColumn] = global::System.Convert.DBNull;
 					}
@@ -428,8 +428,8 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 				{
 					// This branch runs only for a non-null value, so GetValueOrDefault returns the
 					// real value and is compared with the stored decimal.
-					if (((O == global::System.Convert.DBNull)
-								|| (value.GetValueOrDefault() != (decimal)O)))
+					if (((currentValue == global::System.Convert.DBNull)
+								|| (value.GetValueOrDefault() != (decimal)currentValue)))
 					{
 						this[dataTable.DeliveryPriceColumn] = value;
 					}
@@ -446,18 +446,18 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.PackingPriceColumn];
+				object currentValue = this[dataTable.PackingPriceColumn];
 				if ((value == null))
 				{
-					if ((O != global::System.Convert.DBNull))
+					if ((currentValue != global::System.Convert.DBNull))
 					{
 						this[dataTable.PackingPriceColumn] = global::System.Convert.DBNull;
 					}
 				}
 				else
 				{
-					if (((O == global::System.Convert.DBNull)
-								|| (value.GetValueOrDefault() != (decimal)O)))
+					if (((currentValue == global::System.Convert.DBNull)
+								|| (value.GetValueOrDefault() != (decimal)currentValue)))
 					{
 						this[dataTable.PackingPriceColumn] = value;
 					}
@@ -474,18 +474,18 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.DeliveryTimeColumn];
+				object currentValue = this[dataTable.DeliveryTimeColumn];
 				if ((value == null))
 				{
-					if ((O != global::System.Convert.DBNull))
+					if ((currentValue != global::System.Convert.DBNull))
 					{
 						this[dataTable.DeliveryTimeColumn] = global::System.Convert.DBNull;
 					}
 				}
 				else
 				{
-					if (((O == global::System.Convert.DBNull)
-								|| (value.GetValueOrDefault() != (int)O)))
+					if (((currentValue == global::System.Convert.DBNull)
+								|| (value.GetValueOrDefault() != (int)currentValue)))
 					{
 						this[dataTable.DeliveryTimeColumn] = value;
 					}
@@ -502,18 +502,18 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.PreparationTimeColumn];
+				object currentValue = this[dataTable.PreparationTimeColumn];
 				if ((value == null))
 				{
-					if ((O != global::System.Convert.DBNull))
+					if ((currentValue != global::System.Convert.DBNull))
 					{
 						this[dataTable.PreparationTimeColumn] = global::System.Convert.DBNull;
 					}
 				}
 				else
 				{
-					if (((O == global::System.Convert.DBNull)
-								|| (value.GetValueOrDefault() != (int)O)))
+					if (((currentValue == global::System.Convert.DBNull)
+								|| (value.GetValueOrDefault() != (int)currentValue)))
 					{
 						this[dataTable.PreparationTimeColumn] = value;
 					}
@@ -531,9 +531,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.ExpeditionTypeColumn];
-				if (((O == global::System.Convert.DBNull)
-							|| (((SnappMarketOrderInvoiceExpeditionType)(O)) != value)))
+				object currentValue = this[dataTable.ExpeditionTypeColumn];
+				if (((currentValue == global::System.Convert.DBNull)
+							|| (((SnappMarketOrderInvoiceExpeditionType)(currentValue)) != value)))
 				{
 					this[dataTable.ExpeditionTypeColumn] = value;
 				}
@@ -570,9 +570,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.DiscountTypeColumn];
-				if (((O == global::System.Convert.DBNull)
-							|| (((SnappMarketOrderInvoiceDiscountType)(O)) != value)))
+				object currentValue = this[dataTable.DiscountTypeColumn];
+				if (((currentValue == global::System.Convert.DBNull)
+							|| (((SnappMarketOrderInvoiceDiscountType)(currentValue)) != value)))
 				{
 					this[dataTable.DiscountTypeColumn] = value;
 				}
@@ -608,18 +608,18 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.DiscountValueColumn];
+				object currentValue = this[dataTable.DiscountValueColumn];
 				if ((value == null))
 				{
-					if ((O != global::System.Convert.DBNull))
+					if ((currentValue != global::System.Convert.DBNull))
 					{
 						this[dataTable.DiscountValueColumn] = global::System.Convert.DBNull;
 					}
 				}
 				else
 				{
-					if (((O == global::System.Convert.DBNull)
-								|| (value.GetValueOrDefault() != (int)O)))
+					if (((currentValue == global::System.Convert.DBNull)
+								|| (value.GetValueOrDefault() != (int)currentValue)))
 					{
 						this[dataTable.DiscountValueColumn] = value;
 					}
@@ -636,18 +636,18 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.PreOrderTimeColumn];
+				object currentValue = this[dataTable.PreOrderTimeColumn];
 				if ((value == null))
 				{
-					if ((O != global::System.Convert.DBNull))
+					if ((currentValue != global::System.Convert.DBNull))
 					{
 						this[dataTable.PreOrderTimeColumn] = global::System.Convert.DBNull;
 					}
 				}
 				else
 				{
-					if (((O == global::System.Convert.DBNull)
-								|| (value.GetValueOrDefault() != (DateTime)O)))
+					if (((currentValue == global::System.Convert.DBNull)
+								|| (value.GetValueOrDefault() != (DateTime)currentValue)))
 					{
 						this[dataTable.PreOrderTimeColumn] = value;
 					}
@@ -664,10 +664,10 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 		    }
 		    set
 		    {
-		        object o = this[dataTable.NewOrderDateColumn];
+		        object currentValue = this[dataTable.NewOrderDateColumn];
 		        if ((value == null))
 		        {
-		            if ((o != global::System.Convert.DBNull))
+		            if ((currentValue != global::System.Convert.DBNull))
 		            {
 		                this[dataTable.NewOrderDateColumn] = global::System.Convert.DBNull;
 		            }
@@ -676,8 +676,8 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 		        {
 		            // Both sides hold values on this branch, so the nullable comparison behaves
 		            // like a plain DateTime comparison.
-		            if (((o == global::System.Convert.DBNull)
-		                 || (value != (DateTime?) o)))
+		            if (((currentValue == global::System.Convert.DBNull)
+		                 || (value != (DateTime?) currentValue)))
 		            {
 		                this[dataTable.NewOrderDateColumn] = value;
 		            }
@@ -695,9 +695,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.OrderPaymentTypeCodeColumn];
-				if (((O == global::System.Convert.DBNull)
-							|| (((SnappMarketOrderInvoicePaymentType)(O)) != value)))
+				object currentValue = this[dataTable.OrderPaymentTypeCodeColumn];
+				if (((currentValue == global::System.Convert.DBNull)
+							|| (((SnappMarketOrderInvoicePaymentType)(currentValue)) != value)))
 				{
 					this[dataTable.OrderPaymentTypeCodeColumn] = value;
 				}
@@ -733,18 +733,18 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.VendorMaxPreparationTimeColumn];
+				object currentValue = this[dataTable.VendorMaxPreparationTimeColumn];
 				if ((value == null))
 				{
-					if ((O != global::System.Convert.DBNull))
+					if ((currentValue != global::System.Convert.DBNull))
 					{
 						this[dataTable.VendorMaxPreparationTimeColumn] = global::System.Convert.DBNull;
 					}
 				}
 				else
 				{
-					if (((O == global::System.Convert.DBNull)
-								|| (value.GetValueOrDefault() != (int)O)))
+					if (((currentValue == global::System.Convert.DBNull)
+								|| (value.GetValueOrDefault() != (int)currentValue)))
 					{
 						this[dataTable.VendorMaxPreparationTimeColumn] = value;
 					}
@@ -761,18 +761,18 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.VendorCodeColumn];
+				object currentValue = this[dataTable.VendorCodeColumn];
 				if ((value == null))
 				{
-					if ((O != global::System.Convert.DBNull))
+					if ((currentValue != global::System.Convert.DBNull))
 					{
 						this[dataTable.VendorCodeColumn] = global::System.Convert.DBNull;
 					}
 				}
 				else
 				{
-					if (((O == global::System.Convert.DBNull)
-								|| (((string)(O)) != value)))
+					if (((currentValue == global::System.Convert.DBNull)
+								|| (((string)(currentValue)) != value)))
 					{
 						this[dataTable.VendorCodeColumn] = value;
 					}
@@ -789,9 +789,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.CreatorColumn];
-				if (((O == global::System.Convert.DBNull)
-							|| (((int)(O)) != value)))
+				object currentValue = this[dataTable.CreatorColumn];
+				if (((currentValue == global::System.Convert.DBNull)
+							|| (((int)(currentValue)) != value)))
 				{
 					this[dataTable.CreatorColumn] = value;
 				}
@@ -807,9 +807,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.CreationDateColumn];
-				if (((O == global::System.Convert.DBNull)
-							|| (((DateTime)(O)) != value)))
+				object currentValue = this[dataTable.CreationDateColumn];
+				if (((currentValue == global::System.Convert.DBNull)
+							|| (((DateTime)(currentValue)) != value)))
 				{
 					this[dataTable.CreationDateColumn] = value;
 				}
@@ -825,9 +825,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.LastModifierColumn];
-				if (((O == global::System.Convert.DBNull)
-							|| (((int)(O)) != value)))
+				object currentValue = this[dataTable.LastModifierColumn];
+				if (((currentValue == global::System.Convert.DBNull)
+							|| (((int)(currentValue)) != value)))
 				{
 					this[dataTable.LastModifierColumn] = value;
 				}
@@ -843,9 +843,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.LastModificationDateColumn];
-				if (((O == global::System.Convert.DBNull)
-							|| (((DateTime)(O)) != value)))
+				object currentValue = this[dataTable.LastModificationDateColumn];
+				if (((currentValue == global::System.Convert.DBNull)
+							|| (((DateTime)(currentValue)) != value)))
 				{
 					this[dataTable.LastModificationDateColumn] = value;
 				}
@@ -861,9 +861,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.VersionColumn];
-				if (((O == global::System.Convert.DBNull)
-							|| (((int)(O)) != value)))
+				object currentValue = this[dataTable.VersionColumn];
+				if (((currentValue == global::System.Convert.DBNull)
+							|| (((int)(currentValue)) != value)))
 				{
 					this[dataTable.VersionColumn] = value;
 				}
@@ -879,9 +879,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.TotalPriceColumn];
-				if (((O == global::System.Convert.DBNull)
-							|| (((decimal)(O)) != value)))
+				object currentValue = this[dataTable.TotalPriceColumn];
+				if (((currentValue == global::System.Convert.DBNull)
+							|| (((decimal)(currentValue)) != value)))
 				{
 					this[dataTable.TotalPriceColumn] = value;
 				}
@@ -897,9 +897,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.DeclineReasonColumn];
-				if (((O == global::System.Convert.DBNull)
-							|| (((string)(O)) != value)))
+				object currentValue = this[dataTable.DeclineReasonColumn];
+				if (((currentValue == global::System.Convert.DBNull)
+							|| (((string)(currentValue)) != value)))
 				{
 					this[dataTable.DeclineReasonColumn] = value;
 				}
@@ -915,18 +915,18 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.RiderPickupTimeColumn];
+				object currentValue = this[dataTable.RiderPickupTimeColumn];
 				if ((value == null))
 				{
-					if ((O != global::System.Convert.DBNull))
+					if ((currentValue != global::System.Convert.DBNull))
 					{
 						this[dataTable.RiderPickupTimeColumn] = global::System.Convert.DBNull;
 					}
 				}
 				else
 				{
-					if (((O == global::System.Convert.DBNull)
-								|| (value.GetValueOrDefault() != (int)O)))
+					if (((currentValue == global::System.Convert.DBNull)
+								|| (value.GetValueOrDefault() != (int)currentValue)))
 					{
 						this[dataTable.RiderPickupTimeColumn] = value;
 					}
@@ -944,18 +944,18 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.AcceptDeliveryTimeColumn];
+				object currentValue = this[dataTable.AcceptDeliveryTimeColumn];
 				if ((value == null))
 				{
-					if ((O != global::System.Convert.DBNull))
+					if ((currentValue != global::System.Convert.DBNull))
 					{
 						this[dataTable.AcceptDeliveryTimeColumn] = global::System.Convert.DBNull;
 					}
 				}
 				else
 				{
-					if (((O == global::System.Convert.DBNull)
-								|| (value.GetValueOrDefault() != (int)O)))
+					if (((currentValue == global::System.Convert.DBNull)
+								|| (value.GetValueOrDefault() != (int)currentValue)))
 					{
 						this[dataTable.AcceptDeliveryTimeColumn] = value;
 					}
@@ -972,9 +972,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.TotalPriceRialColumn];
-				if (((O == global::System.Convert.DBNull)
-							|| (((decimal)(O)) != value)))
+				object currentValue = this[dataTable.TotalPriceRialColumn];
+				if (((currentValue == global::System.Convert.DBNull)
+							|| (((decimal)(currentValue)) != value)))
 				{
 					this[dataTable.TotalPriceRialColumn] = value;
 				}
@@ -990,9 +990,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.PackingPriceRialColumn];
-				if (((O == global::System.Convert.DBNull)
-							|| (((decimal)(O)) != value)))
+				object currentValue = this[dataTable.PackingPriceRialColumn];
+				if (((currentValue == global::System.Convert.DBNull)
+							|| (((decimal)(currentValue)) != value)))
 				{
 					this[dataTable.PackingPriceRialColumn] = value;
 				}
@@ -1008,9 +1008,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.DeliveryPriceRialColumn];
-				if (((O == global::System.Convert.DBNull)
-							|| (((decimal)(O)) != value)))
+				object currentValue = this[dataTable.DeliveryPriceRialColumn];
+				if (((currentValue == global::System.Convert.DBNull)
+							|| (((decimal)(currentValue)) != value)))
 				{
 					this[dataTable.DeliveryPriceRialColumn] = value;
 				}
@@ -1027,18 +1027,18 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.SaleInvoiceNumberColumn];
+				object currentValue = this[dataTable.SaleInvoiceNumberColumn];
 				if ((value == null))
 				{
-					if ((O != global::System.Convert.DBNull))
+					if ((currentValue != global::System.Convert.DBNull))
 					{
 						this[dataTable.SaleInvoiceNumberColumn] = global::System.Convert.DBNull;
 					}
 				}
 				else
 				{
-					if (((O == global::System.Convert.DBNull)
-								|| (value.GetValueOrDefault() != (int)O)))
+					if (((currentValue == global::System.Convert.DBNull)
+								|| (value.GetValueOrDefault() != (int)currentValue)))
 					{
 						this[dataTable.SaleInvoiceNumberColumn] = value;
 					}
@@ -1055,9 +1055,9 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			}
 			set
 			{
-				object O = this[dataTable.ProductsTotalPriceRialColumn];
-				if (((O == global::System.Convert.DBNull)
-							|| (((decimal)(O)) != value)))
+				object currentValue = this[dataTable.ProductsTotalPriceRialColumn];
+				if (((currentValue == global::System.Convert.DBNull)
+							|| (((decimal)(currentValue)) != value)))
 				{
 					this[dataTable.ProductsTotalPriceRialColumn] = value;
 				}

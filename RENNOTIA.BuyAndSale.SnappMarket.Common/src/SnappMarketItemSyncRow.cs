@@ -85,7 +85,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 				// Assigning the current value again therefore raises no column change events and
 				// does not mark an unchanged row as Modified. Every setter in this class keeps
 				// this check.
-				if ((currentValue == Convert.DBNull) || ((int)currentValue != (int)value))
+				if ((currentValue == Convert.DBNull) || ((int)currentValue != value))
 				{
 					this[SnappMarketItemSyncDataTable.SnappMarketItemSyncIDColumnName] = value;
 				}
@@ -124,7 +124,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			set
 			{
 				object currentValue = this[SnappMarketItemSyncDataTable.ItemRefColumnName];
-				if ((currentValue == Convert.DBNull) || ((int)currentValue != (int)value))
+				if ((currentValue == Convert.DBNull) || ((int)currentValue != value))
 				{
 					this[SnappMarketItemSyncDataTable.ItemRefColumnName] = value;
 				}
@@ -303,7 +303,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			set
 			{
 				object currentValue = this[SnappMarketItemSyncDataTable.VersionColumnName];
-				if ((currentValue == Convert.DBNull) || ((int)currentValue != (int)value))
+				if ((currentValue == Convert.DBNull) || ((int)currentValue != value))
 				{
 					this[SnappMarketItemSyncDataTable.VersionColumnName] = value;
 				}
@@ -326,7 +326,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			set
 			{
 				object currentValue = this[SnappMarketItemSyncDataTable.CreatorColumnName];
-				if ((currentValue == Convert.DBNull) || ((int)currentValue != (int)value))
+				if ((currentValue == Convert.DBNull) || ((int)currentValue != value))
 				{
 					this[SnappMarketItemSyncDataTable.CreatorColumnName] = value;
 				}
@@ -372,7 +372,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			set
 			{
 				object currentValue = this[SnappMarketItemSyncDataTable.LastModifierColumnName];
-				if ((currentValue == Convert.DBNull) || ((int)currentValue != (int)value))
+				if ((currentValue == Convert.DBNull) || ((int)currentValue != value))
 				{
 					this[SnappMarketItemSyncDataTable.LastModifierColumnName] = value;
 				}
@@ -618,7 +618,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
 			set
 			{
 				object currentValue = this[SnappMarketItemSyncDataTable.UnitRefColumnName];
-				if ((currentValue == Convert.DBNull) || ((int)currentValue != (int)value))
+				if ((currentValue == Convert.DBNull) || ((int)currentValue != value))
 				{
 					this[SnappMarketItemSyncDataTable.UnitRefColumnName] = value;
 				}

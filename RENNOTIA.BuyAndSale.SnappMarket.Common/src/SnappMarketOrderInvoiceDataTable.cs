@@ -758,7 +758,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
         {
             // TotalPrice and the two time columns below use Order 0 and Hidden, so they come
             // before every visible entry in order but are not shown.
-            columns.Add((ColumnInfo)new CurrencyColumnInfo(TotalPriceColumnName, "مبلغ كل(تومان)", "Total Price")
+            columns.Add(new CurrencyColumnInfo(TotalPriceColumnName, "مبلغ كل(تومان)", "Total Price")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -769,7 +769,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
             });
             // The label gives the unit as minutes. The value is a plain int column, and
             // HasThousandSeparator is off so a count of minutes prints without grouping.
-            columns.Add((ColumnInfo)new IntegerColumnInfo(RiderPickupTimeColumnName, "زمان آماده‌سازي سفارش (دقيقه)", "RiderPickupTime")
+            columns.Add(new IntegerColumnInfo(RiderPickupTimeColumnName, "زمان آماده‌سازي سفارش (دقيقه)", "RiderPickupTime")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -779,7 +779,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 IsSearchField = false,
                 HasThousandSeparator = false
             });
-            columns.Add((ColumnInfo)new IntegerColumnInfo(AcceptDeliveryTimeColumnName, "زمان رسيدن پيك (دقيقه)", "AcceptDeliveryTime")
+            columns.Add(new IntegerColumnInfo(AcceptDeliveryTimeColumnName, "زمان رسيدن پيك (دقيقه)", "AcceptDeliveryTime")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -789,7 +789,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 IsSearchField = false,
                 HasThousandSeparator = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(SnappMarketOrderInvoiceIDColumnName, "شناسه", "SnappMarketOrderInvoiceID")
+            columns.Add(new TextColumnInfo(SnappMarketOrderInvoiceIDColumnName, "شناسه", "SnappMarketOrderInvoiceID")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -798,7 +798,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.Hidden,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(CodeColumnName, "كد", "Code")
+            columns.Add(new TextColumnInfo(CodeColumnName, "كد", "Code")
             {
                 Visible = true,
                 DefaultDisplayWidth = 60,
@@ -807,7 +807,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.ReadOnly,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(FiscalPeriodRefColumnName, "شناسه سال مالي", "FiscalPeriodRef")
+            columns.Add(new TextColumnInfo(FiscalPeriodRefColumnName, "شناسه سال مالي", "FiscalPeriodRef")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -816,7 +816,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.Hidden,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(FirstNameColumnName, "نام", "FirstName")
+            columns.Add(new TextColumnInfo(FirstNameColumnName, "نام", "FirstName")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -825,7 +825,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.Hidden,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(LastNameColumnName, "نام خانوادگي", "LastName")
+            columns.Add(new TextColumnInfo(LastNameColumnName, "نام خانوادگي", "LastName")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -834,7 +834,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.Hidden,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(CommentColumnName, "توضيحات سفارش دهنده", "Comment")
+            columns.Add(new TextColumnInfo(CommentColumnName, "توضيحات سفارش دهنده", "Comment")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -843,7 +843,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.Hidden,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(DeliveryPriceColumnName, "DeliveryPrice", "DeliveryPrice")
+            columns.Add(new TextColumnInfo(DeliveryPriceColumnName, "DeliveryPrice", "DeliveryPrice")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -852,7 +852,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.Hidden,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(PackingPriceColumnName, "PackingPrice", "PackingPrice")
+            columns.Add(new TextColumnInfo(PackingPriceColumnName, "PackingPrice", "PackingPrice")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -861,7 +861,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.Hidden,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(DeliveryTimeColumnName, "مدت زمان تحويل", "DeliveryTime")
+            columns.Add(new TextColumnInfo(DeliveryTimeColumnName, "مدت زمان تحويل", "DeliveryTime")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -870,7 +870,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.Hidden,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(PreparationTimeColumnName, "زمان آماده سازي", "PreparationTime")
+            columns.Add(new TextColumnInfo(PreparationTimeColumnName, "زمان آماده سازي", "PreparationTime")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -879,7 +879,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.Hidden,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new DateTimeColumnInfo(OrderDateColumnName, "تاريخ", "OrderDate", CalendarType.Persian, DateTimeDisplayType.DateTime)
+            columns.Add(new DateTimeColumnInfo(OrderDateColumnName, "تاريخ", "OrderDate", CalendarType.Persian, DateTimeDisplayType.DateTime)
             {
                 Visible = true,
                 DefaultDisplayWidth = 105,
@@ -891,7 +891,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
             // The title column is listed, not DiscountType itself, so the grid shows the looked-up
             // text that OnColumnChanged maintains. The English name "DiscountType" is reused for
             // it.
-            columns.Add((ColumnInfo)new TextColumnInfo(DiscountTypeTitleColumnName, "نوع تخفيف", "DiscountType")
+            columns.Add(new TextColumnInfo(DiscountTypeTitleColumnName, "نوع تخفيف", "DiscountType")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -900,7 +900,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.Hidden,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(PreOrderTimeColumnName, "زمان قبلي سفارش", "PreOrderTime")
+            columns.Add(new TextColumnInfo(PreOrderTimeColumnName, "زمان قبلي سفارش", "PreOrderTime")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -909,7 +909,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.Hidden,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(NewOrderDateColumnName, "زمان جديد سفارش", "NewOrderDate")
+            columns.Add(new TextColumnInfo(NewOrderDateColumnName, "زمان جديد سفارش", "NewOrderDate")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -918,7 +918,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.Hidden,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(VendorMaxPreparationTimeColumnName, "حداكثر زمان آماده شدن سفارش", "VendorMaxPreparationTime")
+            columns.Add(new TextColumnInfo(VendorMaxPreparationTimeColumnName, "حداكثر زمان آماده شدن سفارش", "VendorMaxPreparationTime")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -927,7 +927,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.Hidden,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(VendorCodeColumnName, "كد فروشگاه", "VendorCode")
+            columns.Add(new TextColumnInfo(VendorCodeColumnName, "كد فروشگاه", "VendorCode")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -936,7 +936,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.Hidden,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(CreatorColumnName, "Creator", "Creator")
+            columns.Add(new TextColumnInfo(CreatorColumnName, "Creator", "Creator")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -945,7 +945,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.Hidden,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(CreationDateColumnName, "CreationDate", "CreationDate")
+            columns.Add(new TextColumnInfo(CreationDateColumnName, "CreationDate", "CreationDate")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -954,7 +954,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.Hidden,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(LastModifierColumnName, "LastModifier", "LastModifier")
+            columns.Add(new TextColumnInfo(LastModifierColumnName, "LastModifier", "LastModifier")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -963,7 +963,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.Hidden,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(NumberColumnName, "شماره", "Number")
+            columns.Add(new TextColumnInfo(NumberColumnName, "شماره", "Number")
             {
                 Visible = true,
                 DefaultDisplayWidth = 45,
@@ -972,7 +972,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.ReadOnly,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(LastModificationDateColumnName, "LastModificationDate", "LastModificationDate")
+            columns.Add(new TextColumnInfo(LastModificationDateColumnName, "LastModificationDate", "LastModificationDate")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -981,7 +981,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.Hidden,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(VersionColumnName, "نسخه", "Version")
+            columns.Add(new TextColumnInfo(VersionColumnName, "نسخه", "Version")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -992,7 +992,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
             });
             // StateTitle is displayed under the English name "State". The enum-typed State column
             // has no entry in this list.
-            columns.Add((ColumnInfo)new TextColumnInfo(StateTitleColumnName, "وضعيت", "State")
+            columns.Add(new TextColumnInfo(StateTitleColumnName, "وضعيت", "State")
             {
                 Visible = true,
                 DefaultDisplayWidth = 80,
@@ -1001,7 +1001,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.ReadOnly,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(FullNameColumnName, "نام كامل", "FullName")
+            columns.Add(new TextColumnInfo(FullNameColumnName, "نام كامل", "FullName")
             {
                 Visible = true,
                 DefaultDisplayWidth = 100,
@@ -1010,7 +1010,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.ReadOnly,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(PartyPhoneColumnName, "شماره تماس", "PartyPhone")
+            columns.Add(new TextColumnInfo(PartyPhoneColumnName, "شماره تماس", "PartyPhone")
             {
                 Visible = true,
                 DefaultDisplayWidth = 90,
@@ -1019,7 +1019,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.ReadOnly,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(DeliverAddressColumnName, "آدرس تحويل", "DeliverAddress")
+            columns.Add(new TextColumnInfo(DeliverAddressColumnName, "آدرس تحويل", "DeliverAddress")
             {
                 Visible = true,
                 DefaultDisplayWidth = 150,
@@ -1028,7 +1028,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.ReadOnly,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(DeclineReasonColumnName, "دليل رد سفارش", "DeclineReason")
+            columns.Add(new TextColumnInfo(DeclineReasonColumnName, "دليل رد سفارش", "DeclineReason")
             {
                 Visible = true,
                 DefaultDisplayWidth = 110,
@@ -1037,7 +1037,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.ReadOnly,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new TextColumnInfo(DeclineDescriptionColumnName, "توضيحات رد سفارش", "DeclineDescription")
+            columns.Add(new TextColumnInfo(DeclineDescriptionColumnName, "توضيحات رد سفارش", "DeclineDescription")
             {
                 Visible = true,
                 DefaultDisplayWidth = 200,
@@ -1048,7 +1048,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
             });
             // ExpeditionTypeTitle is displayed under the name "ExpeditionType"; the raw enum
             // column is not listed.
-            columns.Add((ColumnInfo)new TextColumnInfo(ExpeditionTypeTitleColumnName, "نوع تحويل", "ExpeditionType")
+            columns.Add(new TextColumnInfo(ExpeditionTypeTitleColumnName, "نوع تحويل", "ExpeditionType")
             {
                 Visible = true,
                 DefaultDisplayWidth = 80,
@@ -1059,7 +1059,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
             });
             // OrderPaymentTypeCodeTitle is listed under "OrderPaymentTypeCode" but kept Hidden
             // with width 0.
-            columns.Add((ColumnInfo)new TextColumnInfo(OrderPaymentTypeCodeTitleColumnName, "نحوه پرداخت", "OrderPaymentTypeCode")
+            columns.Add(new TextColumnInfo(OrderPaymentTypeCodeTitleColumnName, "نحوه پرداخت", "OrderPaymentTypeCode")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -1070,7 +1070,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
             });
             // DiscountValue is an int column; HasThousandSeparator is off so it prints as a plain
             // number.
-            columns.Add((ColumnInfo)new IntegerColumnInfo(DiscountValueColumnName, "تخفيف", "DiscountValue")
+            columns.Add(new IntegerColumnInfo(DiscountValueColumnName, "تخفيف", "DiscountValue")
             {
                 Visible = true,
                 DefaultDisplayWidth = 0,
@@ -1082,7 +1082,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
             });
             // The Rial amounts are the visible currency columns, placed at Orders 125 to 145 after
             // the customer and delivery fields. The TotalPrice entry at the top is hidden.
-            columns.Add((ColumnInfo)new CurrencyColumnInfo(ProductsTotalPriceRialColumnName, "جمع مبلغ", "ProductsTotalPriceRial")
+            columns.Add(new CurrencyColumnInfo(ProductsTotalPriceRialColumnName, "جمع مبلغ", "ProductsTotalPriceRial")
             {
                 Visible = true,
                 DefaultDisplayWidth = 60,
@@ -1091,7 +1091,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.ReadOnly,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new CurrencyColumnInfo(DeliveryPriceRialColumnName, "هزينه ارسال", "DeliveryPriceRial")
+            columns.Add(new CurrencyColumnInfo(DeliveryPriceRialColumnName, "هزينه ارسال", "DeliveryPriceRial")
             {
                 Visible = true,
                 DefaultDisplayWidth = 60,
@@ -1100,7 +1100,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.ReadOnly,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new CurrencyColumnInfo(PackingPriceRialColumnName, "هزينه بسته‌بندي", "PackingPriceRial")
+            columns.Add(new CurrencyColumnInfo(PackingPriceRialColumnName, "هزينه بسته‌بندي", "PackingPriceRial")
             {
                 Visible = true,
                 DefaultDisplayWidth = 65,
@@ -1109,7 +1109,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 Visibility = RENNOTIA.Framework.Common.VisibilityType.ReadOnly,
                 IsSearchField = false
             });
-            columns.Add((ColumnInfo)new CurrencyColumnInfo(TotalPriceRialColumnName, "جمع مبلغ با بسته‌بندي و ارسال", "TotalPriceRial")
+            columns.Add(new CurrencyColumnInfo(TotalPriceRialColumnName, "جمع مبلغ با بسته‌بندي و ارسال", "TotalPriceRial")
             {
                 Visible = true,
                 DefaultDisplayWidth = 110,
@@ -1120,7 +1120,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
             });
             // SaleInvoiceNumber is an int but shown with IntegerColumnInfo and no separator, so an
             // invoice number prints as a single run of digits.
-            columns.Add((ColumnInfo)new IntegerColumnInfo(SaleInvoiceNumberColumnName, "شماره فاكتور فروش", "SaleInvoiceNumber")
+            columns.Add(new IntegerColumnInfo(SaleInvoiceNumberColumnName, "شماره فاكتور فروش", "SaleInvoiceNumber")
             {
                 Visible = true,
                 DefaultDisplayWidth = 80,

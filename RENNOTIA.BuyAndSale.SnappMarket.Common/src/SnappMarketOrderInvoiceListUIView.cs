@@ -21,7 +21,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
         public override List<SnappMarketOrderInvoiceRow> GetList()
         {
             // Every refresh loads all invoices and filters them in memory.
-            var result = ((DsSnappMarketOrderInvoice)Framework.Service.ServiceFactory.Create<ISnappMarketOrderInvoiceBusiness>().FetchAll()).SnappMarketOrderInvoice.Rows.Cast<SnappMarketOrderInvoiceRow>().ToList();
+            var result = Framework.Service.ServiceFactory.Create<ISnappMarketOrderInvoiceBusiness>().FetchAll().SnappMarketOrderInvoice.Rows.Cast<SnappMarketOrderInvoiceRow>().ToList();
 
             switch (_listViewKey)
             {

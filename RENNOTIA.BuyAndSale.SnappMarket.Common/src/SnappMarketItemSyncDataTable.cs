@@ -365,88 +365,88 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 if (_tableInfo != null)
                     return _tableInfo;
 
-                var temp = new DAL.TableInfo();
+                var tableInfo = new DAL.TableInfo();
 
                 // Reads come from the view and saves go to the table. A column listed below must
                 // exist in the view to be loaded. It must also exist in the table if it is to be
                 // saved.
-                temp.ReadFromDBObject = "POS.[vwSnappMarketItemSync]";
-                temp.SaveToDBObject = "POS.[SnappMarketItemSync]";
+                tableInfo.ReadFromDBObject = "POS.[vwSnappMarketItemSync]";
+                tableInfo.SaveToDBObject = "POS.[SnappMarketItemSync]";
 
 
                 // The sizes 250 and 512 are NVarChar lengths. They need to stay in step with the
                 // database columns they map to. The other entries pass 0 and leave the size unset.
                 DBColumnInfo dci = new DBColumnInfo("Code", "Code",
-                DAL.ColumnDirection.InputOutput, 250, SqlDbType.NVarChar); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 250, SqlDbType.NVarChar); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("BarCode", "BarCode",
-                DAL.ColumnDirection.InputOutput, 512, SqlDbType.NVarChar); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 512, SqlDbType.NVarChar); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("Title", "Title",
-                DAL.ColumnDirection.InputOutput, 250, SqlDbType.NVarChar); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 250, SqlDbType.NVarChar); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("ItemGroup", "ItemGroup",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("UnitTitle", "UnitTitle",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("Price", "Price",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 // Discount, PurchasePrice, LastSync, the keys and the audit columns are marked
                 // Output, while Price, stock and the marketplace values are InputOutput. Changing
                 // a direction changes how the data layer treats that column on save, so keep it in
                 // step with what the saved object accepts.
                 dci = new DBColumnInfo("Discount", "Discount",
-                DAL.ColumnDirection.Output, 0, SqlDbType.Decimal); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.Output, 0, SqlDbType.Decimal); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("AvailableStock", "AvailableStock",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("SnappAvailableStock", "SnappAvailableStock",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("SnappPrice", "SnappPrice",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("SnappDiscount", "SnappDiscount",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("LastSync", "LastSync",
-                DAL.ColumnDirection.Output, 0, SqlDbType.DateTime); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.Output, 0, SqlDbType.DateTime); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("Result", "Result",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("SnappMarketItemSyncID", "SnappMarketItemSyncID",
-                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 // PKColumn has to name a column added to ColumnInfos. Here it matches the identity
                 // column that InitClass also makes the in-memory primary key.
-                temp.PKColumn = "SnappMarketItemSyncID";
+                tableInfo.PKColumn = "SnappMarketItemSyncID";
                 dci = new DBColumnInfo("ItemRef", "ItemRef",
-                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("UnitRef", "UnitRef",
-                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("PurchasePrice", "PurchasePrice",
-                DAL.ColumnDirection.Output, 0, SqlDbType.Decimal); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.Output, 0, SqlDbType.Decimal); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("IsActive", "IsActive",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Bit); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Bit); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("TracingOnPurchasePrice", "TracingOnPurchasePrice",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Bit); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Bit); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 // The first name matches SnappIsAvticeColumnName and the second differs from it in
                 // spelling. Renaming either side breaks the pairing between the table column and
                 // its database counterpart, so change both together or neither.
                 dci = new DBColumnInfo("SnappIsAvtice", "SnappIsActive",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("IsMainUnit", "IsMainUnit",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Bit); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Bit); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("UnitRatio", "UnitRatio",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Decimal); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Decimal); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("IsUnitRatioConstant", "IsUnitRatioConstant",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Bit); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Bit); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("Version", "Version",
-                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 // Names the version column for the data layer. It must match a column added above.
-                temp.VersionColumn = "Version";
+                tableInfo.VersionColumn = "Version";
                 dci = new DBColumnInfo("Creator", "Creator",
-                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("CreationDate", "CreationDate",
-                DAL.ColumnDirection.Output, 0, SqlDbType.DateTime); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.Output, 0, SqlDbType.DateTime); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("LastModifier", "LastModifier",
-                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("LastModificationDate", "LastModificationDate",
-                DAL.ColumnDirection.Output, 0, SqlDbType.DateTime); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
-                _tableInfo = temp;
+                DAL.ColumnDirection.Output, 0, SqlDbType.DateTime); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
+                _tableInfo = tableInfo;
 
-                return temp;
+                return tableInfo;
             }
         }
 

@@ -20,23 +20,23 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
             if (ReferenceEquals(x, y)) return true;
             if (x is null || y is null) return false;
 
-            var masters = LiveRows(x.SnappMarketOrderInvoice);
-            var masters2 = LiveRows(y.SnappMarketOrderInvoice).ToList();
-            if (masters.Count != masters2.Count) return false;
-            for (var i = 0; i < masters.Count; i++)
-                if (!MasterRowEquals(masters[i], masters2[i], IngnoreState)) return false;
+            var xMasters = LiveRows(x.SnappMarketOrderInvoice);
+            var yMasters = LiveRows(y.SnappMarketOrderInvoice).ToList();
+            if (xMasters.Count != yMasters.Count) return false;
+            for (var i = 0; i < xMasters.Count; i++)
+                if (!MasterRowEquals(xMasters[i], yMasters[i], IngnoreState)) return false;
 
-            var items = LiveRows(x.SnappMarketOrderInvoiceItem);
-            var items2 = LiveRows(y.SnappMarketOrderInvoiceItem).ToList();
-            if (items.Count != items2.Count) return false;
-            for (var i = 0; i < items.Count; i++)
-                if (!ItemRowEquals(items[i], items2[i])) return false;
+            var xItems = LiveRows(x.SnappMarketOrderInvoiceItem);
+            var yItems = LiveRows(y.SnappMarketOrderInvoiceItem).ToList();
+            if (xItems.Count != yItems.Count) return false;
+            for (var i = 0; i < xItems.Count; i++)
+                if (!ItemRowEquals(xItems[i], yItems[i])) return false;
 
-            var coupons = LiveRows(x.SnappMarketOrderCoupon);
-            var coupons2 = LiveRows(y.SnappMarketOrderCoupon).ToList();
-            if (coupons.Count != coupons2.Count) return false;
-            for (var i = 0; i < coupons.Count; i++)
-                if (!CouponRowEquals(coupons[i], coupons2[i])) return false;
+            var xCoupons = LiveRows(x.SnappMarketOrderCoupon);
+            var yCoupons = LiveRows(y.SnappMarketOrderCoupon).ToList();
+            if (xCoupons.Count != yCoupons.Count) return false;
+            for (var i = 0; i < xCoupons.Count; i++)
+                if (!CouponRowEquals(xCoupons[i], yCoupons[i])) return false;
 
 
             return true;

@@ -21,19 +21,19 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
             if (x is null || y is null) return false;
 
             var xMasters = LiveRows(x.SnappMarketOrderInvoice);
-            var yMasters = LiveRows(y.SnappMarketOrderInvoice).ToList();
+            var yMasters = LiveRows(y.SnappMarketOrderInvoice);
             if (xMasters.Count != yMasters.Count) return false;
             for (var i = 0; i < xMasters.Count; i++)
                 if (!MasterRowEquals(xMasters[i], yMasters[i], IngnoreState)) return false;
 
             var xItems = LiveRows(x.SnappMarketOrderInvoiceItem);
-            var yItems = LiveRows(y.SnappMarketOrderInvoiceItem).ToList();
+            var yItems = LiveRows(y.SnappMarketOrderInvoiceItem);
             if (xItems.Count != yItems.Count) return false;
             for (var i = 0; i < xItems.Count; i++)
                 if (!ItemRowEquals(xItems[i], yItems[i])) return false;
 
             var xCoupons = LiveRows(x.SnappMarketOrderCoupon);
-            var yCoupons = LiveRows(y.SnappMarketOrderCoupon).ToList();
+            var yCoupons = LiveRows(y.SnappMarketOrderCoupon);
             if (xCoupons.Count != yCoupons.Count) return false;
             for (var i = 0; i < xCoupons.Count; i++)
                 if (!CouponRowEquals(xCoupons[i], yCoupons[i])) return false;

@@ -19,7 +19,6 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
         Reject = Rejected,
         Received = AckReceived,
         WaitingForConfirmation = -1,
-        Instance = WaitingForConfirmation,
         FinalPicked = -2,
         Pack = -3,
         Sending = -4

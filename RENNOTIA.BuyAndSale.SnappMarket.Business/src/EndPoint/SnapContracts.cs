@@ -307,7 +307,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Business.EndPoint
             invoiceRow.Comment = Normalize(Comment, 2000);
             invoiceRow.State = ParseEnum<SnappMarketOrderInvoiceState>(
                 StatusCode,
-                SnappMarketOrderInvoiceState.Instance);
+                SnappMarketOrderInvoiceState.WaitingForConfirmation);
             invoiceRow.OrderDate = orderDate.Value;
             invoiceRow.PackingPrice = PackingPrice.HasValue
                 ? (decimal?)PackingPrice.Value

@@ -352,44 +352,44 @@ namespace RENNOTIA.Framework.Common
 
     public class TextColumnInfo : ColumnInfo
     {
-        public TextColumnInfo(string p, string tp, string te) : base(p, tp, te) { }
+        public TextColumnInfo(string propertyName, string titlePersian, string titleEnglish) : base(propertyName, titlePersian, titleEnglish) { }
     }
 
     public class CurrencyColumnInfo : ColumnInfo
     {
-        public CurrencyColumnInfo(string p, string tp, string te) : base(p, tp, te) { }
+        public CurrencyColumnInfo(string propertyName, string titlePersian, string titleEnglish) : base(propertyName, titlePersian, titleEnglish) { }
     }
 
     public class BooleanColumnInfo : ColumnInfo
     {
-        public BooleanColumnInfo(string p, string tp, string te) : base(p, tp, te) { }
+        public BooleanColumnInfo(string propertyName, string titlePersian, string titleEnglish) : base(propertyName, titlePersian, titleEnglish) { }
     }
 
     public class ReferenceColumnInfo : ColumnInfo
     {
-        public ReferenceColumnInfo(string p, string tp, string te) : base(p, tp, te) { }
+        public ReferenceColumnInfo(string propertyName, string titlePersian, string titleEnglish) : base(propertyName, titlePersian, titleEnglish) { }
     }
 
     public class IntegerColumnInfo : ColumnInfo
     {
-        public IntegerColumnInfo(string p, string tp, string te) : base(p, tp, te) { }
+        public IntegerColumnInfo(string propertyName, string titlePersian, string titleEnglish) : base(propertyName, titlePersian, titleEnglish) { }
         public bool HasThousandSeparator { get; set; }
     }
 
     public class FloatColumnInfo : ColumnInfo
     {
-        public FloatColumnInfo(string p, string tp, string te) : base(p, tp, te) { }
+        public FloatColumnInfo(string propertyName, string titlePersian, string titleEnglish) : base(propertyName, titlePersian, titleEnglish) { }
         public bool HasThousandSeparator { get; set; }
         public int PrecisionCount { get; set; }
     }
 
     public class DateTimeColumnInfo : ColumnInfo
     {
-        public DateTimeColumnInfo(string p, string tp, string te, string format) : base(p, tp, te)
+        public DateTimeColumnInfo(string propertyName, string titlePersian, string titleEnglish, string format) : base(propertyName, titlePersian, titleEnglish)
         {
         }
 
-        public DateTimeColumnInfo(string p, string tp, string te, CalendarType calendarType, DateTimeDisplayType displayType) : base(p, tp, te)
+        public DateTimeColumnInfo(string propertyName, string titlePersian, string titleEnglish, CalendarType calendarType, DateTimeDisplayType displayType) : base(propertyName, titlePersian, titleEnglish)
         {
         }
     }

@@ -365,88 +365,88 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
                 if (_tableInfo != null)
                     return _tableInfo;
 
-                var temp = new DAL.TableInfo();
+                var tableInfo = new DAL.TableInfo();
 
                 // Reads come from the view and saves go to the table. A column listed below must
                 // exist in the view to be loaded. It must also exist in the table if it is to be
                 // saved.
-                temp.ReadFromDBObject = "POS.[vwSnappMarketItemSync]";
-                temp.SaveToDBObject = "POS.[SnappMarketItemSync]";
+                tableInfo.ReadFromDBObject = "POS.[vwSnappMarketItemSync]";
+                tableInfo.SaveToDBObject = "POS.[SnappMarketItemSync]";
 
 
                 // The sizes 250 and 512 are NVarChar lengths. They need to stay in step with the
                 // database columns they map to. The other entries pass 0 and leave the size unset.
                 DBColumnInfo dci = new DBColumnInfo("Code", "Code",
-                DAL.ColumnDirection.InputOutput, 250, SqlDbType.NVarChar); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 250, SqlDbType.NVarChar); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("BarCode", "BarCode",
-                DAL.ColumnDirection.InputOutput, 512, SqlDbType.NVarChar); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 512, SqlDbType.NVarChar); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("Title", "Title",
-                DAL.ColumnDirection.InputOutput, 250, SqlDbType.NVarChar); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 250, SqlDbType.NVarChar); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("ItemGroup", "ItemGroup",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("UnitTitle", "UnitTitle",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("Price", "Price",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 // Discount, PurchasePrice, LastSync, the keys and the audit columns are marked
                 // Output, while Price, stock and the marketplace values are InputOutput. Changing
                 // a direction changes how the data layer treats that column on save, so keep it in
                 // step with what the saved object accepts.
                 dci = new DBColumnInfo("Discount", "Discount",
-                DAL.ColumnDirection.Output, 0, SqlDbType.Decimal); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.Output, 0, SqlDbType.Decimal); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("AvailableStock", "AvailableStock",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("SnappAvailableStock", "SnappAvailableStock",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("SnappPrice", "SnappPrice",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("SnappDiscount", "SnappDiscount",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("LastSync", "LastSync",
-                DAL.ColumnDirection.Output, 0, SqlDbType.DateTime); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.Output, 0, SqlDbType.DateTime); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("Result", "Result",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("SnappMarketItemSyncID", "SnappMarketItemSyncID",
-                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 // PKColumn has to name a column added to ColumnInfos. Here it matches the identity
                 // column that InitClass also makes the in-memory primary key.
-                temp.PKColumn = "SnappMarketItemSyncID";
+                tableInfo.PKColumn = "SnappMarketItemSyncID";
                 dci = new DBColumnInfo("ItemRef", "ItemRef",
-                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("UnitRef", "UnitRef",
-                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("PurchasePrice", "PurchasePrice",
-                DAL.ColumnDirection.Output, 0, SqlDbType.Decimal); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.Output, 0, SqlDbType.Decimal); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("IsActive", "IsActive",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Bit); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Bit); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("TracingOnPurchasePrice", "TracingOnPurchasePrice",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Bit); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Bit); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 // The first name matches SnappIsAvticeColumnName and the second differs from it in
                 // spelling. Renaming either side breaks the pairing between the table column and
                 // its database counterpart, so change both together or neither.
                 dci = new DBColumnInfo("SnappIsAvtice", "SnappIsActive",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Char); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("IsMainUnit", "IsMainUnit",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Bit); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Bit); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("UnitRatio", "UnitRatio",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Decimal); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Decimal); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("IsUnitRatioConstant", "IsUnitRatioConstant",
-                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Bit); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.InputOutput, 0, SqlDbType.Bit); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("Version", "Version",
-                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 // Names the version column for the data layer. It must match a column added above.
-                temp.VersionColumn = "Version";
+                tableInfo.VersionColumn = "Version";
                 dci = new DBColumnInfo("Creator", "Creator",
-                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("CreationDate", "CreationDate",
-                DAL.ColumnDirection.Output, 0, SqlDbType.DateTime); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.Output, 0, SqlDbType.DateTime); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("LastModifier", "LastModifier",
-                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
+                DAL.ColumnDirection.Output, 0, SqlDbType.Int); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
                 dci = new DBColumnInfo("LastModificationDate", "LastModificationDate",
-                DAL.ColumnDirection.Output, 0, SqlDbType.DateTime); dci.VisibleInImport = true; dci.VisibleInExport = true; temp.ColumnInfos.Add(dci);
-                _tableInfo = temp;
+                DAL.ColumnDirection.Output, 0, SqlDbType.DateTime); dci.VisibleInImport = true; dci.VisibleInExport = true; tableInfo.ColumnInfos.Add(dci);
+                _tableInfo = tableInfo;
 
-                return temp;
+                return tableInfo;
             }
         }
 
@@ -472,41 +472,41 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
         /// </summary>
         public override void GetColumns(List<ColumnInfo> columns)
         {
-            columns.Add(new TextColumnInfo(CodeColumnName, "كد كالا", "Code") { Visible = true, DefaultDisplayWidth = Convert.ToInt32(0), Order = 10, IsSecondText = false, Visibility = VisibilityType.Always, IsSearchField = false });
-            columns.Add(new TextColumnInfo(BarCodeColumnName, "باركد", "BarCode") { Visible = true, DefaultDisplayWidth = Convert.ToInt32(0), Order = 20, IsSecondText = false, Visibility = VisibilityType.Always, IsSearchField = false });
-            columns.Add(new TextColumnInfo(TitleColumnName, "عنوان كالا", "Title") { Visible = true, DefaultDisplayWidth = Convert.ToInt32(0), Order = 30, IsSecondText = false, Visibility = VisibilityType.Always, IsSearchField = false });
-            columns.Add(new TextColumnInfo(ItemGroupColumnName, "گروه كالا", "Item Group") { Visible = true, DefaultDisplayWidth = Convert.ToInt32(0), Order = 40, IsSecondText = false, Visibility = VisibilityType.Always, IsSearchField = false });
-            columns.Add(new TextColumnInfo(UnitTitleColumnName, "واحد سنجش", "UnitTitle") { Visible = true, DefaultDisplayWidth = Convert.ToInt32(0), Order = 50, IsSecondText = false, Visibility = VisibilityType.Always, IsSearchField = false });
+            columns.Add(new TextColumnInfo(CodeColumnName, "كد كالا", "Code") { Visible = true, DefaultDisplayWidth = 0, Order = 10, IsSecondText = false, Visibility = VisibilityType.Always, IsSearchField = false });
+            columns.Add(new TextColumnInfo(BarCodeColumnName, "باركد", "BarCode") { Visible = true, DefaultDisplayWidth = 0, Order = 20, IsSecondText = false, Visibility = VisibilityType.Always, IsSearchField = false });
+            columns.Add(new TextColumnInfo(TitleColumnName, "عنوان كالا", "Title") { Visible = true, DefaultDisplayWidth = 0, Order = 30, IsSecondText = false, Visibility = VisibilityType.Always, IsSearchField = false });
+            columns.Add(new TextColumnInfo(ItemGroupColumnName, "گروه كالا", "Item Group") { Visible = true, DefaultDisplayWidth = 0, Order = 40, IsSecondText = false, Visibility = VisibilityType.Always, IsSearchField = false });
+            columns.Add(new TextColumnInfo(UnitTitleColumnName, "واحد سنجش", "UnitTitle") { Visible = true, DefaultDisplayWidth = 0, Order = 50, IsSecondText = false, Visibility = VisibilityType.Always, IsSearchField = false });
             // Price and PurchasePrice use the currency description. Discount, stock and the unit
             // ratio use float descriptions with no separator and zero decimals, so fractional
             // values are shown rounded.
-            columns.Add(new CurrencyColumnInfo(PriceColumnName, "في فروشگاه", "Price") { Visible = false, DefaultDisplayWidth = Convert.ToInt32(0), Order = 60, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
-            columns.Add(new FloatColumnInfo(DiscountColumnName, "تخفيف", "Dsicount") { Visible = false, DefaultDisplayWidth = Convert.ToInt32(0), Order = 70, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false, HasThousandSeparator = false, PrecisionCount = 0 });
-            columns.Add(new FloatColumnInfo(AvailableStockColumnName, "موجودي فروشگاه", "Stock") { Visible = false, DefaultDisplayWidth = Convert.ToInt32(0), Order = 80, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false, HasThousandSeparator = false, PrecisionCount = 0 });
-            columns.Add(new TextColumnInfo(SnappAvailableStockColumnName, "موجودي اسنپ\u200Cماركت", "Snapp stock") { Visible = false, DefaultDisplayWidth = Convert.ToInt32(0), Order = 90, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
-            columns.Add(new TextColumnInfo(SnappPriceColumnName, "قيمت اسنپ\u200Cماركت", "Snapp price") { Visible = false, DefaultDisplayWidth = Convert.ToInt32(0), Order = 100, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
-            columns.Add(new FloatColumnInfo(SnappDiscountColumnName, "تخفيف اسنپ\u200Cماركت", "Snapp discount") { Visible = false, DefaultDisplayWidth = Convert.ToInt32(0), Order = 110, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false, HasThousandSeparator = false, PrecisionCount = 0 });
+            columns.Add(new CurrencyColumnInfo(PriceColumnName, "في فروشگاه", "Price") { Visible = false, DefaultDisplayWidth = 0, Order = 60, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
+            columns.Add(new FloatColumnInfo(DiscountColumnName, "تخفيف", "Dsicount") { Visible = false, DefaultDisplayWidth = 0, Order = 70, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false, HasThousandSeparator = false, PrecisionCount = 0 });
+            columns.Add(new FloatColumnInfo(AvailableStockColumnName, "موجودي فروشگاه", "Stock") { Visible = false, DefaultDisplayWidth = 0, Order = 80, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false, HasThousandSeparator = false, PrecisionCount = 0 });
+            columns.Add(new TextColumnInfo(SnappAvailableStockColumnName, "موجودي اسنپ\u200Cماركت", "Snapp stock") { Visible = false, DefaultDisplayWidth = 0, Order = 90, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
+            columns.Add(new TextColumnInfo(SnappPriceColumnName, "قيمت اسنپ\u200Cماركت", "Snapp price") { Visible = false, DefaultDisplayWidth = 0, Order = 100, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
+            columns.Add(new FloatColumnInfo(SnappDiscountColumnName, "تخفيف اسنپ\u200Cماركت", "Snapp discount") { Visible = false, DefaultDisplayWidth = 0, Order = 110, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false, HasThousandSeparator = false, PrecisionCount = 0 });
             // LastSync is a DateTime column but is shown through a text column description, so its
             // display follows the text formatting of that description.
-            columns.Add(new TextColumnInfo(LastSyncColumnName, "آخرين همگام\u200Cسازي", "LastSync") { Visible = false, DefaultDisplayWidth = Convert.ToInt32(0), Order = 120, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
-            columns.Add(new TextColumnInfo(ResultColumnName, "نتيجه همگام\u200Cسازي", "Result") { Visible = false, DefaultDisplayWidth = Convert.ToInt32(0), Order = 130, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
+            columns.Add(new TextColumnInfo(LastSyncColumnName, "آخرين همگام\u200Cسازي", "LastSync") { Visible = false, DefaultDisplayWidth = 0, Order = 120, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
+            columns.Add(new TextColumnInfo(ResultColumnName, "نتيجه همگام\u200Cسازي", "Result") { Visible = false, DefaultDisplayWidth = 0, Order = 130, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
             // The key and reference columns have captions equal to their names. They are hidden
             // and set to Never, so those captions are not expected to reach the user.
-            columns.Add(new TextColumnInfo(SnappMarketItemSyncIDColumnName, "SnappMarketItemSyncID", "SnappMarketItemSyncID") { Visible = false, DefaultDisplayWidth = Convert.ToInt32(0), Order = 140, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
-            columns.Add(new TextColumnInfo(ItemRefColumnName, "ItemRef", "ItemRef") { Visible = false, DefaultDisplayWidth = Convert.ToInt32(0), Order = 150, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
-            columns.Add(new IntegerColumnInfo(UnitRefColumnName, "UnitRef", "UnitRef") { Visible = false, DefaultDisplayWidth = Convert.ToInt32(0), Order = 160, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false, HasThousandSeparator = false });
-            columns.Add(new CurrencyColumnInfo(PurchasePriceColumnName, "قيمت خريد", "PurchasePrice") { Visible = false, DefaultDisplayWidth = Convert.ToInt32(0), Order = 170, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
-            columns.Add(new TextColumnInfo(IsActiveColumnName, "IsActive", "IsActive") { Visible = false, DefaultDisplayWidth = Convert.ToInt32(0), Order = 180, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
-            columns.Add(new TextColumnInfo(TracingOnPurchasePriceColumnName, "كالا تعزيراتي", "TracingOnPurchasePrice") { Visible = false, DefaultDisplayWidth = Convert.ToInt32(0), Order = 190, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
-            columns.Add(new TextColumnInfo(SnappIsAvticeColumnName, "SnappIsAvtice", "SnappIsAvtice") { Visible = false, DefaultDisplayWidth = Convert.ToInt32(0), Order = 200, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
-            columns.Add(new BooleanColumnInfo(IsMainUnitColumnName, "IsMainUnit", "IsMainUnit") { Visible = false, DefaultDisplayWidth = Convert.ToInt32(0), Order = 210, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
-            columns.Add(new FloatColumnInfo(UnitRatioColumnName, "UnitRatio", "UnitRatio") { Visible = false, DefaultDisplayWidth = Convert.ToInt32(0), Order = 220, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false, HasThousandSeparator = false, PrecisionCount = 0 });
-            columns.Add(new BooleanColumnInfo(IsUnitRatioConstantColumnName, "IsUnitRatioConstant", "IsUnitRatioConstant") { Visible = false, DefaultDisplayWidth = Convert.ToInt32(0), Order = 230, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
-            columns.Add(new TextColumnInfo(VersionColumnName, "Version", "Version") { Visible = false, DefaultDisplayWidth = Convert.ToInt32(0), Order = 240, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
-            columns.Add(new TextColumnInfo(CreatorColumnName, "Creator", "Creator") { Visible = false, DefaultDisplayWidth = Convert.ToInt32(0), Order = 250, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
-            columns.Add(new TextColumnInfo(CreationDateColumnName, "CreationDate", "CreationDate") { Visible = false, DefaultDisplayWidth = Convert.ToInt32(0), Order = 260, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
-            columns.Add(new TextColumnInfo(LastModifierColumnName, "LastModifier", "LastModifier") { Visible = false, DefaultDisplayWidth = Convert.ToInt32(0), Order = 270, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
-            columns.Add(new TextColumnInfo(LastModificationDateColumnName, "LastModificationDate", "LastModificationDate") { Visible = false, DefaultDisplayWidth = Convert.ToInt32(0), Order = 280, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
+            columns.Add(new TextColumnInfo(SnappMarketItemSyncIDColumnName, "SnappMarketItemSyncID", "SnappMarketItemSyncID") { Visible = false, DefaultDisplayWidth = 0, Order = 140, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
+            columns.Add(new TextColumnInfo(ItemRefColumnName, "ItemRef", "ItemRef") { Visible = false, DefaultDisplayWidth = 0, Order = 150, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
+            columns.Add(new IntegerColumnInfo(UnitRefColumnName, "UnitRef", "UnitRef") { Visible = false, DefaultDisplayWidth = 0, Order = 160, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false, HasThousandSeparator = false });
+            columns.Add(new CurrencyColumnInfo(PurchasePriceColumnName, "قيمت خريد", "PurchasePrice") { Visible = false, DefaultDisplayWidth = 0, Order = 170, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
+            columns.Add(new TextColumnInfo(IsActiveColumnName, "IsActive", "IsActive") { Visible = false, DefaultDisplayWidth = 0, Order = 180, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
+            columns.Add(new TextColumnInfo(TracingOnPurchasePriceColumnName, "كالا تعزيراتي", "TracingOnPurchasePrice") { Visible = false, DefaultDisplayWidth = 0, Order = 190, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
+            columns.Add(new TextColumnInfo(SnappIsAvticeColumnName, "SnappIsAvtice", "SnappIsAvtice") { Visible = false, DefaultDisplayWidth = 0, Order = 200, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
+            columns.Add(new BooleanColumnInfo(IsMainUnitColumnName, "IsMainUnit", "IsMainUnit") { Visible = false, DefaultDisplayWidth = 0, Order = 210, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
+            columns.Add(new FloatColumnInfo(UnitRatioColumnName, "UnitRatio", "UnitRatio") { Visible = false, DefaultDisplayWidth = 0, Order = 220, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false, HasThousandSeparator = false, PrecisionCount = 0 });
+            columns.Add(new BooleanColumnInfo(IsUnitRatioConstantColumnName, "IsUnitRatioConstant", "IsUnitRatioConstant") { Visible = false, DefaultDisplayWidth = 0, Order = 230, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
+            columns.Add(new TextColumnInfo(VersionColumnName, "Version", "Version") { Visible = false, DefaultDisplayWidth = 0, Order = 240, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
+            columns.Add(new TextColumnInfo(CreatorColumnName, "Creator", "Creator") { Visible = false, DefaultDisplayWidth = 0, Order = 250, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
+            columns.Add(new TextColumnInfo(CreationDateColumnName, "CreationDate", "CreationDate") { Visible = false, DefaultDisplayWidth = 0, Order = 260, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
+            columns.Add(new TextColumnInfo(LastModifierColumnName, "LastModifier", "LastModifier") { Visible = false, DefaultDisplayWidth = 0, Order = 270, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
+            columns.Add(new TextColumnInfo(LastModificationDateColumnName, "LastModificationDate", "LastModificationDate") { Visible = false, DefaultDisplayWidth = 0, Order = 280, IsSecondText = false, Visibility = VisibilityType.Never, IsSearchField = false });
             base.GetColumns(columns);
         }
 

@@ -12,7 +12,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
         PACKAGING_REWARD = 4,
         DELIVERY_FEE = 5,
 
-        // Names the Business part (004) uses; ShowOnly (a reward that is only shown) has no web API value.
+        // Names the Business part uses; ShowOnly (a reward that is only shown) has no web API value.
         None = NONE,
         ShowOnly = -1
     }

@@ -8,7 +8,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
         PERCENTAGE = 0,
         AMOUNT = 1,
 
-        // Name the Business part (004) uses for an order without a discount type; no web API value.
+        // Name the Business part uses for an order without a discount type; no web API value.
         None = -1
     }
 }

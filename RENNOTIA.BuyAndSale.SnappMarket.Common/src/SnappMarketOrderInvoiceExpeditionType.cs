@@ -10,7 +10,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
         DELIVERY = 2,
         PICKUP = 3,
 
-        // Names the Business part (004) uses; the last two have no web API value.
+        // Names the Business part uses; the last two have no web API value.
         None = NONE,
         DelvieryOrder = DELIVERY,
         PickupByClient = PICKUP,

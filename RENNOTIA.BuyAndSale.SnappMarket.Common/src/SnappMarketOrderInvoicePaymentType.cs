@@ -11,7 +11,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
         ONLINE = 3,
         POS = 4,
 
-        // Names the Business part (004) uses.
+        // Names the Business part uses.
         None = NONE,
         Cash = CASH
     }

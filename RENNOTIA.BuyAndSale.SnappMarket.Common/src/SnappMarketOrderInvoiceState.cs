@@ -14,7 +14,7 @@ namespace RENNOTIA.BuyAndSale.SnappMarket.Common
         Canceled = 54,
         AwaitingCustomerPayment = 71,
 
-        // Names the Business part (004) uses: the same state as a member above, or, where the web API
+        // Names the Business part uses: the same state as a member above, or, where the web API
         // has no such status, a value that no status code uses.
         Reject = Rejected,
         Received = AckReceived,

@@ -1,5 +1,5 @@
 // Stand-in for DevComponents.DotNetBar's LabelItem, the settings of TextBoxX's custom buttons and
-// the enums DatabaseSetup (002) sets (commercial, not served). The custom buttons are not shown.
+// the enums DatabaseSetup sets (commercial, not served). The custom buttons are not shown.
 using System.Drawing;
 
 namespace DevComponents.DotNetBar

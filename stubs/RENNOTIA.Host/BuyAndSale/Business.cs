@@ -1,4 +1,4 @@
-// Stand-in for the host ERP's business services that the Business part (004) calls: sale invoices (with the
+// Stand-in for the host ERP's business services that the Business part calls: sale invoices (with the
 // before-save event that plug-ins hook through [BusinessEventHandler]), stocks, fiscal periods and sale prices,
 // over the master data tables in the same database.
 using System;
